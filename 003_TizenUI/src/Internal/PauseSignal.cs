@@ -1,0 +1,11 @@
+using System;
+
+namespace Tizen.UI.Internal
+{
+    internal class PauseSignal : SingleIntPtrApplicationSignal
+    {
+        public PauseSignal(IntPtr daliAppHandle) : base(NDalicPINVOKE.ApplicationPauseSignal(daliAppHandle), false)
+        {
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Tizen.UI.Internal
+{
+    internal class StaticOffSceneSignal : StaticViewSignal
+    {
+        public delegate void SignalDelegate(IntPtr handle);
+
+
+        private static SignalDelegate? s_callback;
+        private static IntPtr s_callbackPtr;
+
+        public static void Connect(IntPtr handle)
+        {
+            Interop.ActorSignal.OffSceneConnect(handle, GetNativeCallbackPtr());
+        }
+
+        public static void Disconnect(IntPtr handle)
+        {
+            Interop.ActorSignal.OffSceneDisconnect(handle, GetNativeCallbackPtr());
+        }
+
+        private static IntPtr GetNativeCallbackPtr()
+        {
+            if (s_callbackPtr == IntPtr.Zero)
+            {
+                s_callback = OnOffSceneSignal;
+                s_callbackPtr = Marshal.GetFunctionPointerForDelegate(s_callback);
+            }
+            return s_callbackPtr;
+        }
+
+        private static void OnOffSceneSignal(IntPtr view)
+        {
+            GetHandler(GetId(view))?.OnOffSceneSignal(view);
+        }
+    }
+}

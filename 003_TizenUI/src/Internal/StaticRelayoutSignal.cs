@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Tizen.UI.Internal
+{
+    internal class StaticRelayoutSignal : StaticViewSignal
+    {
+        public delegate void SignalDelegate(IntPtr handle);
+
+        private static SignalDelegate? s_callback;
+        private static IntPtr s_callbackPtr;
+
+        public static void Connect(IntPtr handle)
+        {
+            Interop.ActorSignal.OnRelayoutConnect(handle, GetNativeCallbackPtr());
+        }
+
+        public static void Disconnect(IntPtr handle)
+        {
+            Interop.ActorSignal.OnRelayoutDisconnect(handle, GetNativeCallbackPtr());
+        }
+
+        private static IntPtr GetNativeCallbackPtr()
+        {
+            if (s_callbackPtr == IntPtr.Zero)
+            {
+                s_callback = OnRelayoutSignal;
+                s_callbackPtr = Marshal.GetFunctionPointerForDelegate(s_callback);
+            }
+            return s_callbackPtr;
+        }
+
+        private static void OnRelayoutSignal(IntPtr view)
+        {
+            GetHandler(GetId(view))?.OnRelayoutSignal(view);
+        }
+    }
+}
