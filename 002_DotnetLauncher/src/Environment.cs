@@ -5,7 +5,7 @@ namespace Dotnet.Launcher
         public static void SetEnvironmentVariable(string variable, string value)
         {
             // Affects this process only; a null or empty value deletes it.
-            System.Environment.SetEnvironmentVariable(variable, value);
+            System.Environment.SetEnvironmentVariable(variable, string.IsNullOrEmpty(value) ? null : value);
         }
     }
 }
