@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Tizen.UI.Internal;
 using Tizen.UI.NativeHandle;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 
 namespace Tizen.UI
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Tizen.UI.Internal;
 using Tizen.UI.NativeHandle;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 
 namespace Tizen.UI
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Tizen.UI.NativeHandle;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 
 namespace Tizen.UI
 {

@@ -1,5 +1,5 @@
 using Tizen.UI.NativeHandle;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 
 namespace Tizen.UI
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 using Tizen.UI.Internal;
 using Tizen.UI.NativeHandle;
 using TextLabelProperty = Tizen.UI.Internal.DaliPropertyKey.TextLabel;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Tizen.UI.Internal;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 
 namespace Tizen.UI
 {

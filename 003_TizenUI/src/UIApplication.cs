@@ -4,7 +4,7 @@ using System.ComponentModel;
 using Tizen.Applications;
 using Tizen.Applications.CoreBackend;
 using Tizen.UI.Internal;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 
 namespace Tizen.UI
 {

@@ -1,6 +1,6 @@
 using System;
 using Tizen.UI.Internal;
-using static Tizen.UI.Interop;
+using Tizen.UI.Interop;
 using Tizen.UI.NativeHandle;
 
 namespace Tizen.UI
