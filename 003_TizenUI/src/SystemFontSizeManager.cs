@@ -1,7 +1,8 @@
+extern alias TizenSystem;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Tizen.System;
+using TizenSystem::Tizen.System;
 
 namespace Tizen.UI
 {

@@ -1,3 +1,4 @@
+extern alias TizenSystem;
 using System.Diagnostics;
 
 namespace Tizen.UI.Components;
@@ -94,9 +95,9 @@ public class SystemFeedback : UIAttachable
     /// <summary>
     /// One Feedback instance is shared by all SystemFeedback objects and is created on first use.
     /// </summary>
-    private static Tizen.System.Feedback EnsureFeedback()
+    private static TizenSystem::Tizen.System.Feedback EnsureFeedback()
     {
-        return s_feedback ??= new Tizen.System.Feedback();
+        return s_feedback ??= new TizenSystem::Tizen.System.Feedback();
     }
 
     private void OnTouchEvent(object? sender, TouchEventArgs e)
@@ -169,7 +170,7 @@ public class SystemFeedback : UIAttachable
     {
         try
         {
-            EnsureFeedback().Play(Tizen.System.FeedbackType.Sound, _pattern);
+            EnsureFeedback().Play(TizenSystem::Tizen.System.FeedbackType.Sound, _pattern);
         }
         catch (Exception e)
         {
@@ -214,7 +215,7 @@ public class SystemFeedback : UIAttachable
         Log.Debug(message);
     }
 
-    private static Tizen.System.Feedback? s_feedback;
+    private static TizenSystem::Tizen.System.Feedback? s_feedback;
 
     private readonly InteractionType _interactionType;
 

@@ -1,5 +1,6 @@
+extern alias TizenSystem;
 using System;
-using Tizen.System;
+using TizenSystem::Tizen.System;
 
 namespace Tizen.UI.Components;
 

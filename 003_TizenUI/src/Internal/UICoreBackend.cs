@@ -1,9 +1,10 @@
+extern alias TizenSystem;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using Tizen.Applications;
 using Tizen.Applications.CoreBackend;
-using Tizen.System;
+using TizenSystem::Tizen.System;
 
 namespace Tizen.UI.Internal;
 
