@@ -189,7 +189,7 @@ namespace Tizen.UI
             // name supplies nothing.
             if (e.Name != null)
             {
-                StringToVoidSignal.SetResult(data, e.Name);
+                Interop.StringToVoidSignal.SetResult(data, e.Name);
             }
         }
 
@@ -201,7 +201,7 @@ namespace Tizen.UI
             // As with the name, a null description writes no result.
             if (e.Description != null)
             {
-                StringToVoidSignal.SetResult(data, e.Description);
+                Interop.StringToVoidSignal.SetResult(data, e.Description);
             }
         }
 

@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+namespace Tizen.UI.Interop
+{
+    internal static partial class AccessibilityActionSignal
+    {
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_AccessibilityActionSignal_Connect")]
+        internal static extern void Connect(nint signal, nint callback);
+
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_AccessibilityActionSignal_Disconnect")]
+        internal static extern void Disconnect(nint signal, nint callback);
+    }
+}
