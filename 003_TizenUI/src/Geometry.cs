@@ -1,3 +1,4 @@
+using Tizen.UI.Internal;
 using Tizen.UI.NativeHandle;
 using NativeHandle = Tizen.UI.NativeHandle;
 

@@ -1,3 +1,4 @@
+using Tizen.UI.Internal;
 using Tizen.UI.NativeHandle;
 
 namespace Tizen.UI

@@ -19,7 +19,7 @@ namespace Tizen.UI
 		/// Base manager. EffectiveResourceManager falls back to it whenever no scoped manager has
 		/// been pushed.
 		/// </summary>
-		static ResourceManager _resourceManager = null;
+		static global::System.Resources.ResourceManager _resourceManager = null;
 		/// <summary>
 		/// Weakly keyed by the bound target, so a binding does not keep its target alive. The value
 		/// holds every refresh action registered for that target.
@@ -29,7 +29,7 @@ namespace Tizen.UI
 		/// Stack&lt;T&gt; enumerates from the most recent push, so FirstOrDefault yields the
 		/// innermost scope, or null when the stack is empty.
 		/// </summary>
-		static readonly Stack<ResourceManager> _effectiveResourceManager = new Stack<ResourceManager>();
+		static readonly Stack<global::System.Resources.ResourceManager> _effectiveResourceManager = new Stack<global::System.Resources.ResourceManager>();
 		/// <summary>
 		/// Ensures the locale handler is attached a single time for the whole process.
 		/// </summary>
@@ -44,7 +44,7 @@ namespace Tizen.UI
 		/// Gets or sets the <see cref="System.Resources.ResourceManager"/>.
 		/// </summary>
 		/// <since_tizen> 12 </since_tizen>
-		public static ResourceManager ResourceManager
+		public static global::System.Resources.ResourceManager ResourceManager
 		{
 			get => _resourceManager;
 			set
@@ -59,14 +59,14 @@ namespace Tizen.UI
 		/// Gets the effective <see cref="ResourceManager"/>.
 		/// </summary>
 		/// <since_tizen> 12 </since_tizen>
-		public static ResourceManager EffectiveResourceManager => _effectiveResourceManager.FirstOrDefault() ?? ResourceManager;
+		public static global::System.Resources.ResourceManager EffectiveResourceManager => _effectiveResourceManager.FirstOrDefault() ?? ResourceManager;
 
 		/// <summary>
 		/// Push the <see cref="ResourceManager"/>.
 		/// </summary>
 		/// <param name="manager"><see cref="ResourceManager"/> to use.</param>
 		/// <since_tizen> 12 </since_tizen>
-		public static void PushEffectiveResourceManager(ResourceManager manager)
+		public static void PushEffectiveResourceManager(global::System.Resources.ResourceManager manager)
 		{
 			_effectiveResourceManager.Push(manager);
 			// Pushing does not refresh existing bindings. They keep the manager they resolved when
@@ -93,7 +93,7 @@ namespace Tizen.UI
 		/// <since_tizen> 12 </since_tizen>
 		public static void LoadResourceManager(string baseName, Assembly assembly)
 		{
-			ResourceManager = new ResourceManager(baseName, assembly);
+			ResourceManager = new global::System.Resources.ResourceManager(baseName, assembly);
 		}
 
 
@@ -136,7 +136,7 @@ namespace Tizen.UI
 		/// <param name="resourceManager"><see cref="ResourceManager"/> to be used. The default is EffectiveResourceManager.</param>
 		/// <typeparam name="T">The Type of target class.</typeparam>
 		/// <since_tizen> 12 </since_tizen>
-		public static void BindingLocalized<T>(T target, Action<T, string?> setter, string tag, ResourceManager? resourceManager = null) where T : class
+		public static void BindingLocalized<T>(T target, Action<T, string?> setter, string tag, global::System.Resources.ResourceManager? resourceManager = null) where T : class
 		{
 			// Resolved once, here, and captured by the closure. A scope popped later does not
 			// change what this binding reads.
@@ -239,7 +239,7 @@ namespace Tizen.UI
 		/// <param name="resourceManager"><see cref="ResourceManager"/> to be used. The default is EffectiveResourceManager.</param>
 		/// <returns>The localize string or key.</returns>
 		/// <since_tizen> 12 </since_tizen>
-		public static string LocalizedString(string key, ResourceManager resourceManager)
+		public static string LocalizedString(string key, global::System.Resources.ResourceManager resourceManager)
 		{
 			if (_localizeBypass)
 			{
@@ -262,7 +262,7 @@ namespace Tizen.UI
 		/// <since_tizen> 12 </since_tizen>
 		public static string? LocalizedResource(string path)
 		{
-			return Tizen.UI.Internal.ResourceManager.GetPath(path);
+			return Tizen.UI.ResourceManager.GetPath(path);
 		}
 
 		static void UpdateResourceManager()
@@ -334,7 +334,7 @@ namespace Tizen.UI
 		/// </code>
 		/// </example>
 		/// <since_tizen> 12 </since_tizen>
-		public static ScopedResourceManager Scoped(ResourceManager resourceManager)
+		public static ScopedResourceManager Scoped(global::System.Resources.ResourceManager resourceManager)
 		{
 			return new ScopedResourceManager(resourceManager);
 		}
@@ -344,7 +344,7 @@ namespace Tizen.UI
 		/// </summary>
 		/// <param name="manager"><see cref="ResourceManager"/> to use.</param>
 		/// <since_tizen> 12 </since_tizen>
-		public ScopedResourceManager(ResourceManager manager)
+		public ScopedResourceManager(global::System.Resources.ResourceManager manager)
 		{
 			ResourceLocalizer.PushEffectiveResourceManager(manager);
 		}

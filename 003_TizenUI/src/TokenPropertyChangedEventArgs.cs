@@ -1,6 +1,15 @@
 namespace Tizen.UI
 {
     /// <summary>
+    /// Names the view and the token property (see TokenPropertyNames) whose value changed.
+    /// </summary>
+    public abstract class TokenPropertyChangedEventArgs : EventArgs
+    {
+        public View View { get; set; }
+        public string Name { get; set; }
+    }
+
+    /// <summary>
     /// Each Create call reuses one shared instance per type and overwrites its fields, so an args
     /// object kept past its handler shows the values of a later call.
     /// </summary>

@@ -2324,7 +2324,7 @@ namespace Tizen.UI
             };
             // The disallow flag lasts for one gesture only. It is reset on each new press, so a
             // child must set it again for every gesture.
-            if (touch[0].State == PointStateType.Down)
+            if (touch[0].State == TouchState.Down)
             {
                 _disallowInterceptTouch = false;
             }

@@ -52,7 +52,7 @@ public static class ViewExtensions
 
     public static Thickness GetPadding(this View view)
     {
-        DaliProperty.Get(view, DaliPropertyKey.View.PADDING, out var vec4);
+        DaliProperty.Get(view, DaliPropertyKey.View.PADDING, out PropertyValueHandle vec4);
         using var extents = Interop.Extents.NewExtents();
         Interop.PropertyValue.GetExtents(vec4, extents);
         vec4.Dispose();

@@ -4,6 +4,9 @@ namespace Tizen.UI.Interop
 {
     internal static partial class Layer
     {
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Layer_New")]
+        internal static extern nint New();
+
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Layer_RaiseToTop")]
         internal static extern void RaiseToTop(nint layer);
 

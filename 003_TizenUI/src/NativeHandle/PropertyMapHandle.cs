@@ -1,7 +1,6 @@
 namespace Tizen.UI.NativeHandle
 {
     using Tizen.UI.Interop;
-    using Tizen.UI.Combine;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     /// <summary>

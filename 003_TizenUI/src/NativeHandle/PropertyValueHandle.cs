@@ -1,6 +1,5 @@
 namespace Tizen.UI.NativeHandle
 {
-    using Tizen.UI.Combine;
     using System;
     using System.Runtime.InteropServices;
     using Tizen.UI.Interop;

@@ -1,0 +1,9 @@
+using System;
+
+namespace Tizen.UI
+{
+    internal interface IResourceReadySignalHandler
+    {
+        void OnResourceReadySignal(IntPtr view);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Tizen.UI
+{
+    internal interface ITextFieldSignalHandler
+    {
+        void OnTextChangedSignal(IntPtr view);
+        void OnMaxLengthReachedSignal(IntPtr view);
+        void OnAnchorClickedSignal(IntPtr view, IntPtr href, uint hrefLength);
+    }
+}

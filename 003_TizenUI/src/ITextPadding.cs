@@ -1,0 +1,7 @@
+namespace Tizen.UI
+{
+    public interface ITextPadding
+    {
+        void SetTextPadding(Thickness padding);
+    }
+}

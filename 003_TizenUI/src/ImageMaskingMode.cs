@@ -1,0 +1,11 @@
+namespace Tizen.UI
+{
+    /// <summary>
+    /// When an alpha mask is applied to an image.
+    /// </summary>
+    public enum ImageMaskingMode
+    {
+        MaskingOnRendering = 0,
+        MaskingOnLoading = 1,
+    }
+}
