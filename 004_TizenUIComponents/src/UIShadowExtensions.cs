@@ -93,7 +93,7 @@ public static class UIShadowExtensions
             Color = shadow.Color,
             BlurRadius = shadow.BlurRadius < 0 ? 0.0f : shadow.BlurRadius,
             CutoutPolicy = shadow.CutoutPolicy,
-            TransformFlags = TransformFlags.Scale | TransformFlags.Size
+            TransformFlags = TransformFlags.SizeProportional
         };
 
         // Zero corner values are not set, so the visual keeps its own defaults.

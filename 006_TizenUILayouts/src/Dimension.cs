@@ -1,4 +1,4 @@
-namespace Tizen.UI.Components;
+namespace Tizen.UI.Layouts;
 
 /// <summary>
 /// Size convention: NaN means unset, 0 is the lowest value, and positive infinity means unbounded.
