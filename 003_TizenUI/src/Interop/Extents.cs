@@ -8,7 +8,7 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Extents_NewExtents")]
         internal static extern ExtentsHandle NewExtents();
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Extents_NewExtents")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Extents_NewExtents_Values")]
         internal static extern ExtentsHandle NewExtents(ushort start, ushort end, ushort top, ushort bottom);
 
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Extents_StartGet")]

@@ -13,7 +13,7 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_LongPressGestureDetector_SetTouchesRequired")]
         internal static extern void SetTouchesRequired(nint detector, uint touches);
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_LongPressGestureDetector_SetTouchesRequired")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_LongPressGestureDetector_SetTouchesRequired_Range")]
         internal static extern void SetTouchesRequired(nint detector, uint minTouches, uint maxTouches);
     }
 }

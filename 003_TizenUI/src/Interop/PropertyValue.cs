@@ -8,13 +8,13 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValue")]
         internal static extern PropertyValueHandle NewPropertyValue();
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValue")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValue_Int")]
         internal static extern PropertyValueHandle NewPropertyValue(int value);
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValue")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValue_Float")]
         internal static extern PropertyValueHandle NewPropertyValue(float value);
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValue")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValue_Bool")]
         internal static extern PropertyValueHandle NewPropertyValue(bool value);
 
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_PropertyValue_NewPropertyValueString")]

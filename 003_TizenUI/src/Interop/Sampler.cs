@@ -13,7 +13,7 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Sampler_SetWrapMode")]
         internal static extern void SetWrapMode(nint sampler, int uWrap, int vWrap);
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Sampler_SetWrapMode")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Sampler_SetWrapMode_3D")]
         internal static extern void SetWrapMode(nint sampler, int rWrap, int sWrap, int tWrap);
 
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Sampler_DeleteSampler")]

@@ -7,7 +7,7 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_TapGestureDetector_New")]
         internal static extern nint New();
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_TapGestureDetector_New")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_TapGestureDetector_New_Taps")]
         internal static extern nint New(uint tapsRequired);
 
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_TapGestureDetector_DetectedSignal")]

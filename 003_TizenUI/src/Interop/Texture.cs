@@ -16,7 +16,7 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Texture_Upload")]
         internal static extern bool Upload(nint texture, nint pixelData);
 
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Texture_Upload")]
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Texture_Upload_Region")]
         internal static extern bool Upload(nint texture, nint pixelData, uint layer, uint mipmap, uint xOffset, uint yOffset, uint width, uint height);
 
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_Texture_GenerateMipmaps")]
