@@ -12,7 +12,7 @@ namespace Tizen.UI.Tests
     /// </summary>
     public static class UITest
     {
-        public static void Run(Action<UIApplication> body) => Run(new TestApplication(body));
+        public static void Run(Action<UIApplication> body, bool exitAfterCreate = true) => Run(new TestApplication(body, exitAfterCreate));
 
         public static void Run(TestApplication app)
         {
@@ -45,7 +45,13 @@ namespace Tizen.UI.Tests
     {
         private readonly Action<UIApplication> _body;
 
-        public TestApplication(Action<UIApplication> body) => _body = body;
+        private readonly bool _exitAfterCreate;
+
+        public TestApplication(Action<UIApplication> body, bool exitAfterCreate = true)
+        {
+            _body = body;
+            _exitAfterCreate = exitAfterCreate;
+        }
 
         public Exception Failure { get; private set; }
 
@@ -60,7 +66,10 @@ namespace Tizen.UI.Tests
             {
                 Failure = e;
             }
-            Exit();
+            if (_exitAfterCreate || Failure != null)
+            {
+                Exit();
+            }
         }
     }
 

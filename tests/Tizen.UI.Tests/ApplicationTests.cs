@@ -3,16 +3,39 @@ namespace Tizen.UI.Tests
     public class ApplicationTests
     {
         [Fact]
-        public void RunReachesOnCreateOnTheUIThreadWithTheDefaultWindowShown()
+        public void RunsOnCreatePostsToTheUIThreadPausesResumesAndExits()
         {
-            bool created = false;
+            bool onUIThreadInCreate = false, postedOnUIThread = false;
+            var events = new List<string>();
             UITest.Run(app =>
             {
-                created = app.IsUIThread;
-                Assert.NotNull(Window.Default);
-                Assert.Equal(1920, Window.Default.GetSize().Width);
-            });
-            Assert.True(created);
+                onUIThreadInCreate = app.IsUIThread;
+                Assert.True(Window.Default.IsVisible);
+                app.Paused += (s, e) => events.Add("paused");
+                app.Resumed += (s, e) => events.Add("resumed");
+
+                var posted = new ManualResetEventSlim();
+                Task.Run(() => app.PostToUI(() =>
+                {
+                    postedOnUIThread = app.IsUIThread;
+                    posted.Set();
+                })).Wait();
+                for (int i = 0; i < 20 && !posted.IsSet; i++)
+                {
+                    Driver.Wait(16);
+                }
+
+                Timer.Timeout(10, () =>
+                {
+                    Driver.RunScriptLine("pause");
+                    Driver.RunScriptLine("resume");
+                    app.Exit();
+                });
+            }, exitAfterCreate: false);
+            Assert.True(onUIThreadInCreate);
+            Assert.True(postedOnUIThread);
+            // Started, paused and resumed by the host, then paused on the way out.
+            Assert.Equal(new[] { "resumed", "paused", "resumed", "paused" }, events);
         }
     }
 }
