@@ -40,25 +40,25 @@ namespace Tizen.UI.Widget
         public DaliNativeWidget(string[] args) : base(Interop.WidgetApplication.New(args.Length, string.Join(" ", args), ""), true)
         {
             _createSignal = new CreateSignal(Handle);
-            _createSignal.Connect(OnCreated);
+            _createSignal.Connect(this.AddToObjectHolder<SingleIntPtrApplicationSignal.SignalDelegate>(OnCreated));
             _terminateSignal = new TerminateSignal(Handle);
-            _terminateSignal.Connect(OnTerminated);
+            _terminateSignal.Connect(this.AddToObjectHolder<SingleIntPtrApplicationSignal.SignalDelegate>(OnTerminated));
             _resumeSignal = new ResumeSignal(Handle);
-            _resumeSignal.Connect(OnResumed);
+            _resumeSignal.Connect(this.AddToObjectHolder<SingleIntPtrApplicationSignal.SignalDelegate>(OnResumed));
             _pauseSignal = new PauseSignal(Handle);
-            _pauseSignal.Connect(OnPaused);
+            _pauseSignal.Connect(this.AddToObjectHolder<SingleIntPtrApplicationSignal.SignalDelegate>(OnPaused));
             _appControlSignal = new AppControlSignal(Handle);
-            _appControlSignal.Connect(OnAppControl);
+            _appControlSignal.Connect(this.AddToObjectHolder<AppControlSignal.SignalDelegate>(OnAppControl));
             _batteryLowSignal = new BatteryLowSignal(Handle);
-            _batteryLowSignal.Connect(OnBatteryLow);
+            _batteryLowSignal.Connect(this.AddToObjectHolder<BatteryLowSignal.SignalDelegate>(OnBatteryLow));
             _languageChangedSignal = new LanguageChangedSignal(Handle);
-            _languageChangedSignal.Connect(OnLanguageChanged);
+            _languageChangedSignal.Connect(this.AddToObjectHolder<SingleIntPtrApplicationSignal.SignalDelegate>(OnLanguageChanged));
             _regionChangedSignal = new RegionChangedSignal(Handle);
-            _regionChangedSignal.Connect(OnRegionChanged);
+            _regionChangedSignal.Connect(this.AddToObjectHolder<SingleIntPtrApplicationSignal.SignalDelegate>(OnRegionChanged));
             _memoryLowSignal = new MemoryLowSignal(Handle);
-            _memoryLowSignal.Connect(OnMemoryLow);
+            _memoryLowSignal.Connect(this.AddToObjectHolder<MemoryLowSignal.SignalDelegate>(OnMemoryLow));
             _deviceOrientationChangedSignal = new DeviceOrientationChangedSignal(Handle);
-            _deviceOrientationChangedSignal.Connect(OnDeviceOrientationChanged);
+            _deviceOrientationChangedSignal.Connect(this.AddToObjectHolder<DeviceOrientationChangedSignal.SignalDelegate>(OnDeviceOrientationChanged));
 
             // Set only after every signal is connected. The static creation callback reads Current
             // and returns IntPtr.Zero while it is null. The most recently constructed instance
@@ -219,6 +219,7 @@ namespace Tizen.UI.Widget
                     // instance that is not a Widget is dropped and the search goes on.
                     if (Activator.CreateInstance(key) is Widget widget)
                     {
+                        Current._widgetList.Add(widget);
                         return widget.Handle;
                     }
                 }

@@ -93,7 +93,7 @@ namespace Tizen.UI.Widget
         /// </summary>
         protected override void ReleaseHandle(IntPtr handle)
         {
-            Interop.Widget.DeleteWidget(Handle);
+            Interop.Widget.DeleteWidget(handle);
         }
 
         /// <summary>

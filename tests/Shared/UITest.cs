@@ -83,6 +83,10 @@ namespace Tizen.UI.Tests
         [DllImport(Lib, EntryPoint = "CSharp_Dali_Driver_FeedTouch")]
         public static extern void FeedTouch(int state, float x, float y);
 
+        /// <summary>Touch point <paramref name="id"/> (multi-touch); state as FeedTouch.</summary>
+        [DllImport(Lib, EntryPoint = "CSharp_Dali_Driver_FeedTouchPoint")]
+        public static extern void FeedTouchPoint(int id, int state, float x, float y);
+
         [DllImport(Lib, EntryPoint = "CSharp_Dali_Driver_FeedKey")]
         public static extern void FeedKey(int state, string name);
 

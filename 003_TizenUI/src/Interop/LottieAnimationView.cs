@@ -15,5 +15,8 @@ namespace Tizen.UI.Interop
 
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_LottieAnimationView_AnimatedVectorImageVisualActionJumpToGet")]
         internal static extern int AnimatedVectorImageVisualActionJumpToGet();
+
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_LottieAnimationView_AnimatedVectorImageVisualActionSetDynamicPropertyGet")]
+        internal static extern int AnimatedVectorImageVisualActionSetDynamicPropertyGet();
     }
 }

@@ -184,6 +184,7 @@ struct Actor : Obj {
   ~Actor() override;
 };
 Actor* new_actor(const std::string& type);    // View, TextLabel, TextField, TextEditor, ImageView, Layer...
+Obj* new_visual_renderer();                   // the renderer a visual adds to its actor once loaded (exports_render.cpp)
 void add_child(Actor* parent, Actor* child);  // re-parents, fires OnScene
 void remove_child(Actor* parent, Actor* child);
 void unparent(Actor* a);
@@ -213,7 +214,11 @@ Vec size_of(Actor* a);
 float world_opacity(Actor* a);
 bool shown(Actor* a);        // visible itself and all ancestors
 Vec natural_size(Actor* a);  // text (from text and pixel size) or image (PNG header); 0 otherwise
+bool png_size(const std::string& url, float& w, float& h);  // false when the file is missing or not a PNG
 float height_for_width(Actor* a, float w);
+// Text controls (exports_text.cpp): values derived when read (alignment names, text fit size), and the text as shown.
+bool text_get(Actor* a, int idx, Value& out);
+std::string shown_text(Actor* a);
 void relayout_all();         // resize policies, natural sizes, OnRelayout, ResourceReady
 extern Actor* g_visibility_actor;  // actor of the visibility signal being emitted
 
@@ -241,6 +246,7 @@ std::vector<Ptr<Window>> windows();
 struct App : Obj {
   Ptr<Window> win;
   std::string language = "en_US", region = "en_US";
+  bool widgets = false;  // a widget application: the host pauses and resumes its instances, not the app
   App() : Obj("Application") {}
 };
 extern App* g_app;
@@ -253,6 +259,10 @@ FocusManager* focus_manager();
 Actor* focused();
 bool set_focus(Actor* a);
 Actor* next_focus(Actor* current, int direction);  // custom algorithm, explicit neighbours, then geometry
+// Input method context of a TextField/TextEditor (exports_signals.cpp): what Text{Field,Editor}_GetInputMethodContext
+// return. Its panel shows while the control has keyboard focus.
+void* ime_handle(Actor* a);
+Actor* nearest_focus(Actor* root, Actor* current, int direction);  // explicit neighbours, then geometry below root
 
 // ---- Events ------------------------------------------------------------------------------------------------
 struct TouchPt {
@@ -363,15 +373,22 @@ void after_frame(std::function<void()> f);
 // Per-iteration work of export files (property notifications, visual playback...): register from a static
 // initializer, e.g. `static int reg = (frame_hooks().push_back(&my_tick), 0);`
 std::vector<void (*)()>& frame_hooks();
+// Called after each fed touch (text anchors...): register like frame_hooks.
+std::vector<void (*)(Window* w, TouchEv& ev)>& touch_hooks();
 
 // ---- Driver ------------------------------------------------------------------------------------------------
 std::string dump_scene();
+// Extra dump lines under an actor's line (a canvas's drawables...), at the depth of its children: register like
+// frame_hooks.
+std::vector<void (*)(Actor* a, int depth, std::string& out)>& dump_hooks();
 bool run_script_line(const std::string& line);  // one RENDERER_SCRIPT command
 void script_start();                            // reads RENDERER_SCRIPT if set, played by the loop
 void script_step();                             // called once per iteration
 void app_pause();
 void app_resume();
 void app_locale(const std::string& lang, const std::string& region);
+bool widget_command(const std::string& line);  // `widget ...` script commands (exports_widget.cpp)
+bool accessibility_command(const std::string& line);  // `accessibility ...`, `screenreader ...` (exports_accessibility.cpp)
 
 // ---- Helpers for export files ------------------------------------------------------------------------------
 // Signal objects handed out by getters: a pointer into the owner's signal table.

@@ -63,6 +63,8 @@ bool run_script_line(const std::string& line) {
   else if (cmd == "resume") app_resume();
   else if (cmd == "language") { in >> a; app_locale(a, ""); }
   else if (cmd == "region") { in >> a; app_locale("", a); }
+  else if (cmd == "widget") return widget_command(line);
+  else if (cmd == "accessibility" || cmd == "screenreader") return accessibility_command(line);
   else if (cmd == "dump") { relayout_all(); fputs(dump_scene().c_str(), stdout); fflush(stdout); }
   else if (cmd == "quit") quit_loop();
   else { fprintf(stderr, "renderer: unknown script command: %s\n", line.c_str()); return false; }
@@ -97,6 +99,7 @@ static std::string hex(const float* c) {
   snprintf(b, sizeof b, "#%02x%02x%02x%02x", q(c[0]), q(c[1]), q(c[2]), q(c[3]));
   return b;
 }
+std::vector<void (*)(Actor*, int, std::string&)>& dump_hooks() { static std::vector<void (*)(Actor*, int, std::string&)> hooks; return hooks; }
 static void dump_actor(Actor* a, int depth, std::string& out) {
   char b[256];
   Value pos = current(a, PV::POSITION);
@@ -118,6 +121,8 @@ static void dump_actor(Actor* a, int depth, std::string& out) {
     else if (type == VISUAL_GRADIENT) line += " bg=gradient";
     else line += " bg=visual:" + std::to_string(type);
   }
+  Value shadow = visual_prop(a, PV::SHADOW, PVisual::MixColor);
+  if (!shadow.none()) line += " shadow=" + hex(shadow.f);
   Value r = current(a, PV::CornerRadius);
   if (r.f[0] || r.f[1] || r.f[2] || r.f[3]) { snprintf(b, sizeof b, " radius=(%g,%g,%g,%g)", r.f[0], r.f[1], r.f[2], r.f[3]); line += b; }
   float bw = prop(a, PV::BorderlineWidth).num();
@@ -125,12 +130,15 @@ static void dump_actor(Actor* a, int depth, std::string& out) {
   if (is_text(a)) {
     Value tc = prop(a, tk(a, PText::TextColor));
     snprintf(b, sizeof b, " fontSize=%g textColor=", prop(a, tk(a, PText::PixelSize)).num());
-    line += " text=\"" + prop(a, tk(a, PText::TEXT)).s + "\"" + b + hex(tc.f);
+    line += " text=\"" + shown_text(a) + "\"" + b + hex(tc.f);
+    std::string ha = prop(a, tk(a, PText::HorizontalAlignment)).s, va = prop(a, tk(a, PText::VerticalAlignment)).s;
+    if (ha != "BEGIN" || va != "TOP") line += " align=" + ha + "," + va;
   }
   Value url = visual_prop(a, PImage::IMAGE, PImage::URL);
   if (url.t == T_STRING) line += " url=" + url.s;
   line += prop(a, PV::VISIBLE).b() ? " visible" : " hidden";
   out += line + "\n";
+  for (auto hook : dump_hooks()) hook(a, depth + 1, out);
   for (auto& k : a->kids) dump_actor(k.get(), depth + 1, out);
 }
 std::string dump_scene() {
@@ -138,7 +146,9 @@ std::string dump_scene() {
   char b[256];
   for (Window* w : windows()) {
     snprintf(b, sizeof b, "Window #%u \"%s\" pos=(%d,%d) size=(%d,%d) bg=", w->id, w->name.c_str(), w->x, w->y, w->w, w->h);
-    out += b + hex(w->bg.v) + (w->transparent ? " transparent" : "") + (w->visible ? " visible" : " hidden") + "\n";
+    out += b + hex(w->bg.v) + (w->transparent ? " transparent" : "") + (w->visible ? " visible" : " hidden");
+    if (w->hasInput) { snprintf(b, sizeof b, " input=(%d,%d,%d,%d)", w->input[0], w->input[1], w->input[2], w->input[3]); out += b; }
+    out += "\n";
     dump_actor(w->root.get(), 1, out);
   }
   return out;
@@ -147,6 +157,9 @@ std::string dump_scene() {
 // ---- Driver entry points for tests (run on the loop thread when a loop runs) -------------------------------
 EXPORT void CSharp_Dali_Driver_FeedTouch(int state, float x, float y) {
   run_sync([=] { feed_touch(default_window(), 0, state, x, y, (uint32_t)now_ms()); });
+}
+EXPORT void CSharp_Dali_Driver_FeedTouchPoint(int id, int state, float x, float y) {  // multi-touch: one point by id
+  run_sync([=] { feed_touch(default_window(), id, state, x, y, (uint32_t)now_ms()); });
 }
 EXPORT void CSharp_Dali_Driver_FeedKey(int state, const char* name) {
   std::string n = str(name);

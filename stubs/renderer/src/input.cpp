@@ -58,6 +58,8 @@ static void gestures_feed(Window* w, TouchEv& ev);
 
 void feed_touch(Window* w, int device, int state, float x, float y, uint32_t time) {
   if (!w) return;
+  bool outside = w->hasInput && (x < w->input[0] || y < w->input[1] || x >= w->input[0] + w->input[2] || y >= w->input[1] + w->input[3]);
+  if (outside && !g_points.count(device)) return;  // a touch that starts outside the input region is not the window's
   Ptr<Window> keepw(w);
   TouchEv ev;
   ev.sub = true;
@@ -84,7 +86,9 @@ void feed_touch(Window* w, int device, int state, float x, float y, uint32_t tim
   if (state == TOUCH_UP || state == TOUCH_INTERRUPTED) g_captured.erase(device);
   g_last_touch = ev;
   gestures_feed(w, ev);
+  for (auto hook : touch_hooks()) hook(w, ev);
 }
+std::vector<void (*)(Window*, TouchEv&)>& touch_hooks() { static std::vector<void (*)(Window*, TouchEv&)> hooks; return hooks; }
 
 void feed_hover(Window* w, int state, float x, float y) {
   if (!w) return;
@@ -112,6 +116,7 @@ void feed_wheel(Window* w, float x, float y, int delta, int direction) {
 }
 
 static void edit_text(Actor* a, const KeyEv& k) {
+  if (!prop(a, tk(a, PText::EnableEditing)).b()) return;
   std::string t = prop(a, tk(a, PText::TEXT)).s;
   if (k.name == "BackSpace") {
     if (t.empty()) return;
@@ -158,6 +163,8 @@ static bool emit(Detector* d, Gesture& g, float x, float y) {
   if (!a) return false;
   Vec p = world_pos(a);
   g.kind = d->kind;
+  g.sub = true;  // lives on the stack of the recognizer
+  g.source = 2;  // GestureSource.Touch
   g.time = (uint32_t)now_ms();
   g.screen.v[0] = x; g.screen.v[1] = y;
   g.local.v[0] = x - p.v[0]; g.local.v[1] = y - p.v[1];
@@ -221,11 +228,14 @@ static bool recognize(Detector* d, TouchEv& ev) {
         if (up) d->active = false;
         break;
       }
-      float x2 = ev.pts[1].screen.v[0], y2 = ev.pts[1].screen.v[1];
+      TouchPt* p1 = &ev.pts[0]; TouchPt* p2 = &ev.pts[1];  // by device id, whichever point moved
+      if (p2->device < p1->device) std::swap(p1, p2);
+      x = p1->screen.v[0]; y = p1->screen.v[1];
+      float x2 = p2->screen.v[0], y2 = p2->screen.v[1];
       float dist = std::hypot(x2 - x, y2 - y), ang = std::atan2(y2 - y, x2 - x);
       float cx = (x + x2) / 2, cy = (y + y2) / 2;
       if (d->d0 == 0) { d->d0 = std::max(dist, 1.0f); d->a0 = ang; d->tl = now; break; }
-      float scale = dist / d->d0, rot = ang - d->a0;
+      float scale = dist / d->d0, rot = std::remainder(ang - d->a0, 6.2831853f);
       bool change = d->kind == G_PINCH ? std::fabs(dist - d->d0) > g_pinch_distance : std::fabs(rot) > 0.05f;
       if (!d->started && !change) break;
       g.state = d->started ? (up ? GS_FINISHED : GS_CONTINUING) : GS_STARTED;

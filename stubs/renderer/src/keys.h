@@ -30,7 +30,8 @@ constexpr int NAME = 0, POSITION = 1, PositionX = 2, PositionY = 3, SIZE = 4, Si
   WidthForHeight = 29, PADDING = 30, ClippingMode = 31, LayoutDirection = 32, InheritLayoutDirection = 33,
   BACKGROUND = 34, SHADOW = 35, InnerShadow = 36, CornerRadius = 37, CornerRadiusPolicy = 38, BorderlineColor = 39,
   BorderlineWidth = 40, BorderlineOffset = 41, OffscreenRendering = 42, UpFocusableViewId = 43,
-  DownFocusableViewId = 44, LeftFocusableViewId = 45, RightFocusableViewId = 46, AutomationId = 47;
+  DownFocusableViewId = 44, LeftFocusableViewId = 45, RightFocusableViewId = 46, AutomationId = 47,
+  AccessibilityName = 48, AccessibilityDescription = 49;
 constexpr int ORIENTATION = 90;  // not in DaliPropertyKey: reached by name ("orientation") only
 }
 namespace PVisual {  // DaliPropertyKey.Visual (keys inside visual maps)
@@ -39,12 +40,15 @@ constexpr int Type = 10000, MixColor = 10001, Opacity = 10002, Transform = 10003
   BorderlineOffset = 10009, VisualFittingMode = 10010;
 }
 namespace PImage {  // DaliPropertyKey.ImageView / ImageVisualProperty
-constexpr int IMAGE = 4000, URL = 12000, PlayState = 12022, CurrentFrameNumber = 12023, TotalFrameNumber = 12024;
+constexpr int IMAGE = 4000, URL = 12000, LoopCount = 12019, PlayRange = 12021, PlayState = 12022, CurrentFrameNumber = 12023,
+  TotalFrameNumber = 12024, StopBehavior = 12025;
 }
 // Text keys: TextLabel at 1000, TextField at 2000, TextEditor at 3000, plus one offset per key (text_key()).
 namespace PText {
 constexpr int TEXT = 0, TextColor = 1, FontFamily = 2, FontStyle = 3, PixelSize = 4, HorizontalAlignment = 5,
-  VerticalAlignment = 6, EnableMarkup = 7, FontSizeScale = 14, LineCount = 17, MultiLine = 20, MaxLength = 43;
+  VerticalAlignment = 6, EnableMarkup = 7, FontSizeScale = 14, LineCount = 17, MultiLine = 20, MaxLength = 43,
+  ELLIPSIS = 8, EllipsisPosition = 9, TextFit = 23, EllipsisMode = 30, EnableEditing = 58, SelectedText = 62,
+  SelectedTextStart = 63, SelectedTextEnd = 64;
 }
 namespace PTextVisual {  // DaliPropertyKey.TextVisual
 constexpr int Text = 14000, PointSize = 14002;
@@ -54,5 +58,5 @@ constexpr int BlendMode = 2;
 }
 
 // Visual actions (View.DoAction; LottieAnimationView / AnimatedImageView action ids) and play states.
-enum { ACTION_PLAY = 1, ACTION_PAUSE, ACTION_STOP, ACTION_JUMP_TO, ACTION_UPDATE_PROPERTY };
+enum { ACTION_PLAY = 1, ACTION_PAUSE, ACTION_STOP, ACTION_JUMP_TO, ACTION_UPDATE_PROPERTY, ACTION_SET_DYNAMIC_PROPERTY };
 enum { PLAY_STOPPED, PLAY_PLAYING, PLAY_PAUSED };

@@ -128,10 +128,11 @@ static void settle(Animation* a, int how) {  // bake the current values, the fin
     k.begun = false;
   }
 }
-static void finish(Animation* a, int how) {
+static void finish(Animation* a, int how, bool later = false) {  // later: after the frame's notifications
   Ptr<Animation> keep(a);
   settle(a, how);
   a->state = ANIM_STOPPED;
+  if (later) { after_frame([keep] { if (Signal* s = keep->findsig("finished")) s->emit((void*)keep.get()); }); return; }
   if (Signal* s = a->findsig("finished")) s->emit((void*)a);
 }
 void anim_play(Animation* a, float from, float delay) {
@@ -169,7 +170,7 @@ static void anim_update(Animation* a, double now) {
     a->notified = true;
     if (Signal* s = a->findsig("progressReached")) s->emit((void*)a);
   }
-  if (done) finish(a, a->endAction == END_DISCARD ? END_DISCARD : END_BAKE_FINAL);
+  if (done) finish(a, a->endAction == END_DISCARD ? END_DISCARD : END_BAKE_FINAL, true);
 }
 
 // ---- The loop ------------------------------------------------------------------------------------------
@@ -222,12 +223,12 @@ void wait_ms(double ms) {
 }
 
 void app_pause() {
-  if (g_paused || !g_app) return;
+  if (g_paused || !g_app || g_app->widgets) return;
   g_paused = true;
   if (Signal* s = g_app->findsig("pause")) s->emit((void*)g_app);
 }
 void app_resume() {
-  if (!g_paused || !g_app) return;
+  if (!g_paused || !g_app || g_app->widgets) return;
   g_paused = false;
   if (Signal* s = g_app->findsig("resume")) s->emit((void*)g_app);
 }

@@ -149,6 +149,7 @@ static Value get(Obj* o, int idx, bool cur) {
     float w = size_of(a).v[0], line = pixel_size(a) * 1.25f;
     return Value::I(w > 0 ? std::max(1, (int)std::lround(height_for_width(a, w) / line)) : (int)text_lines(a).size());
   }
+  if (a && is_text(a)) { Value r; if (text_get(a, idx, r)) return r; }
   if (cur && a) {
     auto it = a->cur.find(idx);
     if (it != a->cur.end()) return it->second;
@@ -215,6 +216,10 @@ void set_prop(Obj* o, int idx, const Value& val) {
   o->props[idx] = v;
   if (!a) return;
   a->cur.erase(idx);
+  static const std::map<int, int> extra = {{PV::BorderlineColor, PVisual::BorderlineColor}, {PV::BorderlineWidth, PVisual::BorderlineWidth},
+    {PV::BorderlineOffset, PVisual::BorderlineOffset}, {PV::CornerRadius, PVisual::CornerRadius}, {PV::CornerRadiusPolicy, PVisual::CornerRadiusPolicy}};
+  auto e = extra.find(idx);  // a view's borderline and corners are carried by its background visual
+  if (e != extra.end() && a->props.count(PV::BACKGROUND) && a->props[PV::BACKGROUND].m) a->props[PV::BACKGROUND].m->set(e->second, v);
   if (idx == PV::SIZE) {  // an explicit size fixes that dimension
     if (v.f[0] != old.f[0]) a->props[PV::WidthResizePolicy] = Value::I(RP_FIXED);
     if (v.f[1] != old.f[1]) a->props[PV::HeightResizePolicy] = Value::I(RP_FIXED);
@@ -315,7 +320,7 @@ static std::vector<int> text_lines(Actor* a) {  // characters per line, markup t
   }
   return lines;
 }
-static bool png_size(const std::string& url, float& w, float& h) {
+bool png_size(const std::string& url, float& w, float& h) {
   std::string path = url.compare(0, 7, "file://") == 0 ? url.substr(7) : url;
   FILE* f = fopen(path.c_str(), "rb");
   if (!f) return false;
@@ -376,6 +381,7 @@ static void relayout(Actor* a) {
   if (w != s.v[0] || h != s.v[1]) { Value v = a->props[PV::SIZE]; v.f[0] = w; v.f[1] = h; a->props[PV::SIZE] = v; a->cur.erase(PV::SIZE); }
   if (a->resourcePending) {
     a->resourcePending = false;
+    if (a->renderers.empty()) a->renderers.push_back(Ptr<Obj>(new_visual_renderer()));
     if (Signal* sg = a->findsig("resourceReady")) sg->emit((void*)a);
   }
   if (w != a->laidW || h != a->laidH) {
@@ -430,8 +436,11 @@ void window_show(Window* w, bool show) {
 
 App* new_app(int width, int height, int x, int y) {
   App* a = new App();
-  a->win = new_window("OneUIWindow", false);
-  if (width > 0 && height > 0) { a->win->w = width; a->win->h = height; a->win->root->props[PV::SIZE] = Value::V(3, (float)width, (float)height, 0); }
+  static Window* s_default = nullptr;  // one default window a process, as the managed Window.Default: later apps reuse it
+  if (!s_default) { s_default = new_window("OneUIWindow", false); ref(s_default); }
+  a->win = s_default;
+  if (width <= 0 || height <= 0) width = 1920, height = 1080;
+  a->win->w = width; a->win->h = height; a->win->root->props[PV::SIZE] = Value::V(3, (float)width, (float)height, 0);
   a->win->x = x; a->win->y = y;
   g_app = a;
   return a;
@@ -453,7 +462,7 @@ bool set_focus(Actor* a) {
   if (Signal* s = focus_manager()->findsig("focusChanged")) s->emit((void*)old.get(), (void*)a);
   return true;
 }
-Actor* next_focus(Actor* cur, int dir) {
+Actor* nearest_focus(Actor* root, Actor* cur, int dir) {
   Actor* best = nullptr;
   if (cur) {
     int key = dir == FOCUS_LEFT ? PV::LeftFocusableViewId : dir == FOCUS_RIGHT ? PV::RightFocusableViewId
@@ -463,11 +472,11 @@ Actor* next_focus(Actor* cur, int dir) {
   }
   if (!best) {  // nearest focusable actor in the direction, by centre distance
     Window* w = cur ? window_of(cur) : (g_app ? g_app->win.get() : nullptr);
-    if (!w) return nullptr;
+    if (!root && !w) return nullptr;
     Vec cp = cur ? world_pos(cur) : Vec(0, 0), cs = cur ? size_of(cur) : Vec(0, 0);
     float cx = cp.v[0] + cs.v[0] / 2, cy = cp.v[1] + cs.v[1] / 2, bestD = 1e30f;
     std::vector<Actor*> order;
-    find_child(w->root.get(), [&](Actor* x) { if (x != cur && x->keyFocusable && shown(x)) order.push_back(x); return false; });
+    find_child(root ? root : w->root.get(), [&](Actor* x) { if (x != cur && x->keyFocusable && shown(x)) order.push_back(x); return false; });
     for (Actor* x : order) {
       Vec p = world_pos(x), s = size_of(x);
       float dx = p.v[0] + s.v[0] / 2 - cx, dy = p.v[1] + s.v[1] / 2 - cy;
@@ -477,6 +486,10 @@ Actor* next_focus(Actor* cur, int dir) {
     }
     if (!cur && !order.empty() && dir == FOCUS_FORWARD) best = order.front();
   }
+  return best;
+}
+Actor* next_focus(Actor* cur, int dir) {
+  Actor* best = nearest_focus(nullptr, cur, dir);
   FocusManager* fm = focus_manager();
   if (fm->algorithm && cur) {  // nint (nint current, nint proposed, int direction, string deviceName)
     void* r = ((void* (*)(void*, void*, int, const char*))fm->algorithm)((void*)cur, (void*)best, dir, "");
