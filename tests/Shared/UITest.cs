@@ -71,6 +71,16 @@ namespace Tizen.UI.Tests
                 Exit();
             }
         }
+
+        protected override void OnTerminate()
+        {
+            // The default window lives as long as the process: take off what the test left on it.
+            foreach (var view in Window.Default.DefaultLayer.Children.ToList())
+            {
+                Window.Default.DefaultLayer.Remove(view);
+            }
+            base.OnTerminate();
+        }
     }
 
     /// <summary>
