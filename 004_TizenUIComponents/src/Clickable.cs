@@ -53,7 +53,7 @@ namespace Tizen.UI.Components
 
             // The sound effect is applied only when a global default is configured.
             if (UIVariables.Current.ClickableSoundEffect != null)
-                this.SoundEffect(feedbackPattern: UIVariables.Current.ClickableSoundEffect.Value);
+                this.SoundEffect(effect: UIVariables.Current.ClickableSoundEffect.Value);
 
             // Both detectors are attached in the constructor and are released in Dispose.
             _tapGestureDetector.Attach(this);

@@ -8,7 +8,7 @@ namespace Tizen.UI.Components
     /// This class forwards the list members to the inner layout's children, so that the control
     /// itself can be used as its child collection.
     /// </summary>
-    public abstract class ClickableBox : Clickable, ILayoutBox
+    public abstract class ClickableBox : Clickable, IList<View>, ILayoutBox
     {
         // ILayoutBox
         public IList<View> Children => this;

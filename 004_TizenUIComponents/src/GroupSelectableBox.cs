@@ -8,7 +8,7 @@ namespace Tizen.UI.Components
     /// This is the same forwarding list as in ClickableBox, but built on a selectable base, so a
     /// layout of children can be selected as one item of a group.
     /// </summary>
-    public abstract class GroupSelectableBox : GroupSelectable, ILayoutBox
+    public abstract class GroupSelectableBox : GroupSelectable, IList<View>, ILayoutBox
     {
         // ILayoutBox
         public IList<View> Children => this;

@@ -1,5 +1,4 @@
 using System;
-using Tizen.UI.Binding;
 using Tizen.UI.Internal;
 
 namespace Tizen.UI.Components;

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Tizen.UI.Extensions;
 using Tizen.UI.Interop;
 using Tizen.UI.Internal;
 using Tizen.UI.NativeHandle;

@@ -9,14 +9,14 @@ public static class LocalizationExtensions
     /// through ResourceLocalizer. When no ResourceManager is passed, ResourceLocalizer decides
     /// which one is used. Returns the view so calls can be chained.
     /// </summary>
-    public static TView BindLocalizedAccessibilityName<TView>(this TView view, string key, ResourceManager? resourceManager = null) where TView : View
+    public static TView BindLocalizedAccessibilityName<TView>(this TView view, string key, global::System.Resources.ResourceManager? resourceManager = null) where TView : View
     {
         Action<TView, string> setter = (TView View, string text) => View.AccessibilityName = text;
         ResourceLocalizer.BindingLocalized(view, setter, key, resourceManager);
         return view;
     }
 
-    public static TView BindLocalizedAccessibilityDescription<TView>(this TView view, string key, ResourceManager? resourceManager = null) where TView : View
+    public static TView BindLocalizedAccessibilityDescription<TView>(this TView view, string key, global::System.Resources.ResourceManager? resourceManager = null) where TView : View
     {
         Action<TView, string> setter = (TView View, string text) => View.AccessibilityDescription = text;
         ResourceLocalizer.BindingLocalized(view, setter, key, resourceManager);
@@ -27,14 +27,14 @@ public static class LocalizationExtensions
     /// Works on any class implementing ITitle, not only views. Binds Title to the resource key in
     /// the same way.
     /// </summary>
-    public static TText BindLocalizedTitle<TText>(this TText view, string key, ResourceManager? resourceManager = null) where TText : class, ITitle
+    public static TText BindLocalizedTitle<TText>(this TText view, string key, global::System.Resources.ResourceManager? resourceManager = null) where TText : class, ITitle
     {
         Action<TText, string> setter = (TText textView, string text) => textView.Title = text;
         ResourceLocalizer.BindingLocalized(view, setter, key, resourceManager);
         return view;
     }
 
-    public static TText BindLocalizedSubtitle<TText>(this TText view, string key, ResourceManager? resourceManager = null) where TText : class, IDoubleTitle
+    public static TText BindLocalizedSubtitle<TText>(this TText view, string key, global::System.Resources.ResourceManager? resourceManager = null) where TText : class, IDoubleTitle
     {
         Action<TText, string> setter = (TText textView, string text) => textView.Subtitle = text;
         ResourceLocalizer.BindingLocalized(view, setter, key, resourceManager);
@@ -44,7 +44,7 @@ public static class LocalizationExtensions
     /// <summary>
     /// Binds the placeholder text to the resource key through the same ResourceLocalizer binding.
     /// </summary>
-    public static TText BindLocalizedPlaceholderText<TText>(this TText view, string key, ResourceManager? resourceManager = null) where TText : class, ITextEditable
+    public static TText BindLocalizedPlaceholderText<TText>(this TText view, string key, global::System.Resources.ResourceManager? resourceManager = null) where TText : class, ITextEditable
     {
         Action<TText, string> setter = (TText textView, string text) => textView.PlaceholderText = text;
         ResourceLocalizer.BindingLocalized(view, setter, key, resourceManager);

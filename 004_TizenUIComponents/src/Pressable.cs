@@ -37,7 +37,7 @@ public class Pressable : ContentView, IPressable, ITouchEffectTarget
         // disabled effect is attached.
         if (UIVariables.Current.ComponentDisabledEffect is { } disabledEffect)
         {
-            this.DisabledEffect(disabledEffect);
+            this.DisabledEffect(disabledEffect.Value);
         }
 
         // Theme and layout-direction changes are routed to the virtual OnStateChanged hook, so

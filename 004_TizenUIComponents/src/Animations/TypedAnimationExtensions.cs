@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using Tizen.UI.Animations;
 
 namespace Tizen.UI.Components.Animations;
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using Tizen.UI.Animations;
 using Tizen.UI.Components.Animations;
 
 namespace Tizen.UI.Components.Recycler;

@@ -1,4 +1,3 @@
-using Tizen.UI.Recyclers.Animations;
 
 namespace Tizen.UI.Components.Recycler;
 

@@ -1,0 +1,11 @@
+namespace Tizen.UI.Components;
+
+/// <summary>
+/// The state of an image load.
+/// </summary>
+public enum ImageLoadingStatus
+{
+    Preparing,
+    Ready,
+    Failed,
+}
