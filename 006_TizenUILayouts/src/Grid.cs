@@ -175,13 +175,27 @@ namespace Tizen.UI.Layouts
 
             /// <summary>
             /// Shares the space that the other tracks leave among the Star tracks by weight. With
-            /// unbounded space the Star tracks keep their sizes.
+            /// unbounded space each Star track takes its weight times the largest size per weight
+            /// among them, so they keep their ratio and every child fits.
             /// </summary>
             private static float[] Distribute(float[] sizes, GridLength[] lengths, float available, float spacing)
             {
                 var totalWeight = lengths.Where(l => l.IsStar).Sum(l => l.Value);
-                if (totalWeight <= 0 || float.IsInfinity(available))
+                if (totalWeight <= 0)
                 {
+                    return sizes;
+                }
+
+                if (float.IsInfinity(available))
+                {
+                    var unit = Enumerable.Range(0, sizes.Length).Where(i => lengths[i].IsStar && lengths[i].Value > 0).Max(i => sizes[i] / lengths[i].Value);
+                    for (int i = 0; i < sizes.Length; i++)
+                    {
+                        if (lengths[i].IsStar)
+                        {
+                            sizes[i] = unit * lengths[i].Value;
+                        }
+                    }
                     return sizes;
                 }
 

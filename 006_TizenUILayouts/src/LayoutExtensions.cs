@@ -35,9 +35,13 @@ namespace Tizen.UI.Layouts
         /// <summary>
         /// Places the view in bounds, which include its margin. On a Fill axis the view takes the
         /// whole space; otherwise it keeps its measured size and is aligned at the start, centre
-        /// or end. The translation of its LayoutParam is added to the position.
+        /// or end. Minimum and maximum apply, but the space has the last word, as in
+        /// LayoutManager.ResolveConstraints. The translation of its LayoutParam is added to the
+        /// position.
         /// </summary>
-        /// <param name="force">True writes the size even when it has not changed.</param>
+        /// <param name="force">True when the caller re-arranges on purpose. The size is written in
+        /// either case: the write is what lays a view out again, and a layout whose children
+        /// changed needs that even when its own size stays.</param>
         public static void Arrange(this View view, Rect bounds, bool force = false)
         {
             var param = view.LayoutParam();
@@ -45,16 +49,13 @@ namespace Tizen.UI.Layouts
             var availableWidth = MathF.Max(0, bounds.Width - margin.HorizontalThickness);
             var availableHeight = MathF.Max(0, bounds.Height - margin.VerticalThickness);
 
-            var width = param.HorizontalLayoutAlignment == LayoutAlignment.Fill ? availableWidth : MathF.Min(MathF.Max(0, param.MeasuredSize.Width - margin.HorizontalThickness), availableWidth);
-            var height = param.VerticalLayoutAlignment == LayoutAlignment.Fill ? availableHeight : MathF.Min(MathF.Max(0, param.MeasuredSize.Height - margin.VerticalThickness), availableHeight);
-            width = width.ResolveMinMax(param.MinimumWidth, param.MaximumWidth);
-            height = height.ResolveMinMax(param.MinimumHeight, param.MaximumHeight);
+            var width = param.HorizontalLayoutAlignment == LayoutAlignment.Fill ? availableWidth : MathF.Max(0, param.MeasuredSize.Width - margin.HorizontalThickness);
+            var height = param.VerticalLayoutAlignment == LayoutAlignment.Fill ? availableHeight : MathF.Max(0, param.MeasuredSize.Height - margin.VerticalThickness);
+            width = MathF.Min(width.ResolveMinMax(param.MinimumWidth, param.MaximumWidth), availableWidth);
+            height = MathF.Min(height.ResolveMinMax(param.MinimumHeight, param.MaximumHeight), availableHeight);
 
-            if (force || view.Width != width || view.Height != height)
-            {
-                view.Width = width;
-                view.Height = height;
-            }
+            view.Width = width;
+            view.Height = height;
 
             view.X = bounds.X + margin.Left + AlignOffset(param.HorizontalLayoutAlignment, availableWidth - width) + param.TranslateX;
             view.Y = bounds.Y + margin.Top + AlignOffset(param.VerticalLayoutAlignment, availableHeight - height) + param.TranslateY;

@@ -610,7 +610,7 @@ namespace Tizen.UI.Layouts
             // OnScrolling on each frame while the content moves.
             if (view == Content)
             {
-                Content.AddRenderNotification(RenderNotificationKey.Background, OnScrolling);
+                Content.AddRenderNotification(RenderNotificationKey.Position, OnScrolling);
             }
         }
 
@@ -619,7 +619,7 @@ namespace Tizen.UI.Layouts
             base.OnChildRemoved(view);
             if (view == Content)
             {
-                Content.RemoveRenderNotification(RenderNotificationKey.Background, OnScrolling);
+                Content.RemoveRenderNotification(RenderNotificationKey.Position, OnScrolling);
             }
         }
 

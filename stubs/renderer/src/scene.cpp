@@ -21,6 +21,7 @@ Actor::Actor(const std::string& t) : Obj(t) {
   props[PV::OPACITY] = Value::F(1);
   props[PV::VISIBLE] = Value::B(true);
   props[PV::SENSITIVE] = Value::B(true);
+  props[PV::UserInteractionEnabled] = Value::B(true);
   props[PV::AnchorPointX] = props[PV::AnchorPointY] = Value::F(0.5f);
   props[PV::ParentOriginX] = props[PV::ParentOriginY] = Value::F(0);
   props[PV::PositionUsesAnchorPoint] = Value::B(false);
@@ -223,6 +224,7 @@ void set_prop(Obj* o, int idx, const Value& val) {
   if (idx == PV::SIZE) {  // an explicit size fixes that dimension
     if (v.f[0] != old.f[0]) a->props[PV::WidthResizePolicy] = Value::I(RP_FIXED);
     if (v.f[1] != old.f[1]) a->props[PV::HeightResizePolicy] = Value::I(RP_FIXED);
+    a->laidW = -1;  // a written size asks for relayout: OnRelayout comes even if the size is unchanged
   }
   if (idx == PV::VISIBLE && v.b() != old.b()) emit_visibility(a, v.b());
   else if (idx == PV::LayoutDirection && v.i() != old.i()) { if (Signal* s = a->findsig("layoutDirectionChanged")) s->emit((void*)a, v.i()); }
@@ -442,6 +444,7 @@ App* new_app(int width, int height, int x, int y) {
   if (width <= 0 || height <= 0) width = 1920, height = 1080;
   a->win->w = width; a->win->h = height; a->win->root->props[PV::SIZE] = Value::V(3, (float)width, (float)height, 0);
   a->win->x = x; a->win->y = y;
+  a->win->hasInput = false;  // and without the input region an earlier app set
   g_app = a;
   return a;
 }
