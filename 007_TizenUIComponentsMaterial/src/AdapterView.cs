@@ -14,7 +14,7 @@ public abstract class AdapterView : ContentView
     IScrollBar? _scrollBar;
     IEnumerable? _itemsSource;
     ViewTemplate? _viewTemplate;
-    LayoutManager? _layoutManager;
+    Recycler.LayoutManager? _layoutManager;
     AbsoluteLayout _contentBox;
 
     ScrollBarVisibility _scrollbarVisibility = ScrollBarVisibility.Hidden;
@@ -86,7 +86,7 @@ public abstract class AdapterView : ContentView
     /// <summary>
     /// Gets or sets the layout manager.
     /// </summary>
-    protected LayoutManager? LayoutManager
+    protected Recycler.LayoutManager? LayoutManager
     {
         get => _layoutManager;
         set

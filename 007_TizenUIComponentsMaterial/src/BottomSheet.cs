@@ -108,8 +108,8 @@ namespace Tizen.UI.Components.Material
 			{
 				RowDefinitions = 
 				{
-					GridRowColumns.Auto,
-					GridRowColumns.Auto
+					GridLength.Auto,
+					GridLength.Auto
 				}
 			};
 			base.BackgroundColor = variables.BackgroundColor;

@@ -201,7 +201,7 @@ namespace Tizen.UI.Components.Material
                     {
                         BackgroundColor = variables.ScrimColor
                     }
-                    .LayoutBounds(startX: 0f, startY: 0f, endX: 1f, endY: 1f)
+                    .LayoutBounds(0f, 0f, 1f, 1f)
                     .LayoutFlags(AbsoluteLayoutFlags.All)
                     .Self(out _scrim)
                 );
@@ -267,7 +267,7 @@ namespace Tizen.UI.Components.Material
                     _modalContentTouchLastY = _modalContentTouchStartY;
                     _modalContentTouchVelocity = 0;
                     break;
-                case TouchState.Move:
+                case TouchState.Motion:
                     // Example: start height 300, finger moves from Y 800 to 700, so the height
                     // becomes 400, capped at the layout maximum.
                     bottomSheet.DesiredHeight = Math.Min(
@@ -687,7 +687,7 @@ namespace Tizen.UI.Components.Material
         {
             public ClickableScrim()
             {
-                this.TouchEffect();
+                this.TouchEffect(null);
                 AccessibilityName = "BottomSheet Container";
                 AccessibilityDescription = "Double Tap to close the bottom sheet";
             }

@@ -116,12 +116,12 @@ namespace Tizen.UI.Components.Material
 
             switch (EdgeDirection)
             {
-                case EdgeDirection.Left:
+                case EdgeDirection.Start:
                     // Each edge moves the view away from that edge; for example, with MaxDistance
                     // 100 and progress 0.5 the offset is 15.
                     SourceView.X = _sourceOrigin.X + _maxBounceDistance * _consumedDistance;
                     break;
-                case EdgeDirection.Right:
+                case EdgeDirection.End:
                     SourceView.X = _sourceOrigin.X - _maxBounceDistance * _consumedDistance;
                     break;
                 case EdgeDirection.Top:
@@ -139,7 +139,7 @@ namespace Tizen.UI.Components.Material
         /// </summary>
         public virtual void OnRelease()
         {
-            State = EdgeState.Release;
+            State = EdgeState.Recede;
             // Reset before the animation so the next pull starts from zero.
             _consumedDistance = 0;
             PlayReleaseAnimation(_releaseDuration);

@@ -403,7 +403,7 @@ namespace Tizen.UI.Components.Material {
                 animation.Animate(icon)
                             .OpacityTo(0.0f, 100)
                             .Animate(_label)
-                            .ScaleTo(new Size(1.0f, 1.0f), 150, alphaFunction: s_switchingTextScaleAlpha, delay: 100)
+                            .ScaleTo(new Size(1.0f, 1.0f), 150, alpha: s_switchingTextScaleAlpha, delay: 100)
                             .Animate(_label)
                             .OpacityTo(1.0f, 150, delay: 100);
                 // a little hacky but it fixes the problem when text is reappearing again without animation.

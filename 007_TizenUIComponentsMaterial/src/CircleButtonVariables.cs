@@ -38,11 +38,11 @@ namespace Tizen.UI.Components.Material
 
         /// <inheritdoc cref="Components.CircleButton.DefaultWidth"/>
         /// <since_tizen> 8 </since_tizen>
-        public float DefaultWidth { get => GetNullable<float>(); init => SetNullable(value); }
+        public float DefaultWidth { get => GetNullable<float>(nameof(DefaultWidth), 0f); init => SetNullable(nameof(DefaultWidth), value); }
 
         /// <inheritdoc cref="Components.CircleButton.DefaultHeight"/>
         /// <since_tizen> 8 </since_tizen>
-        public float DefaultHeight { get => GetNullable<float>(); init => SetNullable(value); }
+        public float DefaultHeight { get => GetNullable<float>(nameof(DefaultHeight), 0f); init => SetNullable(nameof(DefaultHeight), value); }
 
         /// <inheritdoc cref="Icon.IconWidth"/>
         /// <since_tizen> 8 </since_tizen>

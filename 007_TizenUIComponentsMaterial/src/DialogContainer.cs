@@ -322,7 +322,7 @@ namespace Tizen.UI.Components.Material
             {
                 // Use scrim as screen reader only so that scrim is not focused but can announce the self name and description for screen reader.
                 Focusable = false;
-                this.TouchEffect();
+                this.TouchEffect(null);
                 AccessibilityName = "Dialog Container";
                 AccessibilityDescription = "Double Tap to close the dialog";
             }

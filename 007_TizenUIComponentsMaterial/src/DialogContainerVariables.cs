@@ -24,6 +24,6 @@ namespace Tizen.UI.Components.Material
 
         /// <inheritdoc cref="DialogContainer.ScrimBlur"/>
         /// <since_tizen> 8 </since_tizen>
-        public float ScrimBlur { get => GetNullable<float>(); init => SetNullable(value); }
+        public float ScrimBlur { get => GetNullable<float>(nameof(ScrimBlur), 0f); init => SetNullable(nameof(ScrimBlur), value); }
     }
 }

@@ -102,8 +102,8 @@ internal class DropdownContainer : ViewGroup, INavigationAnimation, INavigateBac
     {
         _layer = new Layer();
 
-        SetWidthResizePolicy(ResizePolicy.Fill);
-        SetHeightResizePolicy(ResizePolicy.Fill);
+        WidthResizePolicy = ResizePolicy.Fill;
+        HeightResizePolicy = ResizePolicy.Fill;
 
         AccessibilityRole = AccessibilityRole.Dialog;
 
@@ -170,11 +170,11 @@ internal class DropdownContainer : ViewGroup, INavigationAnimation, INavigateBac
         var layoutParam = content.LayoutParam();
         // 1. Natural Dimensions
         var measuredSize = content.Measure(
-            windowRect.Width.MinNumber(layoutParam.MaximumWidth),
-            windowRect.Height.MinNumber(layoutParam.MaximumHeight));
+            ComponentMathF.MinNumber(windowRect.Width, layoutParam.MaximumWidth),
+            ComponentMathF.MinNumber(windowRect.Height, layoutParam.MaximumHeight));
 
-        measuredSize.Width = layoutParam.MinimumWidth.MaxNumber(measuredSize.Width);
-        measuredSize.Height = layoutParam.MinimumHeight.MaxNumber(measuredSize.Height);
+        measuredSize.Width = ComponentMathF.MaxNumber(layoutParam.MinimumWidth, measuredSize.Width);
+        measuredSize.Height = ComponentMathF.MaxNumber(layoutParam.MinimumHeight, measuredSize.Height);
 
         // Zero-sized content or window gets an empty top-left box and skips anchor placement.
         if (measuredSize.HasZero() || windowRect.HasZeroSize())
@@ -364,7 +364,7 @@ internal class DropdownContainer : ViewGroup, INavigationAnimation, INavigateBac
         var relativeX = left - parentBounds.X;
         var relativeY = top - parentBounds.Y;
 
-        if (modalPivot.HasFlag(ModalPivot.Right))
+        if (modalPivot.HasFlag(ModalPivot.End))
         {
             pivotX = 1.0f;
             relativeX += width;
@@ -391,7 +391,7 @@ internal class DropdownContainer : ViewGroup, INavigationAnimation, INavigateBac
 
         // A right pivot lines the content's right edge up with the anchor's right edge; a bottom
         // pivot does the same with the bottom edges.
-        if (modalPivot.HasFlag(ModalPivot.Right))
+        if (modalPivot.HasFlag(ModalPivot.End))
         {
             left = anchorBounds.Right - measuredSize.Width;
         }

@@ -127,7 +127,7 @@ namespace Tizen.UI.Components.Material
         /// The icon is either first or second of the two children, so it ends up before or after
         /// the label.
         /// </summary>
-        public IconPlacement IconPlacement { get => _iconPlacement; set { if (_iconPlacement == value) return; _iconPlacement = value; _innerContainer.Remove(_icon); _innerContainer.Insert(_iconPlacement == IconPlacement.Start ? 0 : 1, _icon); } }
+        public IconPlacement IconPlacement { get => _iconPlacement; set { if (_iconPlacement == value) return; _iconPlacement = value; _innerContainer.Remove(_icon); _innerContainer.Insert(_iconPlacement == IconPlacement.Leading ? 0 : 1, _icon); } }
         public float IconWidth { get => _icon.DesiredWidth; set => _icon.DesiredWidth = value; }
         public float IconHeight { get => _icon.DesiredHeight; set => _icon.DesiredHeight = value; }
         public Color IconMultipliedColor { get => _icon.MultipliedColor; set { _icon.MultipliedColor = value; this.UnsetWhenIfNotProcessing(nameof(IconMultipliedColor)); } }

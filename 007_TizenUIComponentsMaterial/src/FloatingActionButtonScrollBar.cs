@@ -12,7 +12,7 @@ public class FloatingActionButtonScrollBar : ScrollBar
     private float _position;
     private readonly Animation _iconFadeInAnimation = new();
     private readonly Animation _iconFadeOutAnimation = new();
-    private FloatingOrigin _floatingOrigin = FloatingOrigin.BottomRight;
+    private FloatingOrigin _floatingOrigin = FloatingOrigin.BottomEnd;
     /// <summary>
     /// The default offset is read from the current UI variables when the bar is created.
     /// </summary>
@@ -189,7 +189,7 @@ public class FloatingActionButtonScrollBar : ScrollBar
 
         switch (_floatingOrigin)
         {
-            case FloatingOrigin.BottomLeft:
+            case FloatingOrigin.BottomStart:
                 _floatingActionButton.VerticalLayoutAlignment(LayoutAlignment.End);
                 _floatingActionButton.HorizontalLayoutAlignment(LayoutAlignment.Start);
                 break;
@@ -199,7 +199,7 @@ public class FloatingActionButtonScrollBar : ScrollBar
                 _floatingActionButton.HorizontalLayoutAlignment(LayoutAlignment.Center);
                 break;
 
-            case FloatingOrigin.BottomRight:
+            case FloatingOrigin.BottomEnd:
                 _floatingActionButton.VerticalLayoutAlignment(LayoutAlignment.End);
                 _floatingActionButton.HorizontalLayoutAlignment(LayoutAlignment.End);
                 break;

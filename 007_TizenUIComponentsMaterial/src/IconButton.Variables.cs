@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Tizen.UI;
-using Tizen.UI.Binding;
-using Tizen.UI.Style;
 
 namespace Tizen.UI.Components.Material;
-
-using static Global;
 
 /// <summary>
 /// Describes the style of the IconButton component.

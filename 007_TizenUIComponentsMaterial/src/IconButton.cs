@@ -95,7 +95,7 @@ public class IconButton : Clickable
                     CornerRadius = variables.IconCornerRadius,
                     AccessibilityHidden = true,
                 }.Self(out _icon)
-                 .LayoutBounds(AbsoluteLayout.RelativePosition.Center, AbsoluteLayout.RelativeSize.Auto)
+                 .LayoutBounds(0.5f, 0.5f, -1f, -1f)
                  .LayoutFlags(AbsoluteLayoutFlags.All),
             }
         };

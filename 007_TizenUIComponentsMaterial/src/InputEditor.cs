@@ -178,13 +178,29 @@ namespace Tizen.UI.Components.Material
             set => _impl.FontSlant = value;
         }
 
-        public Underline? Underline => _impl.Underline;
+        public Underline? Underline
+        {
+            get => _impl.Underline;
+            set => _impl.Underline = value;
+        }
 
-        public TextShadow? TextShadow => _impl.TextShadow;
+        public TextShadow? TextShadow
+        {
+            get => _impl.TextShadow;
+            set => _impl.TextShadow = value;
+        }
 
-        public Outline? Outline => _impl.Outline;
+        public Outline? Outline
+        {
+            get => _impl.Outline;
+            set => _impl.Outline = value;
+        }
 
-        public Strikethrough? Strikethrough => _impl.Strikethrough;
+        public Strikethrough? Strikethrough
+        {
+            get => _impl.Strikethrough;
+            set => _impl.Strikethrough = value;
+        }
 
 
         public float FontSizeScale
@@ -245,8 +261,8 @@ namespace Tizen.UI.Components.Material
                 // Binding the colour lets it be reapplied through the setter when the bound value
                 // changes, as with theme switches. The static lambda captures nothing; the target
                 // arrives as the first argument.
-                value?.Bind(this, nameof(PlaceholderTextColor),
-                    static (o, v) => (o as InputEditor).PlaceholderTextColor = v);
+                TokenManager.ColorTable.Bind(this, nameof(PlaceholderTextColor),
+                    static (o, v) => (o as InputEditor).PlaceholderTextColor = v, value);
             }
             get => _impl.PlaceholderColor;
         }
@@ -296,8 +312,8 @@ namespace Tizen.UI.Components.Material
             set
             {
                 _impl.InputColor = value;
-                value?.Bind(this, nameof(InputColor),
-                    static (o, v) => (o as InputEditor).InputColor = v);
+                TokenManager.ColorTable.Bind(this, nameof(InputColor),
+                    static (o, v) => (o as InputEditor).InputColor = v, value);
             }
             get => _impl.InputColor;
         }
@@ -351,14 +367,14 @@ namespace Tizen.UI.Components.Material
             // The cursor colour is bound under a fixed key so a later call replaces the earlier
             // binding instead of adding another. A null colour is passed to the impl but not
             // bound.
-            color?.Bind(this, "CursorColor", static (o, v) =>
-                (o as InputEditor).SetCursorColor(v));
+            TokenManager.ColorTable.Bind(this, "CursorColor", static (o, v) =>
+                (o as InputEditor).SetCursorColor(v), color);
         }
         public void SetSecondaryCursorColor(Color color)
         {
             _impl.SetSecondaryCursorColor(color);
-            color?.Bind(this, "SecondaryCursorColor", static (o, v) =>
-                (o as InputEditor).SetSecondaryCursorColor(v));
+            TokenManager.ColorTable.Bind(this, "SecondaryCursorColor", static (o, v) =>
+                (o as InputEditor).SetSecondaryCursorColor(v), color);
         }
         public void SetCursorWidth(int width) => _impl.SetCursorWidth(width);
         public void SetCursorBlink(float interval, float duration) => _impl.SetCursorBlink(interval, duration);
@@ -371,8 +387,8 @@ namespace Tizen.UI.Components.Material
         public void SetSelectionColor(Color color)
         {
             _impl.SetSelectionColor(color);
-            color?.Bind(this, "SelectionColor",
-                static (o, v) => (o as InputEditor).SetSelectionColor(v));
+            TokenManager.ColorTable.Bind(this, "SelectionColor",
+                static (o, v) => (o as InputEditor).SetSelectionColor(v), color);
         }
         public void SelectText(int startIndex, int endIndex) => _impl.SelectText(startIndex, endIndex);
 

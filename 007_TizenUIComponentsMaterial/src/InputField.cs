@@ -147,10 +147,18 @@ namespace Tizen.UI.Components.Material
         }
 
         /// <summary>
-        /// Gets the text color. <see cref="IText.TextColor"/>
+        /// Gets or sets the text color. <see cref="IText.TextColor"/>
         /// </summary>
         /// <since_tizen> 10 </since_tizen>
-        public Color TextColor => _impl.TextColor;
+        public Color TextColor
+        {
+            get => _impl.TextColor;
+            set
+            {
+                _impl.TextColor = value;
+                TokenManager.ColorTable.Bind(this, nameof(TextColor), static (o, v) => (o as InputField).TextColor = v, value);
+            }
+        }
 
         /// <summary>
         /// Gets or sets the font size. <see cref="IText.FontSize"/>
@@ -215,36 +223,52 @@ namespace Tizen.UI.Components.Material
         }
 
         /// <summary>
-        /// Gets the underline style applied to all texts.<br/>
+        /// Gets or sets the underline style applied to all texts.<br/>
         /// If some text has its own underline style, the own style is applied to that text.<br/>
         /// <see cref="IText.Underline"/>
         /// </summary>
         /// <since_tizen> 10 </since_tizen>
-        public Underline? Underline => _impl.Underline;
+        public Underline? Underline
+        {
+            get => _impl.Underline;
+            set => _impl.Underline = value;
+        }
 
         /// <summary>
-        /// Gets the text shadow style.<br/>
+        /// Gets or sets the text shadow style.<br/>
         /// This is common style for all texts. The style of some text can't be differentiated.<br/>
         /// <see cref="IText.TextShadow"/>
         /// </summary>
         /// <since_tizen> 10 </since_tizen>
-        public TextShadow? TextShadow => _impl.TextShadow;
+        public TextShadow? TextShadow
+        {
+            get => _impl.TextShadow;
+            set => _impl.TextShadow = value;
+        }
 
         /// <summary>
-        /// Gets the outline style.<br/>
+        /// Gets or sets the outline style.<br/>
         /// This is common style for all texts. The style of some text can't be differentiated.<br/>
         /// <see cref="IText.Outline"/>
         /// </summary>
         /// <since_tizen> 10 </since_tizen>
-        public Outline? Outline => _impl.Outline;
+        public Outline? Outline
+        {
+            get => _impl.Outline;
+            set => _impl.Outline = value;
+        }
 
         /// <summary>
-        /// Gets the strikethrough style.<br/>
+        /// Gets or sets the strikethrough style.<br/>
         /// This is common style for all texts. The style of some text can't be differentiated.<br/>
         /// <see cref="IText.Strikethrough"/>
         /// </summary>
         /// <since_tizen> 10 </since_tizen>
-        public Strikethrough? Strikethrough => _impl.Strikethrough;
+        public Strikethrough? Strikethrough
+        {
+            get => _impl.Strikethrough;
+            set => _impl.Strikethrough = value;
+        }
 
         /// <summary>
         /// Gets or sets the font size scale.<br/>

@@ -1,7 +1,5 @@
 namespace Tizen.UI.Components.Material;
 
-using Tizen.UI.Managed;
-using Tizen.UI.Native;
 /// <summary>
 /// Represents a picker control that allows users to select a numeric value within a specified range.
 /// </summary>

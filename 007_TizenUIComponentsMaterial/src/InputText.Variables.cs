@@ -1,11 +1,7 @@
 using System.Runtime.CompilerServices;
 using Tizen.UI;
-using Tizen.UI.Binding;
-using Tizen.UI.Style;
 
 namespace Tizen.UI.Components.Material;
-
-using static Global;
 
 /// <summary>
 /// Describes the style of the InputText component.

@@ -195,7 +195,7 @@ public class LevelBar : InteractiveProgress
                 new ViewGroup
                 {
                     DesiredHeight = _trackHeight,
-                    CornerRadius = 0.5f,
+                    CornerRadius = new CornerRadius(0.5f, true),
                     BackgroundColor = variables.TrackColor,
                     Children =
                     {
@@ -209,7 +209,7 @@ public class LevelBar : InteractiveProgress
                                 new View
                                 {
                                     HeightResizePolicy = ResizePolicy.FillToParent,
-                                    CornerRadius = 0.5f,
+                                    CornerRadius = new CornerRadius(0.5f, true),
                                     BackgroundColor = variables.TrailColor
                                 }.Self(out _trail)
                             }
@@ -362,7 +362,7 @@ public class LevelBar : InteractiveProgress
             {
                 Width = dividerSize, Height = dividerSize,
                 BackgroundColor = _dividerColor,
-                CornerRadius = 0.5f,
+                CornerRadius = new CornerRadius(0.5f, true),
                 PivotPoint = OriginPoint.Center, ParentOrigin = OriginPoint.CenterLeft, PositionUsesPivotPoint = true
             };
             _dividerContainer.Add(divider);

@@ -9,6 +9,7 @@ using Tizen.UI.Internal;
 using Tizen.UI.Interop;
 using Tizen.UI.Layouts;
 using Tizen.UI.NativeHandle;
+using ProcessorController = Tizen.UI.Internal.ProcessorController;
 
 namespace Tizen.UI.Components.Material;
 
@@ -1029,8 +1030,8 @@ public class LottieImage : Image, IAnimatedImage
     private static int ActionPlay = AnimatedImageView.AnimatedImageVisualActionPlayGet();
     private static int ActionPause = AnimatedImageView.AnimatedImageVisualActionPauseGet();
     private static int ActionStop = AnimatedImageView.AnimatedImageVisualActionStopGet();
-    private static int ActionJumpTo = LottieAnimationView.AnimatedVectorImageVisualActionJumpToGet();
-    private static int ActionSetDynamicProperty = LottieAnimationView.AnimatedVectorImageVisualActionSetDynamicPropertyGet();
+    private static int ActionJumpTo = Tizen.UI.Interop.LottieAnimationView.AnimatedVectorImageVisualActionJumpToGet();
+    private static int ActionSetDynamicProperty = Tizen.UI.Interop.LottieAnimationView.AnimatedVectorImageVisualActionSetDynamicPropertyGet();
 
     private bool IsHolded()
     {

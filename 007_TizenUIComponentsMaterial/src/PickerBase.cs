@@ -3,7 +3,6 @@ using Tizen.UI.Layouts;
 
 namespace Tizen.UI.Components.Material;
 
-using Tizen.UI.Native;
 
 /// <summary>
 /// Represents the base class for all pickers. This class defines common properties and methods for pickers.

@@ -1,5 +1,3 @@
-using Tizen.UI.Native;
-
 namespace Tizen.UI.Components.Material;
 
 internal class PickerInputField : InputField

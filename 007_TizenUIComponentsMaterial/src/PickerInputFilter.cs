@@ -1,5 +1,4 @@
 using Tizen.UI;
-using Tizen.UI.Constraints;
 
 namespace Tizen.UI.Components.Material;
 

@@ -1,7 +1,4 @@
 using Tizen.UI;
-using Tizen.UI.Constraints;
-using Tizen.UI.Animations;
-using Tizen.UI.Accessibility;
 using Tizen.UI.Components.Recycler;
 
 namespace Tizen.UI.Components.Material;

@@ -187,7 +187,7 @@ public class ProgressBar : Progress
 		Body = new AbsoluteLayout
 		{
 			OffScreenRendering = OffScreenRendering.Enabled,
-			CornerRadius = 0.5f,
+			CornerRadius = new CornerRadius(0.5f, true),
 			Children =
 			{
 				(new View
@@ -399,7 +399,7 @@ public class ProgressBar : Progress
 		return new View
 		{
 			Name = s_indeterminateBarName,
-			CornerRadius = 0.5f,
+			CornerRadius = new CornerRadius(0.5f, true),
 			BackgroundColor = _trail.BackgroundColor,
 		}.LayoutBounds(-width, 0.5f, width, _trackHeight).LayoutFlags(AbsoluteLayoutFlags.YProportional);
 	}

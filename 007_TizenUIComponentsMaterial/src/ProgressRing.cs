@@ -43,9 +43,27 @@ internal class ProgressRing : VectorView
         }
     }
 
-    public Color TrackColor => _trackColor;
+    public Color TrackColor
+    {
+        get => _trackColor;
+        set
+        {
+            _trackColor = value;
+            this.Bind(TrackColorSetter, value);
+            Update();
+        }
+    }
 
-    public Color TrailColor => _trailColor;
+    public Color TrailColor
+    {
+        get => _trailColor;
+        set
+        {
+            _trailColor = value;
+            this.Bind(TrailColorSetter, value);
+            Update();
+        }
+    }
 
     public float Thickness
     {
@@ -102,7 +120,7 @@ internal class ProgressRing : VectorView
 
         var allowableThickness = MathF.Max(0, _thickness);
 
-        allowableThickness = (allowableThickness < 1.0f ? radius * allowableThickness : allowableThickness).MinNumber(radius);
+        allowableThickness = ComponentMathF.MinNumber(allowableThickness < 1.0f ? radius * allowableThickness : allowableThickness, radius);
 
         var halfThickness = allowableThickness / 2;
 

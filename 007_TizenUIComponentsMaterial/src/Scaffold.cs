@@ -16,7 +16,7 @@ public class Scaffold : ScaffoldBase
     public Scaffold()
     {
         BackgroundColor = MaterialColor.Background;
-        Body = new Grid()
+        base.Body = new Grid()
         {
             RowDefinitions =
             {

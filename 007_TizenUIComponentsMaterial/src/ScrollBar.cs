@@ -1,5 +1,3 @@
-using Tizen.UI.Media;
-
 namespace Tizen.UI.Components.Material;
 
 /// <summary>

@@ -301,7 +301,7 @@ public class Slider : InteractiveProgress
                             PivotPoint = OriginPoint.CenterLeft,
                             ParentOrigin = OriginPoint.CenterLeft,
                             PositionUsesPivotPoint = true,
-                            CornerRadius = 0.5f,
+                            CornerRadius = new CornerRadius(0.5f, true),
                             BackgroundColor = variables.TrackColor,
                             Children =
                             {
@@ -317,7 +317,7 @@ public class Slider : InteractiveProgress
                                         new View
                                         {
                                             Height = _trackHeight,
-                                            CornerRadius = 0.5f,
+                                            CornerRadius = new CornerRadius(0.5f, true),
                                             BackgroundColor = variables.TrailColor
                                         }.Self(out View trail)
                                     }

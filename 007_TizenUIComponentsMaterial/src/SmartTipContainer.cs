@@ -222,7 +222,7 @@ internal class SmartTipContainer : ViewGroup, INavigationAnimation, INavigateBac
         WidthResizePolicy = ResizePolicy.SizeRelativeToParent;
         HeightResizePolicy = ResizePolicy.SizeRelativeToParent;
 
-        _ = Add(new View()
+        Add(new View()
         {
             WidthResizePolicy = ResizePolicy.SizeRelativeToParent,
             HeightResizePolicy = ResizePolicy.SizeRelativeToParent,
@@ -231,7 +231,7 @@ internal class SmartTipContainer : ViewGroup, INavigationAnimation, INavigateBac
         _scrim.InterceptTouchEvent += OnInterceptTouch;
         _scrim.TouchEvent += OnScrimTouched;
 
-        _ = Add(new ViewGroup()
+        Add(new ViewGroup()
         {
             PositionUsesPivotPoint = true,
         }.Self(out _modalContentBag));

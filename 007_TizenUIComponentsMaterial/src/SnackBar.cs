@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using Tizen.UI.Layouts;
 using Tizen.UI.Components.Animations;
-using Tizen.UI.Primitives;
 using Tizen.UI.Primitives2D;
 
 using System.Runtime.CompilerServices;
-using Tizen.UI.Widget.Prop;
 
 
 namespace Tizen.UI.Components.Material
@@ -404,7 +402,7 @@ namespace Tizen.UI.Components.Material
 
         private void DismissFinished()
         {
-            Parent<Layer>()?.Remove(this);
+            (ParentObject as Layer)?.Remove(this);
             Hidden?.Invoke(this, EventArgs.Empty);
             // Set after Hidden, so handlers still see the bar as not yet dismissed.
             _isDismissed = true;
@@ -550,7 +548,7 @@ namespace Tizen.UI.Components.Material
         {
             // Detaches from any layer it is already in, so reposting, including on another window,
             // does not add it twice.
-            Parent<Layer>()?.Remove(this);
+            (ParentObject as Layer)?.Remove(this);
             _window = window ?? Window.Default;
 
             if (_isExpandedOnce)

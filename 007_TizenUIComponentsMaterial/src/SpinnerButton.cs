@@ -1,6 +1,5 @@
 using Tizen.UI;
 using Tizen.UI.Layouts;
-using Tizen.UI.Primitives;
 using Tizen.UI.Primitives2D;
 
 

@@ -26,7 +26,7 @@ namespace Tizen.UI.Components.Material
         {
             // The four size limits are kept in the base class's named-value storage under their
             // property names, not in backing fields.
-            get => GetNullable<float>(nameof(MinimumWidth));
+            get => GetNullable<float>(nameof(MinimumWidth), 0f);
             init => SetNullable(nameof(MinimumWidth), value);
         }
 
@@ -35,7 +35,7 @@ namespace Tizen.UI.Components.Material
         /// </summary>
         public float MinimumHeight
         {
-            get => GetNullable<float>(nameof(MinimumHeight));
+            get => GetNullable<float>(nameof(MinimumHeight), 0f);
             init => SetNullable(nameof(MinimumHeight), value);
         }
 
@@ -44,7 +44,7 @@ namespace Tizen.UI.Components.Material
         /// </summary>
         public float MaximumWidth
         {
-            get => GetNullable<float>(nameof(MaximumWidth));
+            get => GetNullable<float>(nameof(MaximumWidth), 0f);
             init => SetNullable(nameof(MaximumWidth), value);
         }
 
@@ -53,7 +53,7 @@ namespace Tizen.UI.Components.Material
         /// </summary>
         public float MaximumHeight
         {
-            get => GetNullable<float>(nameof(MaximumHeight));
+            get => GetNullable<float>(nameof(MaximumHeight), 0f);
             init => SetNullable(nameof(MaximumHeight), value);
         }
 

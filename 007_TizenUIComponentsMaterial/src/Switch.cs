@@ -212,7 +212,7 @@ public class Switch : Selectable
                 {
                     DesiredWidth = variables.TrackWidth,
                     DesiredHeight = variables.TrackHeight,
-                    CornerRadius = new CornerRadius(0.5f),
+                    CornerRadius = new CornerRadius(0.5f, true),
                     BackgroundColor = variables.TrackColor,
                     BorderlineColor = _trackBorderColor,
                     BorderlineWidth = 1,
@@ -226,7 +226,7 @@ public class Switch : Selectable
                             // TrackHeight.
                             DesiredWidth = variables.TrackHeight,
                             HeightResizePolicy = ResizePolicy.SizeRelativeToParent,
-                            CornerRadius = 0.5f,
+                            CornerRadius = new CornerRadius(0.5f, true),
                             AccessibilityHidden = true,
                             Children =
                             {
@@ -238,7 +238,7 @@ public class Switch : Selectable
                                     WidthResizePolicy = ResizePolicy.SizeFixedOffsetFromParent,
                                     HeightResizePolicy = ResizePolicy.SizeFixedOffsetFromParent,
                                     BackgroundColor = _thumbColor,
-                                    CornerRadius = 0.5f,
+                                    CornerRadius = new CornerRadius(0.5f, true),
                                     AccessibilityHidden = true,
                                 }.Self(out _thumbInner).Self(o =>
                                 {

@@ -43,7 +43,7 @@ namespace Tizen.UI.Components.Material
         {
             // Kept in the base class's named-value storage under the property name rather than in
             // a backing field.
-            get => GetNullable<float>(nameof(DefaultHeight));
+            get => GetNullable<float>(nameof(DefaultHeight), 0f);
             init => SetNullable(nameof(DefaultHeight), value);
         }
 

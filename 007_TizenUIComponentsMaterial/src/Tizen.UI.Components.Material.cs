@@ -127,7 +127,7 @@ namespace Tizen.UI.Components.Material
             return new ButtonVariables
             {
                 TouchEffect = RecoilEffect.Basic,
-                CornerRadius = new CornerRadius(0.5f),
+                CornerRadius = new CornerRadius(0.5f, true),
                 Padding = new Thickness(MaterialSpacing.Sm80, MaterialSpacing.Sm60),
                 BackgroundColor = MaterialColor.Primary,
                 TextColor = MaterialColor.OnSurfaceContainerFixed,
@@ -149,7 +149,7 @@ namespace Tizen.UI.Components.Material
                 TouchEffect = new RecoilEffect
                 {
                     InheritCornerRadius = false,
-                    CornerRadius = new CornerRadius(0.5f),
+                    CornerRadius = new CornerRadius(0.5f, true),
                     OverlayPadding = new Thickness(MaterialSpacing.Md400, 16.5f.Spx()),
                 },
                 TouchEdgeInsets = new Thickness((int)MaterialSpacing.Md400, (int)16.5f.Spx(), (int)MaterialSpacing.Md400, (int)16.5f.Spx()),
@@ -801,7 +801,7 @@ namespace Tizen.UI.Components.Material
                 IconHeight = 36f,
                 IconMultipliedColor = Color.Transparent,
                 SelectedIconMultipliedColor = MaterialColor.PrimaryHigh,
-                IconPlacement = IconPlacement.End,
+                IconPlacement = IconPlacement.Trailing,
                 IconResourceUrl = MaterialIcon.Check,
             };
         }
@@ -811,7 +811,7 @@ namespace Tizen.UI.Components.Material
             return new SpinnerButtonVariables
             {
                 TouchEffect = RecoilEffect.Basic,
-                CornerRadius = new CornerRadius(0.5f),
+                CornerRadius = new CornerRadius(0.5f, true),
                 Padding = new Thickness(MaterialSpacing.Md100, MaterialSpacing.Sm80),
                 ItemSpacing = MaterialSpacing.Xs40,
                 FontSize = MaterialFontSize.Sm,
