@@ -7,5 +7,7 @@ namespace Tizen.UI
     {
         Activate = 0,
         Clear = 1,
+        Increment = 2,
+        Decrement = 3,
     }
 }

@@ -739,9 +739,9 @@ public abstract class InputTextBaseImpl : TextBaseImpl
         // GetValueByDescription.
         using var fontStyleMap = PropertyMap.NewPropertyMap();
         DaliProperty.Get(Owner, GetFontStylePropertyIndex(), fontStyleMap);
-        var widthValue = fontStyleMap.Find("width")?.ToString() ?? string.Empty;
-        var weightValue = fontStyleMap.Find("weight")?.ToString() ?? string.Empty;
-        var slantValue = fontStyleMap.Find("slant")?.ToString() ?? string.Empty;
+        var widthValue = fontStyleMap.Find("width")?.ToStr() ?? string.Empty;
+        var weightValue = fontStyleMap.Find("weight")?.ToStr() ?? string.Empty;
+        var slantValue = fontStyleMap.Find("slant")?.ToStr() ?? string.Empty;
         var fontStyle = new FontStyle()
         {
             Width = EnumExtensions.GetValueByDescription<FontWidth>(widthValue),

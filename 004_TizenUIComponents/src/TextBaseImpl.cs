@@ -697,9 +697,9 @@ namespace Tizen.UI.Components
             using var map = Interop.PropertyMap.NewPropertyMap();
             DaliProperty.Get(Owner, GetFontStylePropertyIndex(), map);
             // A missing key becomes an empty string before the description lookup.
-            var width = map.Find("width")?.ToString() ?? string.Empty;
-            var weight = map.Find("weight")?.ToString() ?? string.Empty;
-            var slant = map.Find("slant")?.ToString() ?? string.Empty;
+            var width = map.Find("width")?.ToStr() ?? string.Empty;
+            var weight = map.Find("weight")?.ToStr() ?? string.Empty;
+            var slant = map.Find("slant")?.ToStr() ?? string.Empty;
             return new FontStyle
             {
                 Width = EnumExtensions.GetValueByDescription<FontWidth>(width),

@@ -133,6 +133,19 @@ namespace Tizen.UI.NativeHandle
             return propertyMap.ToValue();
         }
 
+        /// <summary>
+        /// A zero thickness (Strikethrough.None) turns the strikethrough off. As in the object
+        /// overload, useVector3 does not change the colour, which is always a Vector4.
+        /// </summary>
+        public static PropertyValueHandle ToValue(this Strikethrough strikethrough, bool useVector3)
+        {
+            using var propertyMap = Interop.PropertyMap.NewPropertyMap();
+            propertyMap.Add("enable", strikethrough.Thickness > 0);
+            propertyMap.Add("color", strikethrough.Color);
+            propertyMap.Add("height", strikethrough.Thickness);
+            return propertyMap.ToValue();
+        }
+
         public static PropertyValueHandle ToValue(this Shadow shadow)
         {
             using var propertyMap = Interop.PropertyMap.NewPropertyMap();

@@ -219,6 +219,7 @@ float height_for_width(Actor* a, float w);
 // Text controls (exports_text.cpp): values derived when read (alignment names, text fit size), and the text as shown.
 bool text_get(Actor* a, int idx, Value& out);
 std::string shown_text(Actor* a);
+std::string text_extras(Actor* a);  // for the dump: the placeholder shown, the decorations that are on
 void relayout_all();         // resize policies, natural sizes, OnRelayout, ResourceReady
 extern Actor* g_visibility_actor;  // actor of the visibility signal being emitted
 

@@ -133,6 +133,7 @@ static void dump_actor(Actor* a, int depth, std::string& out) {
     line += " text=\"" + shown_text(a) + "\"" + b + hex(tc.f);
     std::string ha = prop(a, tk(a, PText::HorizontalAlignment)).s, va = prop(a, tk(a, PText::VerticalAlignment)).s;
     if (ha != "BEGIN" || va != "TOP") line += " align=" + ha + "," + va;
+    line += text_extras(a);
   }
   Value url = visual_prop(a, PImage::IMAGE, PImage::URL);
   if (url.t == T_STRING) line += " url=" + url.s;

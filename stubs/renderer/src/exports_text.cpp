@@ -1,7 +1,8 @@
 // Stand-in for the native renderer: exports of the text controls (TextLabel, TextField, TextEditor), text
 // paging (RendererParameters, TextUtils) and FontClient. Text controls are actors holding the text keys of
-// keys.h (PText); typed keys edit a focused field or editor (input.cpp). Here: alignments read back as names,
-// the text fit size, the text as shown (markup removed, elided to the size), anchors raised on a tap, a tap
+// keys.h (PText); typed keys edit a focused field or editor at its cursor, through its input filter (input.cpp).
+// Here: the cursor position and alignments (as names) read back, the text fit size, the text as shown (markup
+// removed, elided to the size) with the placeholder and decorations for the dump, anchors raised on a tap, a tap
 // focusing an input, selection, and page splitting. Sizes follow the plain approximation of scene.cpp
 // (a character is 0.55 x pixel size wide, a line 1.25 x pixel size high).
 #include "core.h"
@@ -103,6 +104,25 @@ std::string shown_text(Actor* a) {
   return out;
 }
 
+// What the dump adds to a text control's line: the placeholder shown while an input is empty (a focused field
+// shows its focused one), and the decorations that are on.
+std::string text_extras(Actor* a) {
+  std::string r, on;
+  if (a->type != "TextLabel" && prop(a, tk(a, PText::TEXT)).s.empty()) {
+    bool focus = a->type == "TextField" && focused() == a;
+    std::string p = prop(a, tk(a, focus ? PText::PlaceholderTextFocused : PText::PlaceholderText)).s;
+    if (!p.empty()) r = " placeholder=\"" + p + "\"";
+  }
+  static const std::pair<int, const char*> decor[] = {{PText::UNDERLINE, "underline"}, {PText::SHADOW, "shadow"},
+                                                      {PText::OUTLINE, "outline"}, {PText::Strikethrough, "strikethrough"}};
+  for (auto& d : decor) {
+    Value v = prop(a, tk(a, d.first));
+    Value* enable = v.m ? v.m->find(std::string("enable")) : nullptr;
+    if (v.m && !v.m->items.empty() && (!enable || enable->b())) on += std::string(on.empty() ? "" : ",") + d.second;
+  }
+  return on.empty() ? r : r + " decorations=" + on;
+}
+
 // Text fit: the largest size from maxSize down by stepSize at which the text fits the control (else minSize).
 static Map* fit_map(Actor* a) {  // the TextFit map when it is enabled
   auto it = a->props.find(tk(a, PText::TextFit));
@@ -130,6 +150,12 @@ bool text_get(Actor* a, int idx, Value& out) {
     auto it = a->props.find(idx);
     int i = it == a->props.end() ? 0 : it->second.i();
     out = it != a->props.end() && it->second.t == T_STRING ? it->second : Value::S((hor ? h : v)[i >= 0 && i < 3 ? i : 0]);
+    return true;
+  }
+  if (a->type != "TextLabel" && idx == tk(a, PText::PrimaryCursorPosition)) {  // at the end until moved; within the text
+    int n = (int)split_chars(prop(a, tk(a, PText::TEXT)).s).size();
+    auto it = a->props.find(idx);
+    out = Value::I(it == a->props.end() ? n : std::max(0, std::min(n, it->second.i())));
     return true;
   }
   if (a->type == "TextLabel" && idx == tk(a, PText::TextFit) && a->props.count(idx)) {

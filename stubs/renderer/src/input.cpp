@@ -5,6 +5,7 @@
 #include "core.h"
 #include <algorithm>
 #include <cmath>
+#include <regex>
 
 TouchEv g_last_touch, g_last_hover;
 KeyEv g_last_key;
@@ -115,26 +116,52 @@ void feed_wheel(Window* w, float x, float y, int delta, int direction) {
   if (target) deliver(target.get(), "interceptWheel", "wheel", nullptr, &ev, nullptr);
 }
 
+static size_t byte_at(const std::string& t, int n) {  // byte offset of UTF-8 character n (or the end)
+  size_t i = 0;
+  for (; i < t.size(); i++) if (((unsigned char)t[i] & 0xC0) != 0x80 && n-- == 0) break;
+  return i;
+}
+// The filter type (0 accepted, 1 rejected) that keeps `ch` out: each is a regular expression a character must
+// match (accepted) or must not match (rejected); an empty or invalid one filters nothing.
+static int filtered(Actor* a, const std::string& ch) {
+  Value f = prop(a, tk(a, PText::InputFilter));
+  for (int type = 0; f.m && type < 2; type++) {
+    Value* re = f.m->find(type);
+    try { if (re && !re->s.empty() && std::regex_match(ch, std::regex(re->s)) != (type == 0)) return type; } catch (const std::regex_error&) {}
+  }
+  return -1;
+}
+// A typed key edits the text at the cursor (Left/Right move it); the cursor follows, raising CursorPositionChanged.
 static void edit_text(Actor* a, const KeyEv& k) {
   if (!prop(a, tk(a, PText::EnableEditing)).b()) return;
   std::string t = prop(a, tk(a, PText::TEXT)).s;
-  if (k.name == "BackSpace") {
-    if (t.empty()) return;
-    size_t i = t.size() - 1;
-    while (i > 0 && ((unsigned char)t[i] & 0xC0) == 0x80) i--;
-    t.erase(i);
+  int len = 0;
+  for (unsigned char ch : t) len += (ch & 0xC0) != 0x80;
+  int old = prop(a, tk(a, PText::PrimaryCursorPosition)).i(), pos = old;
+  Ptr<Actor> keep(a);
+  if (k.name == "Left" || k.name == "Right") {
+    pos = std::max(0, std::min(len, pos + (k.name == "Left" ? -1 : 1)));
+  } else if (k.name == "BackSpace") {
+    if (pos == 0) return;
+    t.erase(byte_at(t, pos - 1), byte_at(t, pos) - byte_at(t, pos - 1));
+    pos--;
   } else {
     std::string add = k.name == "Return" ? (a->type == "TextEditor" ? "\n" : "") : k.text;
     if (add.empty() || ((unsigned char)add[0] < 32 && add != "\n")) return;
-    int len = 0;
-    for (unsigned char ch : t) len += (ch & 0xC0) != 0x80;
     if (len >= prop(a, tk(a, PText::MaxLength)).i()) {
       if (Signal* s = a->findsig("maxLengthReached")) s->emit((void*)a);
       return;
     }
-    t += add;
+    if (int type = filtered(a, add); type >= 0) {
+      if (Signal* s = a->findsig("inputFiltered")) s->emit((void*)a, type);
+      return;
+    }
+    t.insert(byte_at(t, pos), add);
+    pos++;
   }
   set_prop(a, tk(a, PText::TEXT), Value::S(t));
+  set_prop(a, tk(a, PText::PrimaryCursorPosition), Value::I(pos));
+  if (pos != old) if (Signal* s = a->findsig("cursorPositionChanged")) s->emit((void*)a, (uint32_t)old);
 }
 
 void feed_key(Window* w, const KeyEv& key) {
@@ -195,7 +222,7 @@ static bool recognize(Detector* d, TouchEv& ev) {
       if (moved > 20 || n > 1) { d->active = false; break; }
       if (!up) break;
       d->active = false;
-      if (now - d->t0 > g_tap_ms) break;
+      if (now - d->t0 > g_tap_ms || p.state == TOUCH_INTERRUPTED) break;  // an interrupted touch is no tap
       d->taps = now - d->lastTap <= g_double_tap_ms ? d->taps + 1 : 1;
       d->lastTap = now;
       if (d->taps >= d->minTaps && d->taps <= d->maxTaps) { g.count = d->taps; g.state = GS_STARTED; used = emit(d, g, x, y); }

@@ -48,7 +48,8 @@ namespace PText {
 constexpr int TEXT = 0, TextColor = 1, FontFamily = 2, FontStyle = 3, PixelSize = 4, HorizontalAlignment = 5,
   VerticalAlignment = 6, EnableMarkup = 7, FontSizeScale = 14, LineCount = 17, MultiLine = 20, MaxLength = 43,
   ELLIPSIS = 8, EllipsisPosition = 9, TextFit = 23, EllipsisMode = 30, EnableEditing = 58, SelectedText = 62,
-  SelectedTextStart = 63, SelectedTextEnd = 64;
+  SelectedTextStart = 63, SelectedTextEnd = 64, UNDERLINE = 10, SHADOW = 11, OUTLINE = 12, Strikethrough = 13,
+  PlaceholderText = 40, PlaceholderTextFocused = 42, InputFilter = 44, PrimaryCursorPosition = 53;
 }
 namespace PTextVisual {  // DaliPropertyKey.TextVisual
 constexpr int Text = 14000, PointSize = 14002;
