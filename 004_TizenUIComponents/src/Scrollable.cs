@@ -61,6 +61,21 @@ public class Scrollable : ScrollLayout
         return new ScrollBarBase();
     }
 
+    /// <summary>
+    /// The scroll bar keeps a fixed size of its own (<see cref="ScrollBarBase"/>): it is given the
+    /// size of the scrollable it covers.
+    /// </summary>
+    public override Size UpdateLayout(Rect bounds)
+    {
+        var size = base.UpdateLayout(bounds);
+        if (ScrollBar?.Target is View bar)
+        {
+            bar.Width = bounds.Width;
+            bar.Height = bounds.Height;
+        }
+        return size;
+    }
+
     protected override void Dispose(bool disposing)
     {
         if (disposing && _edgePanDetector != null)

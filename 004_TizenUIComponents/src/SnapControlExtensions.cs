@@ -197,6 +197,7 @@ namespace Tizen.UI.Components
 
             private void OnDragFinished(object sender, DragEventArgs e)
             {
+                _currentView = null;
                 if (SnapType == SnapPointsType.None)
                 {
                     return;

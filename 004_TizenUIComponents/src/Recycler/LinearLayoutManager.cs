@@ -972,6 +972,7 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
                     visibleRectangle.Y = Height - size;
                     break;
             }
+            visibleRectangle.Y += total.Top;
         }
         else
         {
@@ -992,6 +993,7 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
                     visibleRectangle.X = Width - size;
                     break;
             }
+            visibleRectangle.X += total.Left;
         }
 
         // In looping mode the view is first arranged to an empty rectangle so the next Arrange

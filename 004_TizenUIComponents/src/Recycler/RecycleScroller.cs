@@ -151,7 +151,8 @@ public class RecycleScroller : ViewGroup
 
         _target = new Point(X - dx, Y - dy);
         _lastPosition = new Point(X, Y);
-        _scrollTask = new TaskCompletionSource<bool>();
+        // Awaiters resume later, not inside the stop or the frame that ends the scroll.
+        _scrollTask = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
         var task = _scrollTask.Task;
 
         _animation = new Animation();
