@@ -8,12 +8,14 @@ public static class UIConfigManager
     public static UIConfig Current { get; private set; }
 
     /// <summary>
-    /// Stores the configuration, installs its theme loader and builds the colour token table from
-    /// its colours and the theme's.
+    /// Stores the configuration, from which UIVariables.Current is made again on its next read,
+    /// installs its theme loader and builds the colour token table from its colours and the
+    /// theme's.
     /// </summary>
     public static void Init(UIConfig config)
     {
         Current = config ?? throw new ArgumentNullException(nameof(config));
+        UIVariables.Reset();
 
         if (config.CreateThemeLoader() is { } themeLoader)
         {

@@ -19,6 +19,8 @@ namespace Tizen.UI.Components
         /// </summary>
         private static UIVariables _current;
 
+        internal static void Reset() => _current = null; // by UIConfigManager.Init: the next read asks the new configuration
+
         /// <summary>
         /// Each name maps to a factory, so a Variables instance is built only when a caller invokes
         /// it.

@@ -14,7 +14,12 @@ namespace Tizen.UI.Tests
     {
         public static void Run(Action<UIApplication> body, bool exitAfterCreate = true) => Run(new TestApplication(body, exitAfterCreate));
 
-        public static void Run(TestApplication app)
+        public static void Run(TestApplication app) => Run(app, () => app.Failure);
+
+        /// <summary>
+        /// Runs any application on a thread of its own until it exits, then rethrows what failed.
+        /// </summary>
+        public static void Run(UIApplication app, Func<Exception> appFailure)
         {
             Exception failure = null;
             var thread = new Thread(() =>
@@ -33,7 +38,7 @@ namespace Tizen.UI.Tests
             {
                 throw new TimeoutException("The application did not exit.");
             }
-            failure ??= app.Failure;
+            failure ??= appFailure();
             if (failure != null)
             {
                 throw new Exception("The test failed on the UI thread.", failure);

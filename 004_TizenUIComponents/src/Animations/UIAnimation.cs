@@ -20,7 +20,8 @@ public class UIAnimation
     private Easing _commitEasing;
     private Action<float, bool> _onFinished;
     private Func<bool> _repeat;
-    private long _startTicks;
+    private uint _rate;
+    private uint _elapsed;
     private uint _length;
     private float _value;
 
@@ -35,7 +36,8 @@ public class UIAnimation
     }
 
     /// <summary>
-    /// Starts the animation: a frame every rate milliseconds for length milliseconds. The easing
+    /// Starts the animation: a frame every rate milliseconds for length milliseconds. Time is
+    /// counted in frames, so each tick of the loop's timer moves it on by rate. The easing
     /// given here wins over the one given to the constructor. onFinished gets the last value and
     /// whether the animation was aborted; repeat, asked at each end, starts it over when true.
     /// </summary>
@@ -55,10 +57,11 @@ public class UIAnimation
         _onFinished = onFinished;
         _repeat = repeat;
         _length = length;
-        _startTicks = Environment.TickCount64;
+        _rate = Math.Max(rate, 1u);
+        _elapsed = 0;
         s_running[_key] = this;
 
-        _timer = new Timer(Math.Max(rate, 1u));
+        _timer = new Timer(_rate);
         _timer.TickHandler = OnTick;
         _timer.Start();
     }
@@ -85,7 +88,8 @@ public class UIAnimation
             return false;
         }
 
-        float progress = _length == 0 ? 1f : Math.Clamp((Environment.TickCount64 - _startTicks) / (float)_length, 0f, 1f);
+        _elapsed += _rate;
+        float progress = _length == 0 ? 1f : Math.Clamp(_elapsed / (float)_length, 0f, 1f);
         float eased = (_commitEasing ?? _easing ?? Easing.Linear).Ease(progress);
         _value = _from + (_to - _from) * eased;
         _callback(_value);
@@ -103,7 +107,7 @@ public class UIAnimation
 
         if (_repeat?.Invoke() == true)
         {
-            _startTicks = Environment.TickCount64;
+            _elapsed = 0;
             return true;
         }
 
