@@ -34,8 +34,8 @@ public class MaterialConfig : UIConfig
 
     public override IDictionary<string, Color> CreateColorTable()
     {
-        // The palette comes from whichever theme loader UIThemeManager currently holds. It is
-        // therefore the loader's light or dark table, not a fixed one.
-        return UIThemeManager.CurrentThemeLoader.LoadColorTable();
+        // The palette comes from whichever theme loader UIThemeManager currently holds, as the
+        // theme layer, so a theme change swaps it; an app table here would mask it.
+        return null;
     }
 }

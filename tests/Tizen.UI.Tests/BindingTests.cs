@@ -18,6 +18,7 @@ namespace Tizen.UI.Tests
                 typeof(Tizen.UI.Visuals.VisualObject).Assembly,
                 typeof(Tizen.UI.Primitives2D.Drawable).Assembly,
                 typeof(Tizen.UI.Widget.Widget).Assembly,
+                typeof(Tizen.UI.Components.Material.MaterialApplication).Assembly,
             };
             var missing = new List<string>();
             foreach (var method in assemblies.SelectMany(a => a.GetTypes())
