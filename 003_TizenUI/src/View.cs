@@ -1266,8 +1266,8 @@ namespace Tizen.UI
                 NativeHandleExtensions.CheckException();
 
                 // The native argument order is left, right, bottom, top. Thickness here is built
-                // as left, right, top, bottom.
-                return new Thickness(-left, right, -top, bottom);
+                // as left, top, right, bottom.
+                return new Thickness(-left, -top, right, bottom);
             }
             set
             {

@@ -355,7 +355,7 @@ public abstract class ScaffoldBase : ContentView
             _floatingActionButton.RaiseToTop();
             // X is applied on both the start and end sides, so it works for any horizontal origin.
             // For example, offset (16, 24) with extra 10 gives margins 16, 0, 16, 34.
-            _floatingActionButton.Margin(_floatingOffset.X, 0, _floatingOffset.X, _floatingOffset.Y + _extraOffsetY);
+            _floatingActionButton.Margin(_floatingOffset.X, 0, _floatingOffset.X, GetFloatingOffsetY() + _extraOffsetY);
         }
     }
 

@@ -11,12 +11,15 @@ namespace Tizen.UI.Components;
 public class Scrollable : ScrollLayout
 {
     private ScrollableLayoutManager _layoutManager;
-    private PanGestureDetector _edgePanDetector = new PanGestureDetector();
+    private PanGestureDetector _edgePanDetector;
     private IEdgeEffect _verticalEdgeEffect;
     private IEdgeEffect _horizontalEdgeEffect;
 
     public Scrollable()
     {
+        // Made after the base's pan detector, so a pull moves the content after the drag has held
+        // it at its edge.
+        _edgePanDetector = new PanGestureDetector();
         _edgePanDetector.Attach(this);
         _edgePanDetector.Detected += OnEdgePan;
     }
@@ -63,7 +66,7 @@ public class Scrollable : ScrollLayout
 
     /// <summary>
     /// The scroll bar keeps a fixed size of its own (<see cref="ScrollBarBase"/>): it is given the
-    /// size of the scrollable it covers.
+    /// size of the scrollable it covers. The edge effects reach as far as the scrollable is long.
     /// </summary>
     public override Size UpdateLayout(Rect bounds)
     {
@@ -72,6 +75,14 @@ public class Scrollable : ScrollLayout
         {
             bar.Width = bounds.Width;
             bar.Height = bounds.Height;
+        }
+        if (_verticalEdgeEffect != null)
+        {
+            _verticalEdgeEffect.MaxDistance = bounds.Height;
+        }
+        if (_horizontalEdgeEffect != null)
+        {
+            _horizontalEdgeEffect.MaxDistance = bounds.Width;
         }
         return size;
     }

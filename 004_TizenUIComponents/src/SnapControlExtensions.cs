@@ -123,7 +123,7 @@ namespace Tizen.UI.Components
                     return dest;
                 }
 
-                if (SnapType == SnapPointsType.Mandatory)
+                if (SnapType == SnapPointsType.Mandatory || SnapType == SnapPointsType.Page)
                 {
                     // _currentView is set only by OnDragStarted in Mandatory mode. Without it, the
                     // destination passes through unchanged.
@@ -154,8 +154,6 @@ namespace Tizen.UI.Components
                             currentView = group[targetItemIndex];
                         }
 
-                        _destinationView = currentView;
-
                         var dRef = GetTargetPoint(destVp);
                         var dTarget = PointSelector(currentView);
                         // Shifts the destination by the gap between the viewport's alignment point
@@ -177,6 +175,8 @@ namespace Tizen.UI.Components
                     dest.Y -= pivot.Y - target.Y;
                     dest = AdjustScrollPosition(dest);
                 }
+                // The item that will rest at the alignment point, whatever started the scroll.
+                _destinationView = FindItem(group, GetTargetPoint(new Rect(dest.X, dest.Y, _Scrollable.Width - _Scrollable.Padding.HorizontalThickness, _Scrollable.Height - _Scrollable.Padding.VerticalThickness)), PointSelector);
                 return dest;
             }
 
@@ -236,7 +236,7 @@ namespace Tizen.UI.Components
             {
                 // The item under the alignment point is remembered at drag start. Mandatory
                 // snapping uses it to ensure at least one item of movement.
-                if (SnapType == SnapPointsType.Mandatory)
+                if (SnapType == SnapPointsType.Mandatory || SnapType == SnapPointsType.Page)
                 {
                     var group = _Scrollable.Content as ViewGroup;
                     if (group != null && group.Count > 0)

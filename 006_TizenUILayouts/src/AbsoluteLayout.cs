@@ -45,10 +45,14 @@ namespace Tizen.UI.Layouts
                         Length(bounds.Width, flags.HasFlag(AbsoluteLayoutFlags.WidthProportional), availableWidth, availableWidth),
                         Length(bounds.Height, flags.HasFlag(AbsoluteLayoutFlags.HeightProportional), availableHeight, availableHeight));
 
+                    // An absolute size in the bounds is the child's size, as in ArrangeChildren.
+                    var width = bounds.Width >= 0 && !flags.HasFlag(AbsoluteLayoutFlags.WidthProportional) ? bounds.Width : measured.Width;
+                    var height = bounds.Height >= 0 && !flags.HasFlag(AbsoluteLayoutFlags.HeightProportional) ? bounds.Height : measured.Height;
+
                     // A proportional position adds nothing beyond the child's own size; an
                     // absolute one adds its offset.
-                    measureWidth = MathF.Max(measureWidth, (flags.HasFlag(AbsoluteLayoutFlags.XProportional) ? 0 : bounds.X) + measured.Width);
-                    measureHeight = MathF.Max(measureHeight, (flags.HasFlag(AbsoluteLayoutFlags.YProportional) ? 0 : bounds.Y) + measured.Height);
+                    measureWidth = MathF.Max(measureWidth, (flags.HasFlag(AbsoluteLayoutFlags.XProportional) ? 0 : bounds.X) + width);
+                    measureHeight = MathF.Max(measureHeight, (flags.HasFlag(AbsoluteLayoutFlags.YProportional) ? 0 : bounds.Y) + height);
                 }
 
                 measureWidth += padding.HorizontalThickness;

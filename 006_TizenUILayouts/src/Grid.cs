@@ -50,13 +50,15 @@ namespace Tizen.UI.Layouts
                 var children = _grid.Children.Where(c => c.IsVisible).ToList();
 
                 // Columns first, from the children's own widths; then every child is measured
-                // with the width of its cell, which also gives the rows their sizes.
+                // with the width of its cell, which also gives the rows their sizes. A child only
+                // in Auto tracks of an axis is measured without bound on it, so it takes its
+                // content's size there.
                 _columns = Solve(columns, availableWidth, _grid.ColumnSpacing, children, c => Cell(c.GridParam().Column, c.GridParam().ColumnSpan, columns.Length),
-                    c => c.ComputeDesiredSize(availableWidth, availableHeight).Width);
+                    c => c.ComputeDesiredSize(OnlyAuto(columns, c.GridParam().Column, c.GridParam().ColumnSpan) ? float.PositiveInfinity : availableWidth, availableHeight).Width);
                 var heights = children.ToDictionary(c => c, c =>
                 {
                     var (column, span) = Cell(c.GridParam().Column, c.GridParam().ColumnSpan, columns.Length);
-                    return c.ComputeDesiredSize(Extent(_columns, column, span, _grid.ColumnSpacing), availableHeight).Height;
+                    return c.ComputeDesiredSize(Extent(_columns, column, span, _grid.ColumnSpacing), OnlyAuto(rows, c.GridParam().Row, c.GridParam().RowSpan) ? float.PositiveInfinity : availableHeight).Height;
                 });
                 _rows = Solve(rows, availableHeight, _grid.RowSpacing, children, c => Cell(c.GridParam().Row, c.GridParam().RowSpan, rows.Length), c => heights[c]);
 
@@ -120,6 +122,12 @@ namespace Tizen.UI.Layouts
             {
                 index = Math.Clamp(index, 0, count - 1);
                 return (index, Math.Clamp(span, 1, count - index));
+            }
+
+            private static bool OnlyAuto(GridLength[] lengths, int index, int span)
+            {
+                var (first, count) = Cell(index, span, lengths.Length);
+                return Enumerable.Range(first, count).All(i => lengths[i].IsAuto);
             }
 
             /// <summary>

@@ -61,7 +61,7 @@ namespace Tizen.UI.Components.Material
     /// Selectable menu entry with optional icon and text; each part is hidden while its value is
     /// null or empty.
     /// </summary>
-    public class DropdownItem : GroupSelectable, IFlexibleText
+    public class DropdownItem : GroupSelectable, IText, IFlexibleText
     {
         private readonly DropdownItemVariables _variables;
         private HStack _innerContainer;

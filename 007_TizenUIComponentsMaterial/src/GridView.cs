@@ -241,10 +241,10 @@ public class GridView : LoopedAdapterView
 
         var itemCount = (Adapter as ILoopedAdapter)?.BaseItemCount ?? Adapter!.ItemCount;
 
-        // Centering the item jumps without animation to the matching position of the looped list,
-        // then the scroll below restores the gap so nothing moves on screen. For a gap of 12, it
-        // scrolls back by -12.
-        RecyclerView.ScrollTo(first, ScrollToPosition.Center, false);
+        // Lining the item up with the start jumps without animation to the matching position of the
+        // looped list (in its second copy), then the scroll below restores the gap so nothing
+        // moves on screen. For a gap of 12, it scrolls back by -12.
+        RecyclerView.ScrollTo(first % itemCount + itemCount, ScrollToPosition.Start, false);
         if (GridLayoutManager.IsHorizontal)
         {
             RecyclerView.ScrollBy(-delta, 0, false);

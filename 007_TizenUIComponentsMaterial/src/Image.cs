@@ -51,9 +51,9 @@ public class Image : ImageView
             return;
         }
 
-        // In-memory or buffer sources must be built at once; other sources are only marked to
-        // update later.
-        if (SynchronousVisualCreationRequired)
+        // In-memory or buffer sources, and maps that load synchronously (LottieImage), must be
+        // built at once; other sources are only marked to update later.
+        if (SynchronousVisualCreationRequired || VisualMap.SynchronousLoading)
         {
             Update();
         }

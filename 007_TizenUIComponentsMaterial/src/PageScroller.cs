@@ -159,6 +159,7 @@ public class PageScroller : ContentView, IPager, IList<View>
             return Task.CompletedTask;
         }
 
+        _Stack?.UpdateCurrentPage(view);
         return _scroller!.ScrollTo(view, animation, _snapAlignment switch
         {
             SnapPointsAlignment.Start => ScrollToPosition.Start,

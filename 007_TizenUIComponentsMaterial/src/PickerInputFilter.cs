@@ -210,7 +210,6 @@ internal class PickerInputFilter
         if (_inputField.Picker.Value != resultValue)
         {
             _inputField.Picker.Value = resultValue;
-            _inputField.Picker.PickerValueChanged(_inputField.Picker.Value);
 
             lastInputResult = InputResult.None;
         }

@@ -128,7 +128,7 @@ public class ProgressCircle : Progress
 			Padding = variables.Padding,
 			Children =
 			{
-				_progressRing,
+				_progressRing.Fill(),
 			}
 		}.Self(out _rootGrid);
 		ClippingMode = ClippingMode.ClipToBoundingBox;

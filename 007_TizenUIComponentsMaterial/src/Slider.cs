@@ -140,7 +140,11 @@ public class Slider : InteractiveProgress
             PlayInteractionStartedEffect(KeyDeviceClass.Touch);
         }
         
-        _lastTouchState = currentTouchState;
+        // A drag's motion keeps the press, so the finish effect still plays when it ends.
+        if (_lastTouchState != TouchState.Down || TouchHelper.HasTouchEnded(e.Touch[0]))
+        {
+            _lastTouchState = currentTouchState;
+        }
 
         // Marked handled so the touch does not propagate past the slider.
         e.Handled = true;
@@ -396,8 +400,9 @@ public class Slider : InteractiveProgress
     private Animation GetEmptyAnimation()
     {
         _animation?.Clear();
-        // The animation is created lazily, and StopAndClear resets it after each run.
-        return _animation ??= new Animation { EndAction = AnimationEndAction.StopAndClear };
+        // Created lazily and cleared before each run; Stop keeps the values reached (StopAndClear
+        // would put them back when the effect ends).
+        return _animation ??= new Animation { EndAction = AnimationEndAction.Stop };
     }
     
     private void UpdateTrailEasing(float trackWidth, float handleWidth)

@@ -123,6 +123,10 @@ static void dump_actor(Actor* a, int depth, std::string& out) {
   }
   Value shadow = visual_prop(a, PV::SHADOW, PVisual::MixColor);
   if (!shadow.none()) line += " shadow=" + hex(shadow.f);
+  Value inner = visual_prop(a, PV::InnerShadow, PVisual::BorderlineColor);
+  if (!inner.none()) { snprintf(b, sizeof b, " innerShadow=%g", visual_prop(a, PV::InnerShadow, PVisual::BorderlineWidth).num()); line += b + hex(inner.f); }
+  Value effect = prop(a, PV::RenderEffect);
+  if (effect.t == T_STRING) line += " effect=" + effect.s;
   Value r = current(a, PV::CornerRadius);
   if (r.f[0] || r.f[1] || r.f[2] || r.f[3]) { snprintf(b, sizeof b, " radius=(%g,%g,%g,%g)", r.f[0], r.f[1], r.f[2], r.f[3]); line += b; }
   float bw = prop(a, PV::BorderlineWidth).num();

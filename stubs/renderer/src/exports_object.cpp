@@ -110,9 +110,11 @@ EXPORT void P(ActorInternal_SetTouchAreaOffset)(void* h, int l, int r, int b, in
 EXPORT void* P(View_New)() { return handle(new_actor("View")); }
 EXPORT_DELETE(P(View_DeleteView))
 EXPORT void P(View_ClearBackground)(void* h) { if (auto a = GET(Actor, h)) set_prop(a, PV::BACKGROUND, Value()); }
-static const int kEffect = -100;  // private property: id of the render effect
-EXPORT void P(View_SetRenderEffect)(void* h, void* e) { auto a = GET(Actor, h); Obj* o = obj(e); if (a) a->props[kEffect] = Value::I(o ? (int)o->id : 0); }
-EXPORT void P(View_ClearRenderEffect)(void* h) { if (auto a = GET(Actor, h)) a->props.erase(kEffect); }
+EXPORT void P(View_SetRenderEffect)(void* h, void* e) {  // kept as its type and radius, e.g. "BackgroundBlurEffect(2)"
+  auto a = GET(Actor, h); Obj* o = obj(e);
+  if (a && o) a->props[PV::RenderEffect] = Value::S(o->type + (o->props.count(0) ? "(" + o->props[0].text() + ")" : ""));
+}
+EXPORT void P(View_ClearRenderEffect)(void* h) { if (auto a = GET(Actor, h)) a->props.erase(PV::RenderEffect); }
 static void action(void* h, int visual, int id, Value* attrs, const char* fn) {
   auto a = get<Actor>(h, fn);
   if (!a) return;

@@ -219,9 +219,9 @@ EXPORT void* P(Capture_SignalGet)(void* c) { return SIG(c, "finished"); }
 EXPORT_SIGNAL_CONNECT(P(Capture_SignalConnect), P(Capture_SignalDisconnect))
 EXPORT void* P(Capture_GetImageUrl)(void* c) { auto x = GET(Capture, c); return x ? handle(x->url.get()) : nullptr; }
 
-// ---- Render effects (View.SetRenderEffect keeps the effect's id) ------------------------------------------
-EXPORT void* P(BackgroundBlurEffect_New)(uint32_t radius) { Effect* e = new Effect("BackgroundBlurEffect"); e->radius = radius; return handle(e); }
-EXPORT void* P(GaussianBlurEffect_New)(uint32_t radius) { Effect* e = new Effect("GaussianBlurEffect"); e->radius = radius; return handle(e); }
+// ---- Render effects (View.SetRenderEffect keeps the effect's type and radius, shown by the dump) ----------
+EXPORT void* P(BackgroundBlurEffect_New)(uint32_t radius) { Effect* e = new Effect("BackgroundBlurEffect"); e->radius = radius; e->props[0] = Value::I((int)radius); return handle(e); }
+EXPORT void* P(GaussianBlurEffect_New)(uint32_t radius) { Effect* e = new Effect("GaussianBlurEffect"); e->radius = radius; e->props[0] = Value::I((int)radius); return handle(e); }
 EXPORT void* P(MaskEffect_New)(void* view) {
   auto a = GET(Actor, view);
   if (!a) return nullptr;

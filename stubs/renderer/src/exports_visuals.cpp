@@ -32,7 +32,7 @@ EXPORT void P(VisualEventSignal_Delete)(void*) {}
 // ---- Animated vector playback ----------------------------------------------------------------------------
 // Total frames (op - ip) and frame rate (fr) come from the top-level keys of the Lottie file; without the file
 // nothing plays. Frames advance while PlayState is PLAYING, inside PlayRange; LoopCount -1 loops for ever, n
-// plays n more times; at the end the state becomes STOPPED and the visual event fires (signal id 0).
+// plays n times in all (0 or 1: once); at the end the state becomes STOPPED and the visual event fires (signal id 0).
 namespace {
 struct Playback {
   std::string url;
@@ -83,7 +83,7 @@ static void play_step(Actor* a, double now) {
     p.frame = std::max(p.frame, (float)lo) + dt * p.fps;
     if (p.frame > hi) {
       int count = visual_prop(a, PImage::IMAGE, PImage::LoopCount).i();
-      if (count < 0 || ++p.loops <= count) p.frame = (float)lo;
+      if (count < 0 || ++p.loops < count) p.frame = (float)lo;
       else { ended = true; state = PLAY_STOPPED; p.frame = (float)hi; set_visual_prop(a, PImage::IMAGE, PImage::PlayState, Value::I(state)); }
     }
   }

@@ -148,6 +148,17 @@ static void edit_text(Actor* a, const KeyEv& k) {
   } else {
     std::string add = k.name == "Return" ? (a->type == "TextEditor" ? "\n" : "") : k.text;
     if (add.empty() || ((unsigned char)add[0] < 32 && add != "\n")) return;
+    // Typing over a selection replaces it.
+    int s0 = prop(a, tk(a, PText::SelectedTextStart)).i(), s1 = prop(a, tk(a, PText::SelectedTextEnd)).i();
+    if (s1 > s0 && s1 <= len && filtered(a, add) < 0) {
+      t.erase(byte_at(t, s0), byte_at(t, s1) - byte_at(t, s0));
+      len -= s1 - s0;
+      pos = s0;
+      set_prop(a, tk(a, PText::SelectedText), Value::S(""));
+      set_prop(a, tk(a, PText::SelectedTextStart), Value::I(0));
+      set_prop(a, tk(a, PText::SelectedTextEnd), Value::I(0));
+      if (Signal* s = a->findsig("selectionCleared")) s->emit((void*)a);
+    }
     if (len >= prop(a, tk(a, PText::MaxLength)).i()) {
       if (Signal* s = a->findsig("maxLengthReached")) s->emit((void*)a);
       return;

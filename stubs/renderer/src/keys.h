@@ -33,6 +33,7 @@ constexpr int NAME = 0, POSITION = 1, PositionX = 2, PositionY = 3, SIZE = 4, Si
   DownFocusableViewId = 44, LeftFocusableViewId = 45, RightFocusableViewId = 46, AutomationId = 47,
   AccessibilityName = 48, AccessibilityDescription = 49;
 constexpr int ORIENTATION = 90;  // not in DaliPropertyKey: reached by name ("orientation") only
+constexpr int RenderEffect = -100;  // stand-in only: the effect View.SetRenderEffect set, as text for the dump
 }
 namespace PVisual {  // DaliPropertyKey.Visual (keys inside visual maps)
 constexpr int Type = 10000, MixColor = 10001, Opacity = 10002, Transform = 10003, CornerRadius = 10004,

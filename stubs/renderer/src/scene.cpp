@@ -28,6 +28,7 @@ Actor::Actor(const std::string& t) : Obj(t) {
   props[PV::SizeModeFactor] = Value::V(3, 1, 1, 1);
   props[PV::WidthResizePolicy] = props[PV::HeightResizePolicy] = Value::I(layer ? RP_FILL_TO_PARENT : RP_FIXED);
   props[PV::LayoutDirection] = Value::I(0);
+  props[PV::InheritLayoutDirection] = Value::B(true);
   props[PV::ClippingMode] = Value::I(0);
   props[PV::CornerRadius] = Value::V(4, 0, 0, 0, 0);
   props[PV::BorderlineWidth] = Value::F(0);
@@ -73,6 +74,7 @@ void add_child(Actor* p, Actor* c) {
   if (c->parent) remove_child(c->parent, c);
   p->kids.push_back(keep);
   c->parent = p;
+  if (prop(c, PV::InheritLayoutDirection).b()) set_prop(c, PV::LayoutDirection, prop(p, PV::LayoutDirection));
   if (p->onScene) set_scene(c, true);
 }
 void remove_child(Actor* p, Actor* c) {
@@ -190,7 +192,6 @@ static void emit_visibility(Actor* a, bool visible) {
   if (Signal* s = a->findsig("visibilityChanged")) s->emit((void*)a, (int)visible, 0);
   std::function<void(Actor*)> agg = [&](Actor* x) {
     if (x != a && !prop(x, PV::VISIBLE).b()) return;
-    g_visibility_actor = x;
     if (Signal* s = x->findsig("aggregatedVisibilityChanged")) s->emit((void*)x, (int)(visible && shown(x)));
     auto kids = x->kids;
     for (auto& k : kids) agg(k.get());
@@ -205,6 +206,7 @@ void set_prop(Obj* o, int idx, const Value& val) {
   if (a && component(idx, vec, c)) {
     Value v = o->props[vec];
     v.f[c] = val.num();
+    if (vec == PV::SIZE) a->props[c ? PV::HeightResizePolicy : PV::WidthResizePolicy] = Value::I(RP_FIXED);  // a written width or height fixes it, even unchanged
     return set_prop(o, vec, v);
   }
   if (a && (idx == PV::WorldPosition || idx == PV::ScreenPosition || idx == PV::WorldScale || (is_text(a) && idx == tk(a, PText::LineCount)))) return;
@@ -227,7 +229,11 @@ void set_prop(Obj* o, int idx, const Value& val) {
     a->laidW = -1;  // a written size asks for relayout: OnRelayout comes even if the size is unchanged
   }
   if (idx == PV::VISIBLE && v.b() != old.b()) emit_visibility(a, v.b());
-  else if (idx == PV::LayoutDirection && v.i() != old.i()) { if (Signal* s = a->findsig("layoutDirectionChanged")) s->emit((void*)a, v.i()); }
+  else if (idx == PV::LayoutDirection && v.i() != old.i()) {
+    if (Signal* s = a->findsig("layoutDirectionChanged")) s->emit((void*)a, v.i());
+    auto kids = a->kids;  // children that inherit the direction follow it
+    for (auto& k : kids) if (prop(k.get(), PV::InheritLayoutDirection).b()) set_prop(k.get(), idx, v);
+  }
   else if (idx == PV::BACKGROUND || idx == PImage::IMAGE) a->resourcePending = true;
   else if (is_text(a) && idx == tk(a, PText::TEXT) && a->type != "TextLabel" && v.s != old.s) { if (Signal* s = a->findsig("textChanged")) s->emit((void*)a); }
 }
@@ -379,6 +385,7 @@ static float policy_size(Actor* a, int policyIdx, int c) {
 static void relayout(Actor* a) {
   Ptr<Actor> keep(a);
   float w = policy_size(a, PV::WidthResizePolicy, 0), h = policy_size(a, PV::HeightResizePolicy, 1);
+  if (prop(a, PV::WidthForHeight).b()) w = h;  // width follows height (square without a natural size)
   Vec s = size_of(a);
   if (w != s.v[0] || h != s.v[1]) { Value v = a->props[PV::SIZE]; v.f[0] = w; v.f[1] = h; a->props[PV::SIZE] = v; a->cur.erase(PV::SIZE); }
   if (a->resourcePending) {
