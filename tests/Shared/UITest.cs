@@ -17,6 +17,19 @@ namespace Tizen.UI.Tests
         public static void Run(TestApplication app) => Run(app, () => app.Failure);
 
         /// <summary>
+        /// Finalizes what an ended application left while it is still the current one: a native object's
+        /// finalizer posts its release to the current application's UI thread, which the next
+        /// application only has once its OnCreate has run.
+        /// </summary>
+        public static void FinalizeLeftovers()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        /// <summary>
         /// Runs any application on a thread of its own until it exits, then rethrows what failed.
         /// </summary>
         public static void Run(UIApplication app, Func<Exception> appFailure)
@@ -38,6 +51,7 @@ namespace Tizen.UI.Tests
             {
                 throw new TimeoutException("The application did not exit.");
             }
+            FinalizeLeftovers();
             failure ??= appFailure();
             if (failure != null)
             {

@@ -31,6 +31,7 @@ namespace TaskBar.Tests
             Console.SetError(log);
             thread.Start();
             bool exited = thread.Join(TimeSpan.FromSeconds(60));
+            UITest.FinalizeLeftovers();
             Console.SetError(stderr);
             Assert.True(exited, "The program did not exit.");
             failure ??= program?.Failure;

@@ -56,6 +56,7 @@ namespace Tizen.UI.Components.Material.Tests
             {
                 Driver.RunScriptLine("quit");
                 Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "The application did not exit.");
+                UITest.FinalizeLeftovers();
             }
         }
     }

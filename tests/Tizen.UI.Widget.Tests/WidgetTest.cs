@@ -45,6 +45,7 @@ namespace Tizen.UI.Widget.Tests
             {
                 Driver.RunScriptLine("quit");
                 Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "The application did not exit.");
+                UITest.FinalizeLeftovers();
             }
             if (failure != null)
             {
