@@ -211,7 +211,7 @@ EXPORT void P(Capture_Start4)(void* c, void* source, void* position, void* size,
   std::string file = str(path);
   after_frame([keep, src, file] {
     if (keep->refs <= 1) return;  // the caller let go of the capture
-    keep->url = Ptr<Obj>(new ImageUrl(file.empty() ? "dali://capture/" + std::to_string(keep->id) : file));
+    keep->url = Ptr<Obj>(new ImageUrl(file.empty() ? "capture://" + std::to_string(keep->id) : file));
     if (Signal* s = keep->findsig("finished")) s->emit((void*)keep.get(), src->onScene ? 0 : 1);
   });
 }

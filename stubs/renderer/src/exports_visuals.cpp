@@ -1,13 +1,15 @@
 // Stand-in for the native renderer: exports of image, animated and web views and of visual objects (ImageView,
 // LottieAnimationView and AnimatedImageView action ids, VisualEventSignal, WebView, VisualObject,
 // VisualObjectsContainer). Image views load through the IMAGE property (scene.cpp); an animated vector visual
-// (a Lottie file) plays its frames at the file's frame rate and fires the view's visual event when it ends; a web
+// (a Lottie file) plays its frames at the file's frame rate, an animated image (a URL list, one frame a URL, or a
+// GIF) one frame per kFrameDelay, and either fires the view's visual event when it ends; a web
 // view has no engine: loading fires its load-started and load-finished callbacks with the url; visual objects
 // keep their map and their order in the container of a view, and dump lists them under the view's line.
 #include "core.h"
 #include <algorithm>
 #include <cmath>
 #include <fstream>
+#include <iterator>
 #include <sstream>
 
 #define P(name) CSharp_Dali_##name
@@ -29,10 +31,12 @@ EXPORT void* P(VisualEventSignal_NewWithView)(void* view) { return SIG(view, "vi
 EXPORT_SIGNAL_CONNECT(P(VisualEventSignal_Connect), P(VisualEventSignal_Disconnect))
 EXPORT void P(VisualEventSignal_Delete)(void*) {}
 
-// ---- Animated vector playback ----------------------------------------------------------------------------
+// ---- Animated vector and animated image playback -----------------------------------------------------------
 // Total frames (op - ip) and frame rate (fr) come from the top-level keys of the Lottie file; without the file
-// nothing plays. Frames advance while PlayState is PLAYING, inside PlayRange; LoopCount -1 loops for ever, n
-// plays n times in all (0 or 1: once); at the end the state becomes STOPPED and the visual event fires (signal id 0).
+// nothing plays. An animated image has one frame a URL of its list, or the frames of its GIF. Frames advance while
+// PlayState is PLAYING, inside PlayRange; LoopCount -1 loops for ever (an animated image's default), n plays n times
+// in all (0 or 1: once); at the end the state becomes STOPPED and the visual event fires (signal id 0). Playing
+// again after the end starts from the first frame.
 namespace {
 struct Playback {
   std::string url;
@@ -59,12 +63,36 @@ static void load_lottie(Playback& p) {
   p.fps = lottie_key(json, "fr", 60);
   p.total = (int)(lottie_key(json, "op", 0) - lottie_key(json, "ip", 0));
 }
+static const int kAnimatedImage = 10, kFrameDelay = 100;  // VisualType of AnimatedImageVisualMap; ms a frame
+static int gif_frames(const std::string& url) {  // image descriptors (0x2C) among the blocks; 1 if not a GIF
+  std::ifstream f(url.compare(0, 7, "file://") == 0 ? url.substr(7) : url, std::ios::binary);
+  std::string b((std::istreambuf_iterator<char>(f)), std::istreambuf_iterator<char>());
+  if (b.size() < 13 || b.compare(0, 3, "GIF") != 0) return 1;
+  auto table = [&](size_t at) { return at < b.size() && (b[at] & 0x80) ? (size_t)3 << ((b[at] & 7) + 1) : 0; };
+  size_t at = 13 + table(10);
+  int n = 0;
+  while (at < b.size() && b[at] != 0x3B) {
+    if (b[at] == 0x21) at += 2;
+    else if (b[at] == 0x2C) { n++; at += 11 + table(at + 9); }
+    else break;
+    while (at < b.size() && b[at]) at += (unsigned char)b[at] + 1;  // data sub-blocks up to the terminator
+    at++;
+  }
+  return std::max(n, 1);
+}
 static void play_step(Actor* a, double now) {
   Playback& p = g_playback[a->id];
   float dt = p.t > 0 ? (float)(now - p.t) / 1000.0f : 0;
   p.t = now;
-  std::string url = visual_prop(a, PImage::IMAGE, PImage::URL).s;
-  if (url != p.url) { p = Playback(); p.url = url; p.t = now; load_lottie(p); }
+  bool image = visual_prop(a, PImage::IMAGE, PVisual::Type).i() == kAnimatedImage;
+  Value src = visual_prop(a, PImage::IMAGE, PImage::URL);
+  std::string url = src.s;
+  if (src.a) for (auto& v : src.a->items) url += v.s + "\n";
+  if (url != p.url) {
+    p = Playback(); p.url = url; p.t = now;
+    if (!image) load_lottie(p);
+    else { p.fps = 1000.0f / kFrameDelay; p.total = src.a ? (int)src.a->items.size() : gif_frames(src.s); }
+  }
   if (p.total <= 0) return;
   if (visual_prop(a, PImage::IMAGE, PImage::TotalFrameNumber).none()) set_visual_prop(a, PImage::IMAGE, PImage::TotalFrameNumber, Value::I(p.total));
   int lo = 0, hi = p.total - 1;
@@ -79,10 +107,11 @@ static void play_step(Actor* a, double now) {
   int state = st.none() ? PLAY_STOPPED : st.i();
   bool ended = false;
   if (state == PLAY_PLAYING) {
-    if (p.last == PLAY_STOPPED) p.loops = 0;
+    if (p.last == PLAY_STOPPED) { p.loops = 0; if (p.frame >= hi) p.frame = (float)lo; }  // played again from the start
     p.frame = std::max(p.frame, (float)lo) + dt * p.fps;
     if (p.frame > hi) {
-      int count = visual_prop(a, PImage::IMAGE, PImage::LoopCount).i();
+      Value loops = visual_prop(a, PImage::IMAGE, PImage::LoopCount);
+      int count = loops.none() && image ? -1 : loops.i();  // an animated image loops unless told
       if (count < 0 || ++p.loops < count) p.frame = (float)lo;
       else { ended = true; state = PLAY_STOPPED; p.frame = (float)hi; set_visual_prop(a, PImage::IMAGE, PImage::PlayState, Value::I(state)); }
     }
@@ -101,7 +130,10 @@ static void playback_tick() {
   std::vector<Ptr<Actor>> list;
   for (auto& kv : g_objects)
     if (auto a = dynamic_cast<Actor*>(kv.second))
-      if (a->refs > 0 && visual_prop(a, PImage::IMAGE, PVisual::Type).i() == VISUAL_ANIMATED_VECTOR) list.push_back(Ptr<Actor>(a));
+      if (a->refs > 0) {
+        int type = visual_prop(a, PImage::IMAGE, PVisual::Type).i();
+        if (type == VISUAL_ANIMATED_VECTOR || type == kAnimatedImage) list.push_back(Ptr<Actor>(a));
+      }
   for (auto it = g_playback.begin(); it != g_playback.end();) it = find_obj(it->first) ? std::next(it) : g_playback.erase(it);
   for (auto& a : list) play_step(a.get(), now);
 }

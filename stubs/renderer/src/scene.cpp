@@ -352,6 +352,7 @@ Vec natural_size(Actor* a) {
   float w = 0, h = 0;
   Value url = visual_prop(a, PImage::IMAGE, PImage::URL);
   if (url.t == T_STRING) png_size(url.s, w, h);
+  else if (url.a && !url.a->items.empty()) png_size(url.a->items[0].s, w, h);  // a frame sequence: its first frame
   return Vec(w, h);
 }
 float height_for_width(Actor* a, float width) {
