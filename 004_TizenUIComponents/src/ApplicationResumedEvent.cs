@@ -9,12 +9,12 @@ internal static class ApplicationResumedEvent
 
     public static void Add(EventHandler handler)
     {
-        EnsureProxy().AddEventHandler(handler, "Add");
+        EnsureProxy().AddEventHandler(handler, "OnApplicationResumed");
     }
 
     public static void Remove(EventHandler handler)
     {
-        EnsureProxy().RemoveEventHandler(handler, "Remove");
+        EnsureProxy().RemoveEventHandler(handler, "OnApplicationResumed");
     }
 
     private static void OnApplicationResumed(object? sender, EventArgs e)

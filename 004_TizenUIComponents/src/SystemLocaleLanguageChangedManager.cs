@@ -33,12 +33,12 @@ internal static class SystemLocaleLanguageChangedManager
 
     public static void Add(EventHandler<LocaleLanguageChangedEventArgs> handler)
     {
-        proxy.AddEventHandler(handler, "Add");
+        proxy.AddEventHandler(handler, "SystemLocaleLanguageChanged");
     }
 
     public static void Remove(EventHandler<LocaleLanguageChangedEventArgs> handler)
     {
-        proxy.RemoveEventHandler(handler, "Remove");
+        proxy.RemoveEventHandler(handler, "SystemLocaleLanguageChanged");
     }
 
     private static void SystemLocaleLanguageChanged(object? sender, LocaleLanguageChangedEventArgs args)
