@@ -11,12 +11,8 @@ namespace Tizen.UI
     public class InputMethodContext : NObject
     {
         private InputMethodStatusSignal _statusSignal;
-        private KeyboardResizedSignal _resizedSignal;
-        private KeyboardEventSignal _eventReceivedSignal;
 
         private event EventHandler _inputPanelStateChanged;
-        private event EventHandler _resized;
-        private event EventHandler _eventReceived;
 
         public InputMethodContext(IntPtr handle, bool ownsHandle) : base(handle, ownsHandle)
         {
@@ -43,57 +39,6 @@ namespace Tizen.UI
                 {
                     _statusSignal.Dispose();
                     _statusSignal = null;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Occurs when the input panel changes its size; read InputMethodArea for the new area.
-        /// </summary>
-        public event EventHandler Resized
-        {
-            add
-            {
-                if (_resizedSignal == null)
-                {
-                    _resizedSignal = new KeyboardResizedSignal(Interop.InputMethodContext.ResizedSignal(Handle), false);
-                    _resizedSignal.Connect(AddToObjectHolder<KeyboardResizedSignal.SignalDelegate>(OnResized));
-                }
-                _resized += value;
-            }
-            remove
-            {
-                _resized -= value;
-                if (_resized == null && _resizedSignal != null)
-                {
-                    _resizedSignal.Dispose();
-                    _resizedSignal = null;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Occurs when the input method sends an event (such as committed or pre-edit text) to
-        /// the text input view.
-        /// </summary>
-        public event EventHandler EventReceived
-        {
-            add
-            {
-                if (_eventReceivedSignal == null)
-                {
-                    _eventReceivedSignal = new KeyboardEventSignal(Interop.InputMethodContext.EventReceivedSignal(Handle), false);
-                    _eventReceivedSignal.Connect(AddToObjectHolder<KeyboardEventSignal.SignalDelegate>(OnEventReceived));
-                }
-                _eventReceived += value;
-            }
-            remove
-            {
-                _eventReceived -= value;
-                if (_eventReceived == null && _eventReceivedSignal != null)
-                {
-                    _eventReceivedSignal.Dispose();
-                    _eventReceivedSignal = null;
                 }
             }
         }
@@ -129,8 +74,6 @@ namespace Tizen.UI
             if (disposing)
             {
                 _statusSignal?.Dispose();
-                _resizedSignal?.Dispose();
-                _eventReceivedSignal?.Dispose();
             }
 
             base.Dispose(disposing);
@@ -139,20 +82,6 @@ namespace Tizen.UI
         private void OnStatusChanged(bool statusChanged)
         {
             _inputPanelStateChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        private void OnResized(int resized)
-        {
-            _resized?.Invoke(this, EventArgs.Empty);
-        }
-
-        /// <summary>
-        /// Returns no callback data to the input method; the text view handles the text itself.
-        /// </summary>
-        private IntPtr OnEventReceived(IntPtr inputMethodContext, IntPtr eventData)
-        {
-            _eventReceived?.Invoke(this, EventArgs.Empty);
-            return IntPtr.Zero;
         }
     }
 }

@@ -15,11 +15,5 @@ namespace Tizen.UI.Interop
 
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_InputMethodContext_StatusChangedSignal")]
         internal static extern nint StatusChangedSignal(nint inputMethodContext);
-
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_InputMethodContext_ResizedSignal")]
-        internal static extern nint ResizedSignal(nint inputMethodContext);
-
-        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_InputMethodContext_EventReceivedSignal")]
-        internal static extern nint EventReceivedSignal(nint inputMethodContext);
     }
 }

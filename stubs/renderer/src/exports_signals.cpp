@@ -32,7 +32,6 @@ static void panel_changed(uint32_t actor, bool shown) {
   if (!m) return;
   Ptr<Ime> keep(m);
   if (Signal* s = m->findsig("status")) s->emit((int)shown);
-  if (Signal* s = m->findsig("resized")) s->emit(shown ? panel_height(actor) : 0);
 }
 static void panel_tick() {
   Actor* f = focused();
@@ -62,8 +61,6 @@ EXPORT void P(InputMethodContext_GetInputMethodArea)(void* h, int* x, int* y, in
   *x = 0; *y = win ? win->h - panel_height(g_panel) : 0; *w = win ? win->w : 0; *hh = win ? panel_height(g_panel) : 0;
 }
 EXPORT void* P(InputMethodContext_StatusChangedSignal)(void* h) { return SIG(h, "status"); }
-EXPORT void* P(InputMethodContext_ResizedSignal)(void* h) { return SIG(h, "resized"); }
-EXPORT void* P(InputMethodContext_EventReceivedSignal)(void* h) { return SIG(h, "event"); }
 EXPORT_SIGNAL_CONNECT(P(StatusSignalType_Connect), P(StatusSignalType_Disconnect))
 EXPORT_SIGNAL_CONNECT(P(KeyboardResizedSignalType_Connect), P(KeyboardResizedSignalType_Disconnect))
 EXPORT_SIGNAL_CONNECT(P(KeyboardEventSignalType_Connect), P(KeyboardEventSignalType_Disconnect))
