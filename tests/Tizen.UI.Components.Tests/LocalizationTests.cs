@@ -24,10 +24,9 @@ namespace Tizen.UI.Tests
         {
             UITest.Run(app =>
             {
-                var culture = CultureInfo.CurrentUICulture;
+                var (culture, uiCulture) = (CultureInfo.CurrentCulture, CultureInfo.CurrentUICulture);
                 try
                 {
-                    CultureInfo.CurrentUICulture = new CultureInfo("en-US");
                     ResourceLocalizer.LoadResourceManager("Tizen.UI.Components.Tests.Resources.Strings", typeof(LocalizationTests).Assembly);
                     var header = new Header().BindLocalizedTitle("Title").BindLocalizedSubtitle("Subtitle").BindLocalizedAccessibilityName("Back");
                     var field = new SearchField().BindLocalizedPlaceholderText("Search").BindLocalizedAccessibilityDescription("Search");
@@ -37,7 +36,6 @@ namespace Tizen.UI.Tests
                     Assert.Equal("Unknown", TextTranslator.Default("Unknown"));
 
                     // The system language changes: the platform switches the culture, then tells the application.
-                    CultureInfo.CurrentUICulture = new CultureInfo("ko-KR");
                     Driver.RunScriptLine("language ko_KR");
                     Assert.Equal(("설정", "화면", "뒤로"), (header.Title, header.Subtitle, header.AccessibilityName));
                     Assert.Equal(("검색", "검색"), (field.PlaceholderText, field.AccessibilityDescription));
@@ -45,7 +43,7 @@ namespace Tizen.UI.Tests
                 }
                 finally
                 {
-                    CultureInfo.CurrentUICulture = culture;
+                    (CultureInfo.CurrentCulture, CultureInfo.CurrentUICulture) = (culture, uiCulture);
                 }
             });
         }

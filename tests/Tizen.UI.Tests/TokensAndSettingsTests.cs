@@ -90,18 +90,16 @@ namespace Tizen.UI.Tests
                 Assert.Equal(ResourceManager.ResourceDirectory + "image/dot.png", ResourceManager.GetPath("dot.png"));
                 Assert.Equal("missing.png", ResourceManager.GetPath("missing.png"));
 
-                var culture = CultureInfo.CurrentUICulture;
+                var (culture, uiCulture) = (CultureInfo.CurrentCulture, CultureInfo.CurrentUICulture);
                 try
                 {
-                    CultureInfo.CurrentUICulture = new CultureInfo("en-US");
                     ResourceLocalizer.LoadResourceManager("Tizen.UI.Tests.Strings", typeof(TokensAndSettingsTests).Assembly);
                     var label = new TextView();
                     ResourceLocalizer.BindingLocalized(label, (l, text) => l.Text = text, "Greeting");
                     Assert.Equal("Hello", label.Text);
                     Assert.Equal("Missing", ResourceLocalizer.LocalizedString("Missing"));
 
-                    // The system language changes: bound texts are looked up again.
-                    CultureInfo.CurrentUICulture = new CultureInfo("ko-KR");
+                    // The system language changes: the platform switches the culture, bound texts are looked up again.
                     Driver.RunScriptLine("language ko_KR");
                     Assert.Equal("안녕하세요", label.Text);
 
@@ -111,7 +109,7 @@ namespace Tizen.UI.Tests
                 finally
                 {
                     ResourceLocalizer.SetDefaultCulture(null);
-                    CultureInfo.CurrentUICulture = culture;
+                    (CultureInfo.CurrentCulture, CultureInfo.CurrentUICulture) = (culture, uiCulture);
                 }
             });
         }

@@ -1,4 +1,5 @@
 // Stand-in for the device platform: the application model the UI library runs on.
+using System.Globalization;
 using Tizen.Applications.CoreBackend;
 
 namespace Tizen.Applications;
@@ -80,8 +81,13 @@ public class CoreApplication : Application
     {
     }
 
+    /// <summary>
+    /// The program's culture follows the new locale ("ko_KR", "de_DE.UTF-8" become ko-KR, de-DE) before
+    /// the handlers run, as the device's application model does.
+    /// </summary>
     protected virtual void OnLocaleChanged(LocaleChangedEventArgs e)
     {
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo(e.Locale.Split('.', '@')[0].Replace('_', '-'));
         LocaleChanged?.Invoke(this, e);
     }
 
