@@ -47,5 +47,31 @@ namespace Tizen.UI.Tests
                 Assert.Equal("first True", log[^1]);
             });
         }
+
+        [Fact]
+        public void ColourCornerAndShadowHelpersAnimateTheirProperties()
+        {
+            UITest.Run(app =>
+            {
+                var label = new TextView { Text = "Hi", TextColor = Color.Black };
+                label.SetShadow(new Shadow { Color = Color.Black, BlurRadius = 4 });
+                Window.Default.DefaultLayer.Add(label);
+                var animation = new Animation();
+                animation.Animate(label).ColorTo(new Color(0, 1, 0, 0.5f), 500)
+                    .Animate(label).TextColorTo(new Color(1, 0, 0, 1), 500)
+                    .Animate(label).CornerSquarenessTo(new CornerRadius(0.5f), 500)
+                    .Animate(label).BoxShadowBlurRadiusBy(6, 500)
+                    .Animate(label).BoxShadowOpacityTo(0.5f, 500)
+                    .Animate(label).BoxShadowOffsetTo(0, 16, 500);
+                animation.Play();
+                Driver.Wait(250);
+                var blur = float.Parse(System.Text.RegularExpressions.Regex.Match(Driver.Dump(), "shadowBlur=([0-9.]+)").Groups[1].Value);
+                Assert.InRange(blur, 5, 9);
+                Driver.Wait(300);
+                Assert.Equal(new Color(0, 1, 0, 0.5f), label.MultipliedColor);
+                Assert.Equal(new Color(1, 0, 0, 1), label.TextColor);
+                Assert.Contains("color=#00ff0080 shadow=#00000080 shadowBlur=10 shadowOffset=(0,16) squareness=(0.5,0.5,0.5,0.5) text=\"Hi\" fontSize=0 textColor=#ff0000ff", Driver.Dump());
+            });
+        }
     }
 }

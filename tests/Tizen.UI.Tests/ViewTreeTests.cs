@@ -34,7 +34,7 @@ namespace Tizen.UI.Tests
                 Assert.Equal(red, a.BorderlineColor);
                 Assert.Equal(default, b.BackgroundColor);
                 string dump = Driver.Dump();
-                Assert.Contains($"View #{a.ID} \"a\" pos=(10,20) size=(100,80) screen=(110,70) color=#ff0000ff opacity=0.5 bg=#0000ffff shadow=#000000ff radius=(8,8,8,8) border=2#ff0000ff visible", dump);
+                Assert.Contains($"View #{a.ID} \"a\" pos=(10,20) size=(100,80) screen=(110,70) color=#ff0000ff opacity=0.5 bg=#0000ffff shadow=#000000ff shadowBlur=4 radius=(8,8,8,8) border=2#ff0000ff visible", dump);
                 Assert.Contains($"View #{b.ID} \"b\" pos=(0,0) size=(0,0) screen=(100,50) bg=gradient visible", dump);
                 Assert.Contains($"\"c\" pos=(0,0) size=(0,0) screen=(100,50) bg=image:res/tile.png visible", dump);
 

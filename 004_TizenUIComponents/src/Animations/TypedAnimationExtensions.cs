@@ -24,6 +24,21 @@ public static class TypedAnimationExtensions
         /// </summary>
         public const string Width = "sizeWidth";
         public const string Height = "sizeHeight";
+        /// <summary>
+        /// The multiplied colour (MultipliedColor) and the text colour of an IText view.
+        /// </summary>
+        public const string Color = "color";
+        public const string TextColor = "textColor";
+        /// <summary>
+        /// CreateCustomValue maps this name to the renderer's corner squareness of the view.
+        /// </summary>
+        public const string CornerSquareness = "CornerSquareness";
+        /// <summary>
+        /// The blur radius, opacity and offset of the shadow that View.SetShadow sets.
+        /// </summary>
+        public const string BoxShadowBlurRadius = "boxShadowBlurRadius";
+        public const string BoxShadowOpacity = "boxShadowOpacity";
+        public const string BoxShadowOffset = "boxShadowOffset";
     }
     
     /// <summary>
@@ -53,6 +68,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T: View
     {
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Color, destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -66,6 +82,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T: View
     {
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Color, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -470,6 +487,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View, IText
     {
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.TextColor, destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -483,6 +501,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View, IText
     {
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.TextColor, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -527,6 +546,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.CornerSquareness, destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -540,6 +560,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.CornerSquareness, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -553,6 +574,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.BoxShadowBlurRadius, destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -566,6 +588,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.BoxShadowBlurRadius, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -579,6 +602,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.BoxShadowOpacity, destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -592,6 +616,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.BoxShadowOpacity, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -605,6 +630,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.BoxShadowOffset, new Point(x, y)), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -618,6 +644,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.BoxShadowOffset, new Point(x, y)), delay, duration, alpha);
         return target.TypedAnimation;
     }
     #endregion

@@ -122,17 +122,26 @@ static void dump_actor(Actor* a, int depth, std::string& out) {
     else line += " bg=visual:" + std::to_string(type);
   }
   Value shadow = visual_prop(a, PV::SHADOW, PVisual::MixColor);
-  if (!shadow.none()) line += " shadow=" + hex(shadow.f);
+  if (!shadow.none()) {  // its opacity shows in the colour's alpha
+    shadow.f[3] *= visual_prop(a, PV::SHADOW, PVisual::Opacity).num();
+    line += " shadow=" + hex(shadow.f);
+    float blur = visual_prop(a, PV::SHADOW, PVisual::BlurRadius).num();
+    Value off = visual_prop(a, PV::SHADOW, PVisual::TransformOffset);
+    if (blur > 0) { snprintf(b, sizeof b, " shadowBlur=%g", blur); line += b; }
+    if (off.f[0] || off.f[1]) { snprintf(b, sizeof b, " shadowOffset=(%g,%g)", off.f[0], off.f[1]); line += b; }
+  }
   Value inner = visual_prop(a, PV::InnerShadow, PVisual::BorderlineColor);
   if (!inner.none()) { snprintf(b, sizeof b, " innerShadow=%g", visual_prop(a, PV::InnerShadow, PVisual::BorderlineWidth).num()); line += b + hex(inner.f); }
   Value effect = prop(a, PV::RenderEffect);
   if (effect.t == T_STRING) line += " effect=" + effect.s;
   Value r = current(a, PV::CornerRadius);
   if (r.f[0] || r.f[1] || r.f[2] || r.f[3]) { snprintf(b, sizeof b, " radius=(%g,%g,%g,%g)", r.f[0], r.f[1], r.f[2], r.f[3]); line += b; }
+  Value sq = current(a, PV::CornerSquareness);
+  if (sq.f[0] || sq.f[1] || sq.f[2] || sq.f[3]) { snprintf(b, sizeof b, " squareness=(%g,%g,%g,%g)", sq.f[0], sq.f[1], sq.f[2], sq.f[3]); line += b; }
   float bw = prop(a, PV::BorderlineWidth).num();
   if (bw > 0) { snprintf(b, sizeof b, " border=%g", bw); line += b + hex(prop(a, PV::BorderlineColor).f); }
   if (is_text(a)) {
-    Value tc = prop(a, tk(a, PText::TextColor));
+    Value tc = current(a, tk(a, PText::TextColor));
     snprintf(b, sizeof b, " fontSize=%g textColor=", prop(a, tk(a, PText::PixelSize)).num());
     line += " text=\"" + shown_text(a) + "\"" + b + hex(tc.f);
     std::string ha = prop(a, tk(a, PText::HorizontalAlignment)).s, va = prop(a, tk(a, PText::VerticalAlignment)).s;

@@ -206,9 +206,14 @@ EXPORT_DELETE(P(PropertyCondition_DeletePropertyCondition))
 
 // ---- Property (names, arrays) ---------------------------------------------------------------------------
 EXPORT void* P(Property_NewProperty)(void* h, const char* name) {
+  // A view's box shadow is reached by name: keys of its SHADOW visual, the shadow View.SetShadow sets.
+  static const std::map<std::string, int> shadow = {{"boxShadowBlurRadius", PVisual::BlurRadius},
+    {"boxShadowOpacity", PVisual::Opacity}, {"boxShadowOffset", PVisual::TransformOffset}};
   auto o = GET(Obj, h);
   PropRef* r = new PropRef();
-  if (o) { r->o = o; r->idx = prop_index(o, str(name)); }
+  auto s = shadow.find(str(name));
+  if (o && dynamic_cast<Actor*>(o) && s != shadow.end()) { r->o = o; r->visual = PV::SHADOW; r->idx = s->second; }
+  else if (o) { r->o = o; r->idx = prop_index(o, str(name)); }
   return r;
 }
 EXPORT int P(Property_PropertyIndexGet)(void* p) { auto r = GET(PropRef, p); return r ? r->idx : -1; }

@@ -33,12 +33,15 @@ constexpr int NAME = 0, POSITION = 1, PositionX = 2, PositionY = 3, SIZE = 4, Si
   DownFocusableViewId = 44, LeftFocusableViewId = 45, RightFocusableViewId = 46, AutomationId = 47,
   AccessibilityName = 48, AccessibilityDescription = 49;
 constexpr int ORIENTATION = 90;  // not in DaliPropertyKey: reached by name ("orientation") only
+constexpr int CornerSquareness = 91;  // likewise, by name ("viewCornerSquareness") only
 constexpr int RenderEffect = -100;  // stand-in only: the effect View.SetRenderEffect set, as text for the dump
 }
 namespace PVisual {  // DaliPropertyKey.Visual (keys inside visual maps)
 constexpr int Type = 10000, MixColor = 10001, Opacity = 10002, Transform = 10003, CornerRadius = 10004,
   CornerRadiusPolicy = 10005, CornerSquareness = 10006, BorderlineColor = 10007, BorderlineWidth = 10008,
   BorderlineOffset = 10009, VisualFittingMode = 10010;
+constexpr int BlurRadius = 11001;          // DaliPropertyKey.ColorVisual
+constexpr int TransformOffset = 10100;     // stand-in only: the offset (key 0) inside the Transform map
 }
 namespace PImage {  // DaliPropertyKey.ImageView / ImageVisualProperty
 constexpr int IMAGE = 4000, URL = 12000, LoopCount = 12019, PlayRange = 12021, PlayState = 12022, CurrentFrameNumber = 12023,

@@ -107,10 +107,10 @@ static void begin(Animation* a) {  // targets are set at play; the current value
     Value to = k.to;
     if (k.by) { Value base = k.visual >= 0 ? k.from : prop(k.o.get(), k.idx); for (int i = 0; i < 4; i++) to.f[i] = base.f[i] + k.to.f[i]; to.t = base.none() ? k.to.t : base.t; }
     k.begun = true;
+    if (k.by) k.to = to, k.by = false;
     if (k.visual >= 0) continue;
     write(k, to, true);
     write(k, k.from, false);
-    if (k.by) k.to = to, k.by = false;
   }
 }
 static void apply(Animation* a, float t) {

@@ -254,7 +254,7 @@ int prop_index(Obj* o, const std::string& name) {
     {"sizeHeight", PV::SizeHeight}, {"position", PV::POSITION}, {"positionX", PV::PositionX}, {"positionY", PV::PositionY},
     {"worldPosition", PV::WorldPosition}, {"scale", PV::SCALE}, {"scaleX", PV::ScaleX}, {"scaleY", PV::ScaleY},
     {"worldScale", PV::WorldScale}, {"visible", PV::VISIBLE}, {"color", PV::COLOR}, {"opacity", PV::OPACITY},
-    {"orientation", PV::ORIENTATION}, {"viewCornerRadius", PV::CornerRadius}, {"cornerRadius", PV::CornerRadius},
+    {"orientation", PV::ORIENTATION}, {"viewCornerRadius", PV::CornerRadius}, {"cornerRadius", PV::CornerRadius}, {"viewCornerSquareness", PV::CornerSquareness},
     {"borderlineWidth", PV::BorderlineWidth}, {"borderlineColor", PV::BorderlineColor}, {"borderlineOffset", PV::BorderlineOffset},
     {"background", PV::BACKGROUND}};
   static const std::map<std::string, int> text = {{"text", PText::TEXT}, {"textColor", PText::TextColor}, {"pixelSize", PText::PixelSize}};
@@ -275,13 +275,21 @@ int register_prop(Obj* o, const std::string& name, const Value& v) {
 Value visual_prop(Obj* o, int visual, int key) {
   auto it = o->props.find(visual);
   if (it == o->props.end() || !it->second.m) return Value();
-  Value* v = it->second.m->find(key);
-  return v ? *v : Value();
+  Value* v = it->second.m->find(key == PVisual::TransformOffset ? PVisual::Transform : key);
+  if (v && key == PVisual::TransformOffset) v = v->m ? v->m->find(0) : nullptr;
+  return v ? *v : key == PVisual::Opacity ? Value::F(1) : Value();  // a visual is opaque unless told otherwise
 }
 void set_visual_prop(Obj* o, int visual, int key, const Value& v) {
   Value& vis = o->props[visual];
   if (!vis.m) vis = Value::M(Map());
-  vis.m->set(key, v);
+  Map* m = vis.m.get();
+  if (key == PVisual::TransformOffset) {
+    Value* t = m->find(PVisual::Transform);
+    if (!t || !t->m) t = &m->set(PVisual::Transform, Value::M(Map()));
+    m = t->m.get();
+    key = 0;
+  }
+  m->set(key, v);
 }
 
 // ---- Geometry ------------------------------------------------------------------------------------------
