@@ -352,15 +352,17 @@ public class Progress : ContentView
         {
             isValueChanged = true;
             _value = newValue;
-
-            // This runs before SetValueRatio below, so here ValueRatio still holds the ratio from
-            // before this change.
-            OnValueChanged(device);
         }
 
         // The ratio is recomputed even when the value did not change, because a new range moves
         // the same value. For example, 5 is 0.5 of [0, 10] but 0.25 of [0, 20].
         SetValueRatio((newValue - _range.StartValue) / _rangeLength, device);
+
+        // This runs after SetValueRatio, so the accessibility value and the handlers read the new ratio.
+        if (isValueChanged)
+        {
+            OnValueChanged(device);
+        }
 
         return isValueChanged;
     }

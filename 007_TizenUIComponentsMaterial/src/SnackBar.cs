@@ -575,6 +575,9 @@ namespace Tizen.UI.Components.Material
         /// </summary>
         public void Dismiss()
         {
+            // A bar dismissed before its time is up is not dismissed again by its timer.
+            _dismissTimer?.Stop();
+
             // Starts the slide from the resting offset before it moves down by BottomOffset and
             // fades out over 150 ms.
             Body.Margin(_margin.Left, _margin.Top, _margin.Right, _margin.Bottom + _snackBarVariables.BottomOffset);

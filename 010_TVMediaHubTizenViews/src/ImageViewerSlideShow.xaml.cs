@@ -169,8 +169,9 @@ namespace TVMediaHub.Tizen.Views
         private void DissolveSlideShowAnimation(int index, uint delay)
         {
             // Both layers start at index and index+1, so index only grows; modulo keeps each
-            // lookup inside the list, wrapping past the last photo instead of stopping.
-            if (index > imageList.Count)
+            // lookup inside the list, wrapping past the last photo. The show ends once the photo
+            // on screen is the last of Count photos counted from the selected one.
+            if (index - imageList.IndexOf(CurrentImage) >= imageList.Count - 1)
             {
                 App.AppMainPage.PopAsync();
                 return;

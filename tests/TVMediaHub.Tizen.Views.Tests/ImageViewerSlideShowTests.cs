@@ -45,9 +45,9 @@ namespace TVMediaHub.Tizen.Views.Tests
         [Fact]
         public void DissolveStepsThroughThePhotosAndCloses()
         {
-            Start(SlideShowEffect.Dissolve, current: 2);
+            Start(SlideShowEffect.Dissolve, current: 1);
             FormsPlatform.RunUntil(Closed);
-            AssertShown(new[] { "c.jpg", "a.jpg", "b.jpg" }, 1500);
+            AssertShown(new[] { "b.jpg", "c.jpg", "a.jpg" }, 1500);
         }
 
         [Fact]

@@ -58,6 +58,24 @@ namespace Tizen.UI.Components.Material.Tests
         }
 
         [Fact]
+        public void ASnackBarDismissedByHandIsHiddenOnce()
+        {
+            MaterialTest.Run(app =>
+            {
+                var log = new List<string>();
+                var bar = new SnackBar("Message deleted") { Duration = 1000 };
+                bar.Shown += (s, e) => log.Add("shown");
+                bar.Hidden += (s, e) => log.Add("hidden");
+                bar.Post();
+                Until(() => log.Count == 1);
+                bar.Dismiss();
+                Until(() => log.Count == 2);
+                Driver.Wait(1500);
+                Assert.Equal(new[] { "shown", "hidden" }, log);
+            });
+        }
+
+        [Fact]
         public void AToastFadesInAboveTheBottomAndLeavesAfterItsDurationOrOnDismiss()
         {
             MaterialTest.Run(app =>

@@ -49,6 +49,23 @@ namespace Tizen.UI.Tests
         }
 
         [Fact]
+        public void TheAccessibilityValueReadsTheValueJustSet()
+        {
+            UITest.Run(app =>
+            {
+                UIConfigManager.Init(new UIConfig());
+                var progress = new Progress(0, 200);
+                var read = new List<string>();
+                foreach (var value in new[] { 50f, 200f, 150f })
+                {
+                    progress.Value = value;
+                    read.Add(progress.AccessibilityValue);
+                }
+                Assert.Equal(new[] { "25%", "100%", "75%" }, read);
+            });
+        }
+
+        [Fact]
         public void TimeCounterCountsDownAndWarnsNearTheEnd()
         {
             UITest.Run(app =>
