@@ -807,9 +807,7 @@ namespace Tizen.UI.Layouts
                 IsScrolling = true;
                 _currentPosition = new Point(MathF.Round(Content.X), MathF.Round(Content.Y));
                 _scrollPosition = ContentPositionToScrollPosition(_currentPosition);
-                // The displacement is set twice; the zero value is the one handlers actually
-                // receive.
-                _scrollEvent.Displacement = _scrollPosition;
+                _scrollEvent.ScrollPosition = _scrollPosition;
                 _scrollEvent.Displacement = Point.Zero;
 
                 ScrollStarted?.Invoke(this, _scrollEvent);
@@ -818,7 +816,12 @@ namespace Tizen.UI.Layouts
 
         private void SendScrolling()
         {
-            SendScrollStarted();
+            // Only a started scroll (an animation or a drag) reports its frames; a position set
+            // without animation between scrolls reports none.
+            if (!IsScrolling)
+            {
+                return;
+            }
 
             _scrollEvent.Displacement = _scrollPosition - _scrollEvent.ScrollPosition;
             _scrollEvent.ScrollPosition = _scrollPosition;
@@ -941,6 +944,7 @@ namespace Tizen.UI.Layouts
                     DragStarted?.Invoke(this, _dragEvent);
                 }
 
+                SendScrollStarted();
                 Content.X += adjusted.X;
                 Content.Y += adjusted.Y;
 

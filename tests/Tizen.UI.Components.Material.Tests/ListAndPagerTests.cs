@@ -178,6 +178,26 @@ namespace Tizen.UI.Components.Material.Tests
         }
 
         [Fact]
+        public void APageShownWithoutAnimationAfterADragIsTheCurrentPage()
+        {
+            MaterialTest.Run(app =>
+            {
+                var pager = new PageScroller { Width = 400, Height = 400 };
+                var pages = Enumerable.Range(0, 4).Select(i => new View { DesiredWidth = 400, DesiredHeight = 400 }).ToList();
+                pages.ForEach(pager.Add);
+                Window.Default.DefaultLayer.Add(pager);
+                Driver.Wait(50);
+                Drag(300, 200, 50, 200);
+                Driver.Wait(600);
+                Assert.Equal(1, pager.CurrentPage);
+
+                pager.ShowPage(2, false);
+                Driver.Wait(200);
+                Assert.Equal((0f, 2, false), (pages[2].ScreenPosition.X, pager.CurrentPage, pager.IsScrolling));
+            });
+        }
+
+        [Fact]
         public void AScrollViewBouncesBackFromItsEdgeWithTheMaterialScrollBar()
         {
             MaterialTest.Run(app =>

@@ -60,6 +60,33 @@ namespace Tizen.UI.Tests
         }
 
         [Fact]
+        public void AScrollToWithoutAnimationAndADragLiftedInTheFrameOfItsLastMoveEndWhereTheyStart()
+        {
+            UITest.Run(app =>
+            {
+                var scroll = NewScroll(out var items);
+                var events = new List<string>();
+                scroll.ScrollStarted += (s, e) => events.Add("ScrollStarted " + e.ScrollPosition.Y);
+                scroll.ScrollFinished += (s, e) => events.Add("ScrollFinished " + e.ScrollPosition.Y);
+
+                scroll.ScrollTo(500, false);
+                Driver.Wait(200);
+                Assert.Equal((500f, -500f, false), (scroll.ScrollPosition.Y, items.Y, scroll.IsScrolling));
+                Assert.Empty(events);
+
+                Driver.FeedTouch(0, 200, 300);
+                Driver.Wait(16);
+                Driver.FeedTouch(2, 200, 250);
+                Driver.Wait(16);
+                Driver.FeedTouch(2, 200, 200);
+                Driver.FeedTouch(1, 200, 200);
+                Driver.Wait(200);
+                Assert.False(scroll.IsScrolling);
+                Assert.Equal(new[] { "ScrollStarted 500", "ScrollFinished 600" }, events);
+            });
+        }
+
+        [Fact]
         public void TheScrollBarFollowsTheScrollAndFadesOutWhenAutoButNotWhenAlways()
         {
             UITest.Run(app =>
