@@ -188,9 +188,9 @@ namespace Tizen.UI
                     map.Set(item.Key, item.Value);
                 }
                 using var value = map.ToValue();
-                // Written to the same AccessibilityStates key as the int overloads, but as a
-                // string map instead of a bit mask.
-                DaliProperty.Set(view, DaliPropertyKey.View.AccessibilityStates, value);
+                // Written to the AccessibilityAttributes key as a string map, leaving the
+                // AccessibilityStates bit mask untouched.
+                DaliProperty.Set(view, DaliPropertyKey.View.AccessibilityAttributes, value);
             }
         }
 

@@ -4,7 +4,7 @@ namespace Tizen.UI.Internal
     /// Renderer property indices, by group. The renderer stand-in (stubs/renderer) uses the same indices.
     /// </summary>
     /// <remarks>
-    /// Actor properties: <see cref="View"/> 0..56; text controls add their own keys on top of the view's,
+    /// Actor properties: <see cref="View"/> 0..57; text controls add their own keys on top of the view's,
     /// TextLabel at 1000, TextField at 2000 and TextEditor at 3000 plus one shared offset per key
     /// (shared style keys 0..17, label keys 20..33, input keys 40..69); ImageView.IMAGE is 4000.
     /// Renderer keys follow Renderer.PropertyKey's order (DepthIndex 0, FaceCullingMode 1, BlendMode 2, ...).
@@ -74,6 +74,7 @@ namespace Tizen.UI.Internal
             public const int AccessibilityHighlightable = 54;
             public const int AccessibilityScrollable = 55;
             public const int AccessibilityIsModal = 56;
+            public const int AccessibilityAttributes = 57;
         }
 
         /// <summary>Properties of a text label (TextView).</summary>
