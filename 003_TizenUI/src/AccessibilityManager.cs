@@ -183,8 +183,8 @@ namespace Tizen.UI
         /// <since_tizen> 12 </since_tizen>
         public static void SetHighlightIndicator(View indicator)
         {
-            // The indicator is replaced only for a non-null view while accessibility is enabled.
-            if (indicator != null && IsAccessibilityEnabled)
+            // The indicator is replaced only while accessibility is enabled. Null hides it.
+            if (IsAccessibilityEnabled)
             {
                 // The static reference keeps the indicator view reachable while native code uses
                 // it as the highlight actor.
