@@ -267,6 +267,8 @@ public class Animation : NObject
     {
         if (disposing)
         {
+            RemoveFromPlayingObject(this);
+
             if (_progressSignal != null)
             {
                 RemoveFromHolder(_progressSignal);
