@@ -13,6 +13,11 @@ public abstract class GradientBackground : Background
 
         map.Set(DaliPropertyKey.Visual.Type, (int)VisualType.Gradient);
 
+        if (GradientVisualSpreadMethod.HasValue)
+        {
+            map.Set(DaliPropertyKey.GradientVisualProperty.SpreadMethod, (int)GradientVisualSpreadMethod.Value);
+        }
+
         // With no stops, the offset and colour arrays are omitted entirely; the gradient then
         // relies on native defaults.
         if (GradientStops.Count > 0)

@@ -294,6 +294,7 @@ namespace Tizen.UI.Internal
             public const int Radius = 13003;
             public const int StopOffset = 13004;
             public const int StopColor = 13005;
+            public const int SpreadMethod = 13006;
         }
 
         /// <summary>Keys of a text visual map.</summary>
