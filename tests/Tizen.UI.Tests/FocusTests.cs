@@ -44,5 +44,28 @@ namespace Tizen.UI.Tests
                 Assert.Equal((c, b), changes[^1]);
             });
         }
+
+        [Fact]
+        public void ACustomAlgorithmIsAskedAtAnEdgeWhereNoViewIsProposed()
+        {
+            UITest.Run(app =>
+            {
+                var a = new View { X = 1500, Y = 700, Width = 100, Height = 100, Focusable = true };
+                var b = new View { X = 1700, Y = 700, Width = 100, Height = 100, Focusable = true };
+                Window.Default.DefaultLayer.Add(a);
+                Window.Default.DefaultLayer.Add(b);
+                var focus = FocusManager.Instance;
+                focus.SetFocus(b);
+
+                var asked = new List<(View, View, FocusDirection)>();
+                focus.SetCustomFocusAlgorithm(new Algorithm { Next = (current, proposed, direction) => { asked.Add((current, proposed, direction)); return a; } });
+                Driver.Key("Right");
+                focus.SetCustomFocusAlgorithm(null);
+
+                Assert.Equal(new[] { (b, (View)null, FocusDirection.Right) }, asked);
+                Assert.Same(a, focus.GetFocused());
+                focus.ClearFocus();
+            });
+        }
     }
 }

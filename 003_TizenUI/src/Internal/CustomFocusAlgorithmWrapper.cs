@@ -60,12 +60,7 @@ namespace Tizen.UI.Internal
 
         private IntPtr WrapperGetNextFocusableView(IntPtr current, IntPtr proposed, int direction, string deviceName)
         {
-            // If either pointer is zero, the algorithm is not consulted and zero is returned.
-            if(current == IntPtr.Zero || proposed == IntPtr.Zero)
-            {
-                return IntPtr.Zero;
-            }
-            // Pointers that do not map to a View reach the algorithm as null.
+            // Pointers that do not map to a View, zero ones included, reach the algorithm as null.
             View currentView = NObject.GetObjectFromNativeObject(current) as View;
             View proposedView = NObject.GetObjectFromNativeObject(proposed) as View;
             // The direction is cast without a range check, so unknown native values pass through
