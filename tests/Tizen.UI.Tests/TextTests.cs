@@ -76,5 +76,15 @@ namespace Tizen.UI.Tests
                 Assert.Equal(new[] { "https://example.com/ü", "mail" }, hrefs);
             });
         }
+
+        [Fact]
+        public void MarkupPagesEndWithTheirOwnCloseTagsOnce()
+        {
+            UITest.Run(app =>
+            {
+                // Five characters a line, one line a page.
+                Assert.Equal(new[] { "<b>abcde</b>", "<i>fg</i>" }, Internal.TextPageUtil.GetPages("<b>abcde</b><i>fg</i>", 20, 60, 25, enableMarkup: true));
+            });
+        }
     }
 }

@@ -145,6 +145,12 @@ namespace Tizen.UI.Internal
                         end--;
                     }
                 }
+                // Close tags right after the page's last character belong to this page.
+                while (start + 1 < total && raw[start] == '<' && raw[start + 1] == '/')
+                {
+                    ResolveTag(raw, total, sb, ref start, out string closeName, out _, out _);
+                    PopTag(opens, closeName);
+                }
                 // Closes still-open tags in reverse order so each page is well-formed markup on
                 // its own.
                 HandleCloseTags(sb, opens);
