@@ -272,7 +272,7 @@ namespace Tizen.UI
 			SetFrameRange(startMarker, endMarker);
 			var frameInfo = GetMarkerInfo();
 			int startFrame = 0;
-			foreach (var item in frameInfo)
+			foreach (var item in frameInfo ?? new List<(string markerName, int startFrame, int endFrame)>())
 			{
 				// Matches either the whole marker name or the part before the first ':'. For
 				// example, a marker named "intro:2" matches "intro". The first match wins, and no

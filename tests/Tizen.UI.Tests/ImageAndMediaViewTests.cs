@@ -56,6 +56,22 @@ namespace Tizen.UI.Tests
         }
 
         [Fact]
+        public void LottieAnimationViewPlaysFromTheStartForAMarkerItsContentHasNot()
+        {
+            string path = TempFile("json", System.Text.Encoding.UTF8.GetBytes("{\"v\":\"5.7.4\",\"fr\":60,\"ip\":0,\"op\":30,\"w\":100,\"h\":100,\"layers\":[]}"));
+            UITest.Run(app =>
+            {
+                var lottie = new LottieAnimationView { ResourceUrl = path };
+                Window.Default.DefaultLayer.Add(lottie);
+                Driver.Wait(20);
+
+                lottie.Play("intro");
+                Assert.Equal(AnimationState.Playing, lottie.PlayState);
+            });
+            File.Delete(path);
+        }
+
+        [Fact]
         public void VideoOverlayViewGivesItsPlayerTheWindowAndFollowsItsArea()
         {
             UITest.Run(app =>
