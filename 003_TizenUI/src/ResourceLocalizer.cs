@@ -315,7 +315,7 @@ namespace Tizen.UI
 	public sealed class ScopedResourceManager : IDisposable
 	{
 		/// <summary>
-		/// Guards against a second pop when both Dispose and the finalizer run.
+		/// Guards against a second pop when Dispose runs more than once.
 		/// </summary>
 		bool _disposed = false;
 
@@ -354,7 +354,7 @@ namespace Tizen.UI
 		/// </summary>
 		~ScopedResourceManager()
 		{
-			Dispose();
+			Dispose(false);
 		}
 
 		/// <summary>
@@ -363,14 +363,22 @@ namespace Tizen.UI
 		/// <since_tizen> 12 </since_tizen>
 		public void Dispose()
 		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		private void Dispose(bool disposing)
+		{
 			if (!_disposed)
 			{
 				// Pops whatever is on top, not necessarily this instance's manager. Nested scopes
 				// must therefore be disposed innermost first.
-				ResourceLocalizer.PopEffectiveResourceManager();
+				if (disposing)
+				{
+					ResourceLocalizer.PopEffectiveResourceManager();
+				}
 				_disposed = true;
 			}
-			GC.SuppressFinalize(this);
 		}
 	}
 }
