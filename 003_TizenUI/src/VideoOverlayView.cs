@@ -166,6 +166,7 @@ namespace Tizen.UI
                 AttachedToWindow -= OnAttachedToWindow;
                 DetachedFromWindow -= OnDetachedFromWindow;
                 VisibilityChanged -= OnVisibilityChanged;
+                OnDetachedFromWindow(this, EventArgs.Empty);
             }
 
             // You must call base.Dispose(bool) last.

@@ -93,6 +93,22 @@ namespace Tizen.UI.Tests
         }
 
         [Fact]
+        public void ADisposedVideoOverlayViewNoLongerFollowsItsWindowsSize()
+        {
+            UITest.Run(app =>
+            {
+                var size = Window.Default.GetSize();
+                var video = new VideoOverlayView { Width = 320, Height = 180 };
+                Window.Default.DefaultLayer.Add(video);
+                video.Dispose();
+
+                // The window's resize must not reach the disposed view.
+                Driver.RunScriptLine("resize 800 600");
+                Driver.RunScriptLine($"resize {size.Width} {size.Height}");
+            });
+        }
+
+        [Fact]
         public void WebViewLoadsUrlsRaisesItsLoadEventsAndGoesBack()
         {
             UITest.Run(app =>
