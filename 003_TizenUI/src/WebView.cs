@@ -209,8 +209,8 @@ public class WebView : View
 
     private void LoadContents(string contents, string mimeType, string encoding, string baseUrl)
     {
-        // The size passed is the character count of the string; a null string gives 0.
-        int contentSize = contents?.Length ?? 0;
+        // The size passed is the UTF-8 byte count of the string; a null string gives 0.
+        int contentSize = contents == null ? 0 : System.Text.Encoding.UTF8.GetByteCount(contents);
         Interop.WebView.LoadContents(Handle, contents, (uint)contentSize, mimeType, encoding, baseUrl).CheckException();
     }
 
