@@ -27,7 +27,7 @@ public class AnimatedImageVisualMap : ImageVisualMap
         set
         {
             _sequentialResourceUrls = value;
-            SetResourceUrlWithSequential();
+            UpdateResourceUrl();
             SendUpdateRequired();
         }
     }
