@@ -31,14 +31,13 @@ public class InputEditorImpl : InputTextBaseImpl
     {
         get
         {
-            // The key comes from the TextLabel group while the native object is a text editor, so
-            // the editor depends on this index being shared.
-            DaliProperty.Get(Owner, DaliPropertyKey.TextLabel.LineWrapMode, out int val);
+            // The key comes from the TextEditor group, matching the native text editor object.
+            DaliProperty.Get(Owner, DaliPropertyKey.TextEditor.LineWrapMode, out int val);
             return (LineBreakMode)val;
         }
         set
         {
-            DaliProperty.Set(Owner, DaliPropertyKey.TextLabel.LineWrapMode, (int)value);
+            DaliProperty.Set(Owner, DaliPropertyKey.TextEditor.LineWrapMode, (int)value);
         }
     }
 
@@ -389,17 +388,17 @@ public class InputEditorImpl : InputTextBaseImpl
     }
 
     /// <summary>
-    /// These two calls use TextField's input-filtered signal accessor on the editor handle and
+    /// These two calls use the editor's input-filtered signal accessor on the editor handle and
     /// connect it through the editor's own connect and disconnect helpers.
     /// </summary>
     protected override void ConnectInputFiltered(IntPtr handler)
     {
-        ConnectTextEditorSignal(Interop.TextField.InputFilteredSignal(Handle), handler);
+        ConnectTextEditorSignal(Interop.TextEditor.InputFilteredSignal(Handle), handler);
     }
 
     protected override void DisconnectInputFiltered(IntPtr handler)
     {
-        DisconnectTextEditorSignal(Interop.TextField.InputFilteredSignal(Handle), handler);
+        DisconnectTextEditorSignal(Interop.TextEditor.InputFilteredSignal(Handle), handler);
     }
 
     /// <summary>

@@ -185,6 +185,7 @@ namespace Tizen.UI.Internal
             public const int MinLineSize = 3015;
             public const int RelativeLineHeight = 3016;
             public const int LineCount = 3017;
+            public const int LineWrapMode = 3021;
             public const int PlaceholderText = 3040;
             public const int PlaceholderTextColor = 3041;
             public const int MaxLength = 3043;

@@ -28,6 +28,9 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_TextEditor_SelectionClearedSignal")]
         internal static extern nint SelectionClearedSignal(nint control);
 
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_TextEditor_InputFilteredSignal")]
+        internal static extern nint InputFilteredSignal(nint control);
+
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_TextEditor_TextEditorSignalConnect")]
         internal static extern void TextEditorSignalConnect(nint signal, nint callback);
 

@@ -296,6 +296,7 @@ EXPORT_SIGNAL_CONNECT(P(TextLabel_TextLabelSignalConnect), P(TextLabel_TextLabel
 INPUT_EXPORTS(TextField)
 INPUT_EXPORTS(TextEditor)
 EXPORT void* P(TextField_InputFilteredSignal)(void* h) { return SIG(h, "inputFiltered"); }
+EXPORT void* P(TextEditor_InputFilteredSignal)(void* h) { return SIG(h, "inputFiltered"); }
 
 // ---- RendererParameters and TextUtils: pages of a text -------------------------------------------------------
 struct TextParams : Head {
