@@ -531,6 +531,7 @@ namespace Tizen.UI.Components
             // This runs only on success. After an exception the popped view stays in Body but is
             // gone from the stack.
             Body.Remove(prevTop);
+            prevTop.TranslateY(0);
             return prevTop;
         }
 
@@ -1391,8 +1392,9 @@ namespace Tizen.UI.Components
                     {
                         // The dialog and scrim opacities are put back after the fade. The popped
                         // view is removed from the body next, so a view pushed again later starts
-                        // with its own opacity rather than 0.
+                        // with its own opacity rather than 0, and in place.
                         dialog.Opacity = originalDialogOpacity;
+                        dialog.TranslateY(0);
                         if (scrim != null)
                         {
                             scrim.Opacity = originalScrimOpacity;

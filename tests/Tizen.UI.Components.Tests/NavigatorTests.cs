@@ -83,6 +83,7 @@ namespace Tizen.UI.Tests
                 Driver.Wait(400);
                 Assert.Empty(navigator.ModalStack);
                 Assert.Null(modal.Parent);
+                Assert.Equal(0, modal.ModalContent.Y);
                 Assert.True(navigator.NavigateBack());
                 Driver.Wait(600);
                 Assert.Null(second.Parent);
@@ -96,6 +97,10 @@ namespace Tizen.UI.Tests
                     "modal will disappear", "second will appear by pop", "modal did disappear", "second did appear",
                     "second will disappear", "first will appear by pop", "second did disappear", "first did appear",
                 }, log);
+
+                // A page popped with its slide shows in place when pushed again without one.
+                navigator.PushAsync(second, false);
+                Assert.Equal(0, second.Y);
             });
         }
     }
