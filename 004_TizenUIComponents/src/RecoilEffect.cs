@@ -424,6 +424,10 @@ namespace Tizen.UI.Components
                 {
                     Clear();
                 }
+                else
+                {
+                    ClearAnimation(cancel: false);
+                }
 
                 if (RecoilEffect.s_activeRecoils.Remove(_origin, out var recoil))
                 {
