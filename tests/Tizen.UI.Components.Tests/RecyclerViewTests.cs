@@ -173,5 +173,36 @@ namespace Tizen.UI.Components.Tests
                 Assert.Equal(0, bounds.X);
             });
         }
+
+        [Fact]
+        public void EndedOrReplacedItemAnimationsLeaveTheItemsAtTheirEndValues()
+        {
+            UITest.Run(app =>
+            {
+                var added = new ViewHolder { ItemView = new View { Width = 100, Height = 100 } };
+                var moved = new ViewHolder { ItemView = new View { Width = 100, Height = 100 } };
+                Window.Default.DefaultLayer.Add(added.ItemView);
+                Window.Default.DefaultLayer.Add(moved.ItemView);
+                var animator = new DefaultItemAnimator();
+                var finished = new List<AnimationType>();
+                animator.AnimationFinished += (s, e) => finished.Add(e.AnimationType);
+
+                // Ended halfway, an add shows the item fully and is reported once.
+                animator.AnimateAdd(added);
+                animator.RunPendingAnimations();
+                Driver.Wait(100);
+                animator.EndAnimations();
+                Driver.Wait(400);
+                Assert.Equal((1f, false), (added.ItemView.Opacity, animator.IsRunning(added)));
+                Assert.Equal(new[] { AnimationType.Add }, finished);
+
+                // A move asked for before a queued add runs still shows the item.
+                animator.AnimateAdd(moved);
+                animator.AnimateMove(moved, 0, 0, 50, 0);
+                animator.RunPendingAnimations();
+                Driver.Wait(400);
+                Assert.Equal((1f, 50f), (moved.ItemView.Opacity, moved.ItemView.X));
+            });
+        }
     }
 }

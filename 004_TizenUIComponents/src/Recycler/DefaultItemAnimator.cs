@@ -35,6 +35,7 @@ public class DefaultItemAnimator : IItemAnimator
 
     private readonly List<Animation> _activeAnimations = new List<Animation>();
     private readonly Dictionary<Animation, ViewHolder> _animationToHolder = new Dictionary<Animation, ViewHolder>();
+    private readonly Dictionary<Animation, Action> _animationToEnd = new Dictionary<Animation, Action>();
     /// <summary>
     /// Per-type count of running animations; AnimationFinished fires only when a type's count
     /// returns to zero.
@@ -227,6 +228,7 @@ public class DefaultItemAnimator : IItemAnimator
         var animation = new Animation();
         animation.Animate(holder.ItemView).OpacityTo(1.0F, DefaultAnimationDurationMs, new AlphaFunction(BuiltinAlphaFunctions.EaseInOutSine));
         animation.Finished += (s, e) => OnAnimationFinished(holder, AnimationType.Add, animation);
+        _animationToEnd[animation] = () => { holder.ItemView.Opacity = 1.0F; OnAnimationFinished(holder, AnimationType.Add, animation); };
 
         _activeAnimations.Add(animation);
         _animationToHolder[animation] = holder;
@@ -243,6 +245,7 @@ public class DefaultItemAnimator : IItemAnimator
         var animation = new Animation();
         animation.Animate(holder.ItemView).OpacityTo(0, DefaultAnimationDurationMs, new AlphaFunction(BuiltinAlphaFunctions.EaseInOutSine));
         animation.Finished += (s, e) => OnAnimationFinished(holder, AnimationType.Remove, animation);
+        _animationToEnd[animation] = () => OnAnimationFinished(holder, AnimationType.Remove, animation);
 
         _activeAnimations.Add(animation);
         _animationToHolder[animation] = holder;
@@ -263,6 +266,7 @@ public class DefaultItemAnimator : IItemAnimator
         var animation = new Animation();
         animation.Animate(holder.ItemView).PositionTo(toX, toY, DefaultAnimationDurationMs, new AlphaFunction(BuiltinAlphaFunctions.EaseInOutSine));
         animation.Finished += (s, e) => OnAnimationFinished(holder, AnimationType.Move, animation);
+        _animationToEnd[animation] = () => { holder.ItemView.X = toX; holder.ItemView.Y = toY; OnAnimationFinished(holder, AnimationType.Move, animation); };
 
         _activeAnimations.Add(animation);
         _animationToHolder[animation] = holder;
@@ -290,6 +294,14 @@ public class DefaultItemAnimator : IItemAnimator
         animation.Animate(oldHolder.ItemView).PositionTo(toX, toY, DefaultAnimationDurationMs, new AlphaFunction(BuiltinAlphaFunctions.EaseInOutSine));
         animation.Animate(oldHolder.ItemView).SizeTo(targetWidth, targetHeight, DefaultAnimationDurationMs, new AlphaFunction(BuiltinAlphaFunctions.EaseInOutSine));
         animation.Finished += (s, e) => OnAnimationFinished(oldHolder, AnimationType.Change, animation);
+        _animationToEnd[animation] = () =>
+        {
+            oldHolder.ItemView.X = toX;
+            oldHolder.ItemView.Y = toY;
+            oldHolder.ItemView.Width = targetWidth;
+            oldHolder.ItemView.Height = targetHeight;
+            OnAnimationFinished(oldHolder, AnimationType.Change, animation);
+        };
 
         _activeAnimations.Add(animation);
         _animationToHolder[animation] = oldHolder;
@@ -301,15 +313,22 @@ public class DefaultItemAnimator : IItemAnimator
     /// </summary>
     public void EndAnimations()
     {
-        // Stopped animations are dropped from the tracking tables here, and running counts are not
-        // reset.
+        // Stopped animations are settled at their end values and dropped from the tracking tables
+        // here, and running counts are decremented.
         foreach (var animation in _activeAnimations.ToList())
         {
+            // The end action is read before Stop, whose Finished may already untrack the animation.
+            _animationToEnd.TryGetValue(animation, out var end);
             animation.Stop();
+            end?.Invoke();
             _animationToHolder.Remove(animation);
         }
         _activeAnimations.Clear();
 
+        foreach (var holder in _pendingAdditions)
+        {
+            holder.ItemView.Opacity = 1.0F;
+        }
         _pendingAdditions.Clear();
         _pendingRemovals.Clear();
         _pendingMoves.Clear();
@@ -324,13 +343,16 @@ public class DefaultItemAnimator : IItemAnimator
         // Stop running animations
         foreach (var animation in _animationToHolder.Where(kv => kv.Value == item).Select(kv => kv.Key).ToList())
         {
+            _animationToEnd.TryGetValue(animation, out var end);
             animation.Stop();
+            end?.Invoke();
             _activeAnimations.Remove(animation);
             _animationToHolder.Remove(animation);
         }
 
         // Remove from pending lists
-        _pendingAdditions.Remove(item);
+        if (_pendingAdditions.Remove(item))
+            item.ItemView.Opacity = 1.0F;
         _pendingRemovals.Remove(item);
         _pendingMoves.RemoveAll(info => info.Holder == item);
         _pendingChanges.RemoveAll(info => info.OldHolder == item || info.NewHolder == item);
@@ -355,8 +377,10 @@ public class DefaultItemAnimator : IItemAnimator
 
     private void OnAnimationFinished(ViewHolder holder, AnimationType type, Animation animation)
     {
-        _activeAnimations.Remove(animation);
+        if (!_activeAnimations.Remove(animation))
+            return;
         _animationToHolder.Remove(animation);
+        _animationToEnd.Remove(animation);
         DecrementAnimationCount(type, holder);
 
         // Reset properties for remove animations
