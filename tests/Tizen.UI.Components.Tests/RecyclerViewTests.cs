@@ -175,6 +175,30 @@ namespace Tizen.UI.Components.Tests
         }
 
         [Fact]
+        public void AGridScrolledBackPlacesItsItemsAsBefore()
+        {
+            UITest.Run(app =>
+            {
+                var rv = new RecyclerView { Width = 300, Height = 400, LayoutManager = new GridLayoutManager(3) };
+                rv.Adapter = new ItemTemplateAdapter { ItemTemplate = new ViewTemplate(typeof(Item)), ItemsSource = Enumerable.Range(0, 90).ToList() };
+                rv.ItemDecorations.Add(new Inset());
+                Window.Default.DefaultLayer.Add(rv);
+                Driver.Wait(16);
+                var first = Enumerable.Range(0, 6).Select(p => rv.GetRealized(p).Bounds).ToList();
+
+                // Rows laid out while scrolling back take the items' insets once, as rows laid out forward do.
+                rv.ScrollTo(60, ScrollToPosition.MakeVisible, false);
+                for (int i = 0; i < 30; i++)
+                {
+                    rv.ScrollBy(0, -100, false);
+                    Driver.Wait(16);
+                }
+                Assert.Equal(0, rv.ScrollPosition.Y);
+                Assert.Equal(first, Enumerable.Range(0, 6).Select(p => rv.GetRealized(p).Bounds));
+            });
+        }
+
+        [Fact]
         public void EndedOrReplacedItemAnimationsLeaveTheItemsAtTheirEndValues()
         {
             UITest.Run(app =>

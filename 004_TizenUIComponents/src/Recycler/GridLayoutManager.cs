@@ -284,7 +284,7 @@ namespace Tizen.UI.Components.Recycler
                     scrollingOffset = MathF.Max(0, scrollingOffset);
                     if (scrollingOffset != viewPort.Left)
                     {
-                        RecyclerView.ScrollBy(0.0f, scrollingOffset - viewPort.Left);
+                        RecyclerView.ScrollBy(scrollingOffset - viewPort.Left, 0.0f);
                     }
                 }
             }
@@ -970,7 +970,7 @@ namespace Tizen.UI.Components.Recycler
                     if (IsHorizontal)
                     {
                         // Scroll To Left
-                        rect.X += _layoutViewPort.Left - dx + rect.Left;
+                        rect.X += _layoutViewPort.Left - dx;
                         rect.Y += _layoutViewPort.Top;
                         arrangeX = _layoutViewPort.Left - dx;
                         arrangeY = _layoutViewPort.Top + offsets[i];
@@ -981,7 +981,7 @@ namespace Tizen.UI.Components.Recycler
                     {
                         // Scroll To Bottom
                         rect.X += _layoutViewPort.Left;
-                        rect.Y += _layoutViewPort.Top - dy + rect.Top;
+                        rect.Y += _layoutViewPort.Top - dy;
                         arrangeX = _layoutViewPort.Left + offsets[i];
                         arrangeY = _layoutViewPort.Top - dy;
                         arrangeWidth = itemSpan;
