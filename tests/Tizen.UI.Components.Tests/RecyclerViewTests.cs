@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using Tizen.UI.Components.Recycler;
 
 namespace Tizen.UI.Components.Tests
@@ -108,6 +109,24 @@ namespace Tizen.UI.Components.Tests
                 Assert.True(rv.ViewPort.Contains(rv.GetRealized(80).Bounds));
                 Assert.True(Item.Made < 30, $"{Item.Made} item views made for 40 items passed");
             });
+        }
+
+        [Fact]
+        public void AnAdapterFollowsOnlyItsCurrentItemsSource()
+        {
+            var items = new ObservableCollection<int> { 1, 2, 3 };
+            var adapter = new ItemTemplateAdapter { ItemsSource = items };
+            var changes = 0;
+            adapter.CollectionChanged += (s, e) => changes++;
+            adapter.ItemsSource = items;
+            items.Add(4);
+            adapter.ItemsSource = new List<int>();
+            items.Add(5);
+            Assert.Equal(2, changes);
+
+            adapter.ItemsSource = items;
+            adapter.ItemsSource = null;
+            Assert.Equal(0, adapter.ItemCount);
         }
 
         [Fact]

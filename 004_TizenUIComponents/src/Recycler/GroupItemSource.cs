@@ -158,6 +158,21 @@ public class GroupItemSource : IList, INotifyCollectionChanged
         return group is IEnumerable children && group is not string ? children.Cast<object>() : Enumerable.Empty<object>();
     }
 
+    /// <summary>
+    /// Stops following the groups, once an adapter has replaced this source.
+    /// </summary>
+    internal void Detach()
+    {
+        if (_source is INotifyCollectionChanged observable)
+        {
+            observable.CollectionChanged -= OnGroupsChanged;
+        }
+        foreach (var group in _groups.OfType<INotifyCollectionChanged>())
+        {
+            group.CollectionChanged -= OnGroupsChanged;
+        }
+    }
+
     private void LoadGroups()
     {
         foreach (var group in _groups)

@@ -109,7 +109,8 @@ public class GroupItemTemplateAdapter : ItemTemplateAdapter, IGroupedAdapter
     public override void SetItemsSource(IEnumerable items)
     {
         // A new group source is built each time, so it always picks up the current header and
-        // footer templates.
+        // footer templates. The replaced one stops following the old groups.
+        _groupItemSource?.Detach();
         _groupItemSource = new GroupItemSource(items)
         {
             HasGroupHeader = GroupHeaderTemplate is not null,

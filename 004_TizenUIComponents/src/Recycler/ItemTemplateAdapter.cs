@@ -63,6 +63,12 @@ public class ItemTemplateAdapter : Adapter, IDividerProvider
     public virtual void SetItemsSource(IEnumerable items)
     {
         var oldItemsSource = _itemsSource;
+        if (_observableCollection != null)
+        {
+            _observableCollection.CollectionChanged -= OnCollectionChanged;
+            _observableCollection = null;
+        }
+
         switch (items)
         {
             case IList list:
@@ -72,8 +78,8 @@ public class ItemTemplateAdapter : Adapter, IDividerProvider
                 if (list is INotifyCollectionChanged observableCollection)
                 {
                     _observableCollection = observableCollection;
-                    // Subscribes to every new observable list without unsubscribing the previous
-                    // one, so a source set twice gets two handlers.
+                    // The previous observable list was unsubscribed above, so a source set twice
+                    // keeps a single handler.
                     _observableCollection.CollectionChanged += OnCollectionChanged;
                 }
 
@@ -85,7 +91,8 @@ public class ItemTemplateAdapter : Adapter, IDividerProvider
                 break;
             default:
                 {
-                    // A null source leaves the previous list in place and sends no Reset.
+                    // A null source clears the list and sends a Reset.
+                    _itemsSource = null;
                     if (items is not null)
                     {
                         _itemsSource = new List<object>();
