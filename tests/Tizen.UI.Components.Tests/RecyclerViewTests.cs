@@ -17,6 +17,15 @@ namespace Tizen.UI.Components.Tests
             }
         }
 
+        private class Column : View
+        {
+            public Column()
+            {
+                DesiredWidth = 100;
+                DesiredHeight = 100;
+            }
+        }
+
         private class Line : View
         {
             public Line()
@@ -108,6 +117,30 @@ namespace Tizen.UI.Components.Tests
                 WaitFor(rv.ScrollTo(80));
                 Assert.True(rv.ViewPort.Contains(rv.GetRealized(80).Bounds));
                 Assert.True(Item.Made < 30, $"{Item.Made} item views made for 40 items passed");
+            });
+        }
+
+        [Fact]
+        public void AHorizontalListScrolledToItsEndScrollsBackWhenItsLastItemsAreRemoved()
+        {
+            UITest.Run(app =>
+            {
+                var items = new ObservableCollection<int>(Enumerable.Range(0, 20));
+                var rv = new RecyclerView { Width = 400, Height = 100, LayoutManager = new LinearLayoutManager { IsHorizontal = true } };
+                rv.Adapter = new ItemTemplateAdapter { ItemTemplate = new ViewTemplate(typeof(Column)), ItemsSource = items };
+                Window.Default.DefaultLayer.Add(rv);
+                Driver.Wait(16);
+                for (int i = 0; i < 16; i++)
+                {
+                    rv.ScrollBy(100, 0, false);
+                    Driver.Wait(16);
+                }
+                Assert.Equal(1600, rv.ScrollPosition.X);
+
+                items.RemoveAt(19);
+                items.RemoveAt(18);
+                Driver.Wait(16);
+                Assert.Equal((1400f, 0f), (rv.ScrollPosition.X, rv.ScrollPosition.Y));
             });
         }
 

@@ -1193,9 +1193,8 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
                 revisedLeft = MathF.Max(0, revisedLeft);
                 if (revisedLeft != currentViewPort.Left)
                 {
-                    // The amount goes into the vertical argument of ScrollBy even in horizontal
-                    // mode, as the code stands.
-                    RecyclerView.ScrollBy(0, revisedLeft - currentViewPort.Left, false);
+                    // The amount goes into the horizontal argument of ScrollBy in horizontal mode.
+                    RecyclerView.ScrollBy(revisedLeft - currentViewPort.Left, 0, false);
                 }
             }
         }
@@ -1420,14 +1419,19 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
             // finishes, so the animated view is not laid out again mid-way.
             if (ItemAnimator?.IsRunning(view.Holder()) ?? false)
             {
-                _invalidatedHandler = delegate
+                EventHandler<AnimationFinishedEventArgs> handler = null;
+                handler = delegate
                 {
                     _dirtyChildren.Add(view);
                     RequestDirtyChildrenUpdate();
-                    ItemAnimator.AnimationFinished -= _invalidatedHandler;
-                    _invalidatedHandler = null;
+                    ItemAnimator.AnimationFinished -= handler;
+                    if (_invalidatedHandler == handler)
+                    {
+                        _invalidatedHandler = null;
+                    }
                 };
-                ItemAnimator.AnimationFinished += _invalidatedHandler;
+                _invalidatedHandler = handler;
+                ItemAnimator.AnimationFinished += handler;
             }
             else
             {
