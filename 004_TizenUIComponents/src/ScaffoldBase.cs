@@ -282,8 +282,11 @@ public abstract class ScaffoldBase : ContentView
             }
 
             _body = value;
-            _body!.Row(1);
-            _grid.Add(_body!);
+            if (_body is not null)
+            {
+                _body.Row(1);
+                _grid.Add(_body);
+            }
             // Re-applying the offset raises the button above the body that was just added after
             // it.
             SetFloatingOffset();
@@ -309,6 +312,12 @@ public abstract class ScaffoldBase : ContentView
     {
         if (disposing)
         {
+            if (_colorProvider is not null)
+            {
+                _colorProvider.DominantColorChanged -= OnDominantColorChanged;
+                _colorProvider = null;
+            }
+
             _floatingActionButton?.Dispose();
             _floatingActionButton = null;
 

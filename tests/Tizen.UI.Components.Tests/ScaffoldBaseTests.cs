@@ -52,6 +52,10 @@ namespace Tizen.UI.Tests
                 scaffold.HasIndicatorArea = false;
                 Driver.Wait(50);
                 Assert.Equal(0, body.Y);
+
+                // A null body clears the content.
+                scaffold.Content = null;
+                Assert.Null(body.Parent);
             });
         }
     }
