@@ -366,20 +366,23 @@ namespace Tizen.UI.Components
                 return null;
             }
 
-            // Search old one using weak reference.
-            if (s_selectionGroups.TryGetValue(groupName, out var weakRef) &&
-                weakRef.TryGetTarget(out var oldGroup))
+            lock (s_selectionGroups)
             {
-                // A collected group leaves a dead weak reference; it falls through and is replaced
-                // by a new instance under the same name.
-                return oldGroup;
-            }
+                // Search old one using weak reference.
+                if (s_selectionGroups.TryGetValue(groupName, out var weakRef) &&
+                    weakRef.TryGetTarget(out var oldGroup))
+                {
+                    // A collected group leaves a dead weak reference; it falls through and is replaced
+                    // by a new instance under the same name.
+                    return oldGroup;
+                }
 
-            var newGroup = new SelectionGroup(groupName);
-            // The cache holds only a weak reference, so a group stays alive only while a caller
-            // keeps a strong reference to it.
-            s_selectionGroups[groupName] = new WeakReference<SelectionGroup>(newGroup);
-            return newGroup;
+                var newGroup = new SelectionGroup(groupName);
+                // The cache holds only a weak reference, so a group stays alive only while a caller
+                // keeps a strong reference to it.
+                s_selectionGroups[groupName] = new WeakReference<SelectionGroup>(newGroup);
+                return newGroup;
+            }
         }
 
         /// <summary>
@@ -410,8 +413,15 @@ namespace Tizen.UI.Components
                     Clear();
                 }
 
-                // Remove from static cache group if in it.
-                s_selectionGroups.Remove(Name);
+                // Remove from static cache group if its entry is still this group's or dead.
+                lock (s_selectionGroups)
+                {
+                    if (s_selectionGroups.TryGetValue(Name, out var weakRef) &&
+                        (!weakRef.TryGetTarget(out var cached) || ReferenceEquals(cached, this)))
+                    {
+                        s_selectionGroups.Remove(Name);
+                    }
+                }
 
                 _disposed = true;
             }
