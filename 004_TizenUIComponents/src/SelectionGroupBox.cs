@@ -385,13 +385,13 @@ namespace Tizen.UI.Components
         #region Private Method
 
         /// <summary>
-        /// Follows group order and returns null when no item is selectable.
+        /// Follows Body order and returns null when no item is selectable.
         /// </summary>
         private T GetFirstSelectableItem()
         {
-            foreach (var item in this)
+            foreach (var child in Body.Children)
             {
-                if (item.IsSelectable)
+                if (child is T item && item.IsSelectable)
                 {
                     return item;
                 }

@@ -52,6 +52,13 @@ namespace Tizen.UI.Tests
                 Assert.Equal(new[] { "group 1>0", "group 0>-1" }, log);
                 Assert.Equal(-1, box.SelectedIndex);
 
+                // Clearing the box while a later item is selected selects none of the removed items.
+                box.EmptySelectionAllowed = false;
+                items[2].IsSelected = true;
+                log.Clear();
+                box.Clear();
+                Assert.Equal((1, false), (log.Count, items[0].IsSelected));
+
                 // Items join a group by name; one that joins selected takes the selection over.
                 var radio = SelectionGroup.Find("radio");
                 var changes = new List<(IGroupSelectable, IGroupSelectable)>();
