@@ -731,7 +731,7 @@ namespace Tizen.UI.Components
 
         private void SetFontSizeScaleProperty(float value)
         {
-            DaliProperty.Set(Owner, GetFontSizeScalePropertyIndex(), value);
+            DaliProperty.Set(Owner, GetFontSizeScalePropertyIndex(), _systemFontSizeScaleEnabled ? Math.Max(_minimumFontSizeScale, Math.Min(_maximumFontSizeScale, value)) : value);
             SizeInvalidated();
         }
 

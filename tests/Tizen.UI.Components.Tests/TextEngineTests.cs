@@ -43,6 +43,13 @@ namespace Tizen.UI.Tests
                 Driver.Wait(20);
                 Driver.Tap(50, 10);
                 Assert.Equal(new[] { "fit 20", "home" }, events);
+
+                // The minimum and maximum hold the system scale that is followed, not one set by hand.
+                label.SystemFontSizeScaleEnabled = true;
+                label.MinimumFontSizeScale = 2;
+                float followed = label.AdjustedFontSizeScale;
+                label.FontSizeScale = 1.5f;
+                Assert.Equal((2f, 1.5f), (followed, label.AdjustedFontSizeScale));
             });
         }
 
