@@ -44,7 +44,32 @@ namespace Tizen.UI.Layouts
         /// <summary>
         /// Gets or sets the padding of the layout.
         /// </summary>
-        public Thickness Padding { get; set; }
+        public Thickness Padding
+        {
+            get => _padding;
+            set
+            {
+                if (_padding.Equals(value))
+                {
+                    return;
+                }
+
+                _padding = value;
+                _measureCache.Clear();
+                NeedForceLayout = true;
+
+                if ((EffectiveParent is not ILayout && !IsOnPseudoLayout) ||
+                    (Dimension.IsExplicitSet(DesiredWidth) && Dimension.IsExplicitSet(DesiredHeight)))
+                {
+                    RequestLayout();
+                    return;
+                }
+
+                SendMeasureInvalidatedIfNeed();
+            }
+        }
+
+        private Thickness _padding;
 
 
         /// <summary>

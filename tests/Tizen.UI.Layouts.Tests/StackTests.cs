@@ -21,6 +21,11 @@ namespace Tizen.UI.Tests
                 // Content is 10 + 100 + 5 + 80 + 10 = 205 wide; End moves it by 400 - 205.
                 Assert.Equal(new Rect(205, 10, 100, 50), a.Bounds);
                 Assert.Equal(new Rect(310, 10, 80, 30), b.Bounds);
+
+                // A new padding on the laid-out stack moves its children: 400 - 225 + 20.
+                stack.Padding = new Thickness(20);
+                Driver.Wait(16);
+                Assert.Equal(new Rect(195, 20, 100, 50), a.Bounds);
             });
         }
 
