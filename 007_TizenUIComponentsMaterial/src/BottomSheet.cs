@@ -187,7 +187,7 @@ namespace Tizen.UI.Components.Material
 					BackgroundColor = variables.DragHandleColor,
 					CornerRadius = variables.DragHandleCornerRadius,
 					AccessibilityHidden = true
-				}.LayoutBounds(0.5f, 0.5f, 1f, 1f).LayoutFlags(AbsoluteLayoutFlags.All);
+				}.LayoutBounds(0.5f, 0.5f, value11, value12).LayoutFlags(AbsoluteLayoutFlags.PositionProportional);
 				_header.Add(_dragHandle);
 				Body.Add(_header.Row(0));
 			}

@@ -82,6 +82,10 @@ namespace Tizen.UI.Components.Material.Tests
                 Assert.Equal(520, sheet.Height);
                 Assert.Equal(1080 - 520, sheet.ScreenPosition.Y);
                 Assert.Equal(1, container.Scrim.Opacity);
+                // The drag handle keeps its own size, centred in the header.
+                var header = ((Layout)sheet.Body).Children.OfType<AbsoluteLayout>().Single();
+                var handle = header.Children[0];
+                Assert.Equal(new Rect((header.Width - 44) / 2, (header.Height - 4) / 2, 44, 4), new Rect(handle.X, handle.Y, handle.Width, handle.Height));
 
                 // A slow drag snaps to the nearest anchor, a flick moves one anchor its way, and a
                 // flick down from the lowest closes the sheet.
