@@ -339,6 +339,8 @@ namespace Tizen.UI.Components.Material {
                 icon.Animation = new Animation() {
                     EndAction = AnimationEndAction.Stop
                 };
+            } else {
+                icon.Animation.Clear();
             }
             return icon.Animation;
         }
@@ -385,9 +387,10 @@ namespace Tizen.UI.Components.Material {
                 icon.Opacity = 0.0f;
                 animation.Play();
             } else {
-                // Off window animations do not run, so the label is hidden directly; the icon
-                // keeps its default opacity.
+                // Off window animations do not run, so the label is hidden and the icon shown
+                // directly.
                 _label.Opacity = 0.0f;
+                icon.Opacity = 1.0f;
             }
         }
 

@@ -52,6 +52,27 @@ namespace Tizen.UI.Components.Material.Tests
         }
 
         [Fact]
+        public void ProgressSwitchedOnOffAndOnAgainOffTheWindowShowsTheSpinner()
+        {
+            MaterialTest.Run(app =>
+            {
+                var button = new Button("OK");
+                foreach (var progress in new Action<bool>[] { p => button.IsProgressing = p })
+                {
+                    progress(true);
+                    progress(false);
+                    progress(true);
+                }
+                // The spinner shows in place of the text or image.
+                foreach (var body in new[] { button.Body })
+                {
+                    var children = ((AbsoluteLayout)body).Children;
+                    Assert.Equal((1f, 0f), (children.OfType<LottieImage>().Single().Opacity, children[0].Opacity));
+                }
+            });
+        }
+
+        [Fact]
         public void BackButtonPopsItsNavigationAndSpinnerButtonOpensItsDropdown()
         {
             MaterialTest.Run(app =>
