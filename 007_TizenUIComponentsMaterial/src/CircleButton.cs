@@ -243,6 +243,7 @@ namespace Tizen.UI.Components.Material {
             if (progressIcon.Animation != null) {
                 progressIcon.Animation.Finished -= OnSwitchToTextModeFinished;
                 progressIcon.Animation.Stop();
+                progressIcon.Animation.Clear();
             }
             return progressIcon;
         }
@@ -300,6 +301,7 @@ namespace Tizen.UI.Components.Material {
             } else {
                 // Animations do not run off-window, so the image is hidden at once.
                 _icon.Opacity = 0.0f;
+                icon.Opacity = 1.0f;
             }
         }
 

@@ -57,14 +57,15 @@ namespace Tizen.UI.Components.Material.Tests
             MaterialTest.Run(app =>
             {
                 var button = new Button("OK");
-                foreach (var progress in new Action<bool>[] { p => button.IsProgressing = p })
+                var circle = new CircleButton(MaterialIcon.Check);
+                foreach (var progress in new Action<bool>[] { p => button.IsProgressing = p, p => circle.IsProgressing = p })
                 {
                     progress(true);
                     progress(false);
                     progress(true);
                 }
                 // The spinner shows in place of the text or image.
-                foreach (var body in new[] { button.Body })
+                foreach (var body in new[] { button.Body, circle.Body })
                 {
                     var children = ((AbsoluteLayout)body).Children;
                     Assert.Equal((1f, 0f), (children.OfType<LottieImage>().Single().Opacity, children[0].Opacity));
