@@ -226,14 +226,14 @@ namespace Tizen.UI.Components.Material
 
             if (_direction == DividerDirection.Horizontal)
             {
-                for (float x = radius; x < Width; x += gap)
+                for (float x = radius; gap > 0 && x < Width; x += gap)
                 {
                     path.Add(new DrawCircle(x, Height / 2, radius));
                 }
             }
             else
             {
-                for (float y = radius; y < Height; y += gap)
+                for (float y = radius; gap > 0 && y < Height; y += gap)
                 {
                     path.Add(new DrawCircle(Width / 2, y, radius));
                 }

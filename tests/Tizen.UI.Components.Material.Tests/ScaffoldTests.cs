@@ -87,6 +87,11 @@ namespace Tizen.UI.Components.Material.Tests
                 string dump = Driver.Dump();
                 Assert.Contains("path=[oval(1,1 r=1,1) oval(7,1 r=1,1) oval(13,1 r=1,1) oval(19,1 r=1,1)]", dump);
                 Assert.Contains("path=[move(1,0) line(1,100)]", dump);
+
+                // With no thickness there are no dots, and the loop ends.
+                divider.Thickness = 0;
+                Settle();
+                Assert.DoesNotContain("oval(", Driver.Dump());
             });
         }
     }
