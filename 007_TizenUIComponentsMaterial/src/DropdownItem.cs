@@ -156,7 +156,7 @@ namespace Tizen.UI.Components.Material
                         DesiredWidth = _variables.IconWidth, DesiredHeight = _variables.IconHeight,
                         MultipliedColor = _variables.IconMultipliedColor,
                         ResourceUrl = variables.IconResourceUrl,
-                        IsVisible = false
+                        IsVisible = !string.IsNullOrEmpty(variables.IconResourceUrl)
                     }.CenterVertical().Self(out _icon),
                     new Label {
                         FontSize = variables.FontSize, FontFamily = variables.FontFamily, TextColor = variables.TextColor,

@@ -42,6 +42,19 @@ namespace Tizen.UI.Components.Material.Tests
         }
 
         [Fact]
+        public void ACheckItemShowsItsCheckIcon()
+        {
+            MaterialTest.Run(app =>
+            {
+                var item = new DropdownCheckItem("One") { Width = 300, Height = 60 };
+                Window.Default.DefaultLayer.Add(item);
+                Driver.Wait(32);
+                var icon = ((Layout)item.Body).Children.OfType<Image>().Single();
+                Assert.Equal((true, 36f), (icon.IsVisible, icon.Width));
+            });
+        }
+
+        [Fact]
         public void AListPivotedAtTheAnchorsEndStaysInsideTheWindowAndATapBesideItDismisses()
         {
             MaterialTest.Run(app =>
