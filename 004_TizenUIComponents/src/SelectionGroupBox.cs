@@ -143,9 +143,12 @@ namespace Tizen.UI.Components
                 return Body[index] as T;
             }
 
-            // The setter inserts rather than replaces: the item already at index shifts right, and
-            // an item already in the box is ignored.
-            set => Insert(index, value);
+            // The setter replaces: the item at index leaves the box before the new one joins.
+            set
+            {
+                RemoveAt(index);
+                Insert(index, value);
+            }
         }
         #endregion Indexer
 

@@ -214,9 +214,8 @@ public class DropdownList<T> : ContentView, IAnchoredModal, ISelectionGroup, ILi
         }
         set
         {
-            // Setting an index inserts the value in front of the current item and does not replace
-            // it, so Count grows by one.
-            Insert(index, value);
+            // Setting an index replaces the current item, so Count stays the same.
+            ((IList<T>)_itemContainer)[index] = value;
         }
     }
 

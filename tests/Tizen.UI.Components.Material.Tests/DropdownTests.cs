@@ -38,6 +38,11 @@ namespace Tizen.UI.Components.Material.Tests
                 Driver.Wait(400);
                 Assert.Equal(new[] { "dismissed", "hidden" }, log);
                 Assert.Equal(layers, Window.Default.Layers.Count);
+
+                // Setting an index replaces the item there.
+                var two = new DropdownItem("Zwei");
+                list[1] = two;
+                Assert.Equal((3, 1), (list.Count, list.IndexOf(two)));
             });
         }
 
