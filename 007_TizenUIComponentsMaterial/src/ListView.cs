@@ -406,7 +406,7 @@ public class ListView : LoopedAdapterView
     {
         // Clears the adapter only when its kind does not match IsGrouped, so EnsureAdapter builds
         // the matching one.
-        if (IsGrouped != (Adapter is not GroupItemTemplateAdapter))
+        if (IsGrouped != (Adapter is GroupItemTemplateAdapter))
         {
             Adapter = null;
         }

@@ -99,6 +99,18 @@ namespace Tizen.UI.Components.Material.Tests
         }
 
         [Fact]
+        public void AListViewGroupedAfterItsTemplateIsSetShowsTheItemsOfTheGroups()
+        {
+            MaterialTest.Run(app =>
+            {
+                var list = new List { Width = 400, Height = 400, ItemTemplate = new ViewTemplate(typeof(Item)), IsGrouped = true, ItemsSource = new List<List<int>> { new() { 1, 2 }, new() { 3, 4 } } };
+                Window.Default.DefaultLayer.Add(list);
+                Driver.Wait(50);
+                Assert.Equal(1, list.Top);
+            });
+        }
+
+        [Fact]
         public void LoopingListsAndGridsGoOnPastTheirEndsWithoutAJump()
         {
             MaterialTest.Run(app =>
