@@ -884,7 +884,7 @@ public class LottieImage : Image, IAnimatedImage
     {
         IList<(string Marker, int Frame, int Priority)> markerInfo = GetMarkerInfo();
         int foundFrame = 0;
-        foreach ((string info, int frame, _)  in markerInfo)
+        foreach ((string info, int frame, _)  in markerInfo ?? Array.Empty<(string Marker, int Frame, int Priority)>())
         {
             var infoTokens = info.Split(':');
             if (info == marker || (infoTokens.Length > 0 && infoTokens[0] == marker))
@@ -1205,7 +1205,7 @@ public class LottieImage : Image, IAnimatedImage
 
     /// <summary>
     /// Returns null when the loaded content reports no markers. Callers such as
-    /// SetCurrentFrame(string) iterate the result directly.
+    /// SetCurrentFrame(string) treat a null result as an empty list.
     /// </summary>
     private List<(string Marker, int Frame, int Priority)> GetMarkerInfoInternal()
     {

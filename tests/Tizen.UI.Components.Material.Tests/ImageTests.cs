@@ -144,6 +144,22 @@ namespace Tizen.UI.Components.Material.Tests
         }
 
         [Fact]
+        public void ALottieImagePlayedByAMarkerItsContentLacksPlaysFromFrameZero()
+        {
+            string path = LottieFile();
+            MaterialTest.Run(app =>
+            {
+                var lottie = new LottieImage(path);
+                Window.Default.DefaultLayer.Add(lottie);
+                Driver.Wait(50);
+                lottie.Play("intro");
+                Assert.Equal(0, lottie.CurrentFrame);
+                Assert.Equal(AnimationState.Playing, lottie.PlayState);
+            });
+            File.Delete(path);
+        }
+
+        [Fact]
         public void SelectableLottieImagePlaysTheSelectionRangesOrJumpsToTheirEnd()
         {
             string path = LottieFile();
