@@ -292,7 +292,7 @@ public abstract class PickerBase : ContentView
             }
             else
             {
-                _value = _range.EndValue;
+                _value = _range.StartValue + (_range.EndValue - _range.StartValue) / Step * Step;
             }
         }
     }
