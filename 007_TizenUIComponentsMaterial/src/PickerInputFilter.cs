@@ -199,7 +199,8 @@ internal class PickerInputFilter
             {
                 // The text maps back to a value by its index in DisplayedValues, offset from
                 // Range.StartValue.
-                resultValue = _inputField.Picker.Range.StartValue + _inputField.Picker.DisplayedValues.IndexOf(_inputField.Text);
+                int displayedIndex = _inputField.Picker.DisplayedValues.IndexOf(_inputField.Text);
+                resultValue = displayedIndex >= 0 ? _inputField.Picker.Range.StartValue + displayedIndex : _inputField.Picker.Value;
             }
             else
             {
@@ -281,7 +282,7 @@ internal class PickerInputFilter
     private int GetPossibleMaxDigitsMinValue(int futureValue, int maxDigitsCount, int textDigitsCount)
     {
         int minValue = futureValue * (int)Math.Pow(10, maxDigitsCount - textDigitsCount);
-        if (!_filterData.Range.Contains(minValue))
+        if (!_filterData.Range.Contains(minValue) && maxDigitsCount > textDigitsCount)
         {
             return futureValue * (int)Math.Pow(10, maxDigitsCount - textDigitsCount - 1);
         }

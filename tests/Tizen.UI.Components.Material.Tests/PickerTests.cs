@@ -91,5 +91,23 @@ namespace Tizen.UI.Components.Material.Tests
                 Assert.Equal(new[] { "edit", "value 39", "value 42", "edit", "wheel 17" }, events);
             });
         }
+
+        [Fact]
+        public void TheInputPickerRefusesASecondDigitThatTakesItPastTheRangeEnd()
+        {
+            MaterialTest.Run(app =>
+            {
+                var picker = new InputPicker(new ClosedRange<int>(1, 12)) { Y = 100, Width = 300, Height = 76 };
+                Window.Default.DefaultLayer.Add(picker);
+                Driver.Wait(100);
+
+                Driver.Tap(150, 130);
+                Driver.Key("1");
+                Driver.Key("5");
+                Assert.Contains("Invalid value entered.", Driver.Dump());
+                Driver.Key("2");
+                Assert.Equal(12, picker.Value);
+            });
+        }
     }
 }
