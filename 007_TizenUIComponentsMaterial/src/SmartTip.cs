@@ -159,7 +159,8 @@ public class SmartTip : SmartTipBase, IText
         }.Fill().Self(out _label));
 
         // Padding goes through SetTextPadding rather than the initializer, and starts from the
-        // variables rather than from _textPadding.
+        // variables, which _textPadding also caches for the getter.
+        _textPadding = variables.ContentPadding;
         _label.SetTextPadding(variables.ContentPadding);
     }
 }
