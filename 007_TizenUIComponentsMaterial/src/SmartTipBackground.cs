@@ -439,6 +439,7 @@ namespace Tizen.UI.Components.Material
             float upperAreaThickness = Math.Clamp(_upperAreaThickness, 0f, _height);
             if (upperAreaThickness == 0)
             {
+                _tooltip.ClipPath(new Rectangle(0f, 0f, _width, _height));
                 if (_upperTooltip != null)
                 {
                     Remove(_upperTooltip);
