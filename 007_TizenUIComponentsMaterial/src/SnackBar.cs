@@ -597,6 +597,18 @@ namespace Tizen.UI.Components.Material
             AccessibilityManager.CancelAnnouncement();
         }
 
+        /// <inheritdoc/>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _dismissTimer?.Stop();
+                _dismissTimer = null;
+            }
+
+            base.Dispose(disposing);
+        }
+
         #region Event
 
         private void OnButtonRelayout(object sender, EventArgs e)

@@ -508,6 +508,9 @@ public class Toast : Grid, IText
     {
         if (disposing)
         {
+            _dismissTimer?.Stop();
+            _dismissTimer = null;
+
             if (_fadeInAnimation != null)
             {
                 _fadeInAnimation.Abort(Body, _fadeInProp);

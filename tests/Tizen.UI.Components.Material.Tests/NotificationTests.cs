@@ -106,6 +106,22 @@ namespace Tizen.UI.Components.Material.Tests
         }
 
         [Fact]
+        public void AToastDisposedWhilePostedIsNotDismissedByItsTimer()
+        {
+            MaterialTest.Run(app =>
+            {
+                var toast = new Toast("Saved", 500);
+                int hidden = 0;
+                toast.Hidden += (s, e) => hidden++;
+                toast.Post(Window.Default);
+                Driver.Wait(100);
+                toast.Dispose();
+                Driver.Wait(1000);
+                Assert.Equal(0, hidden);
+            });
+        }
+
+        [Fact]
         public void ASmartTipPointsItsArrowAtTheAnchorAndHidesOnDismissOrATapBesideIt()
         {
             MaterialTest.Run(app =>
