@@ -25,7 +25,16 @@ namespace Tizen.UI.Visuals.Internal
         /// Replacing an item raises one Replace event; the handler detaches the old item before
         /// attaching the new one.
         /// </summary>
-        public VisualObject this[int index] { get => _children[index]; set => _children[index] = value; }
+        public VisualObject this[int index]
+        {
+            get => _children[index];
+            set
+            {
+                int existing = _children.IndexOf(value);
+                if (existing >= 0 && existing != index) throw new ArgumentException("Already contained", nameof(value));
+                _children[index] = value;
+            }
+        }
 
         public int Count => _children.Count;
 
