@@ -254,7 +254,7 @@ public class Animation : NObject
     {
         // The state is read before Clear because clearing resets it. Finished is raised by hand
         // only if the animation was not already stopped.
-        bool isStop = (AnimationState)State != AnimationState.Stopped;
+        bool isStop = State != AnimationState.Stopped;
         Interop.Animation.Clear(Handle);
         NativeHandleExtensions.CheckException();
         if (isStop)

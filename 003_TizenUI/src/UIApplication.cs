@@ -24,7 +24,7 @@ namespace Tizen.UI
         /// Creates an UIApplication instance with the specified window mode and default size.
         /// </summary>
         /// <param name="mode">The initial window mode.</param>
-        public UIApplication(WindowMode mode) : this(mode, (CoreTask)null) { }
+        public UIApplication(WindowMode mode) : this(mode, null) { }
 
         /// <summary>
         /// Creates an UIApplication instance with opaque mode and the specified window bounds.

@@ -26,7 +26,7 @@ namespace Tizen.UI.Components
             // Packs as 0xAARRGGBB with alpha forced to 255, so swatches always compare as opaque;
             // the float channels (0..1) are scaled by 255 and truncated, e.g. R = 0.5 gives 127,
             // not 128.
-            ColorValue = ((int)255 << 24) + (((int)(color.R * 0xff) & 0xff) << 16) + (((int)(color.G * 0xff) & 0xff) << 8) + ((int)(color.B * 0xff) & 0xff);
+            ColorValue = (255 << 24) + (((int)(color.R * 0xff) & 0xff) << 16) + (((int)(color.G * 0xff) & 0xff) << 8) + ((int)(color.B * 0xff) & 0xff);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Tizen.UI.Components
             Population = population;
             // Each channel is masked to its low byte here, while Color.FromRgb receives r, g and b
             // unmasked, so values outside 0..255 can make the two disagree.
-            ColorValue = ((int)255 << 24) + (((int)(r) & 0xff) << 16) + (((int)(g) & 0xff) << 8) + ((int)(b) & 0xff);
+            ColorValue = (255 << 24) + ((r & 0xff) << 16) + ((g & 0xff) << 8) + (b & 0xff);
             Color = Color.FromRgb(r, g, b);
         }
 

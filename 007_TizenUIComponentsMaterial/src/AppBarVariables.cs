@@ -240,7 +240,7 @@ namespace Tizen.UI.Components.Material
             // The reference check returns early for the same instance. When other is null,
             // base.Equals is false and the && chain stops before other's fields are read. Floats
             // go through float.Equals, so NaN equals NaN here.
-            return (object)this == other || (base.Equals((Variables?)other) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(backgroundColor, other.backgroundColor) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(thickness, other.thickness) && System.Collections.Generic.EqualityComparer<Thickness>.Default.Equals(padding, other.padding) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(extraTitleStartPadding, other.extraTitleStartPadding) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(spaceBetweenLeadingAndTitle, other.spaceBetweenLeadingAndTitle) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(spaceBetweenTitleAndActionButtons, other.spaceBetweenTitleAndActionButtons) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(spaceBetweenActionButtonsTrailing, other.spaceBetweenActionButtonsTrailing) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(actionButtonSpacing, other.actionButtonSpacing) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(unifiedContentColor, other.unifiedContentColor));
+            return (object)this == other || (base.Equals(other) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(backgroundColor, other.backgroundColor) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(thickness, other.thickness) && System.Collections.Generic.EqualityComparer<Thickness>.Default.Equals(padding, other.padding) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(extraTitleStartPadding, other.extraTitleStartPadding) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(spaceBetweenLeadingAndTitle, other.spaceBetweenLeadingAndTitle) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(spaceBetweenTitleAndActionButtons, other.spaceBetweenTitleAndActionButtons) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(spaceBetweenActionButtonsTrailing, other.spaceBetweenActionButtonsTrailing) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(actionButtonSpacing, other.actionButtonSpacing) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(unifiedContentColor, other.unifiedContentColor));
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace Tizen.UI.Components.Material
         /// before these fields are copied.
         /// </summary>
         protected AppBarVariables(AppBarVariables original)
-            : base((Variables?)original)
+            : base(original)
         {
             backgroundColor = original.backgroundColor;
             thickness = original.thickness;

@@ -110,11 +110,11 @@ namespace Tizen.UI.Components.Material
 
         public virtual bool Equals(BottomSheetContainerVariables? other)
         {
-            return (object)this == other || (base.Equals((Variables?)other) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(scrimColor, other.scrimColor));
+            return (object)this == other || (base.Equals(other) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(scrimColor, other.scrimColor));
         }
 
         protected BottomSheetContainerVariables(BottomSheetContainerVariables original)
-            : base((Variables?)original)
+            : base(original)
         {
             scrimColor = original.scrimColor;
         }

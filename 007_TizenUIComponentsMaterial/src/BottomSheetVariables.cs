@@ -374,7 +374,7 @@ namespace Tizen.UI.Components.Material
         {
             // Returns early for the same reference. A null other makes base.Equals false, which
             // stops the chain before other's fields are read.
-            return (object)this == other || (base.Equals((Variables?)other) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(backgroundColor, other.backgroundColor) && System.Collections.Generic.EqualityComparer<Thickness>.Default.Equals(padding, other.padding) && System.Collections.Generic.EqualityComparer<CornerRadius>.Default.Equals(cornerRadius, other.cornerRadius) && System.Collections.Generic.EqualityComparer<System.Collections.Generic.IEnumerable<Shadow>?>.Default.Equals(underShadows, other.underShadows) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(borderlineColor, other.borderlineColor) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(dragHandleColor, other.dragHandleColor) && System.Collections.Generic.EqualityComparer<CornerRadius>.Default.Equals(dragHandleCornerRadius, other.dragHandleCornerRadius));
+            return (object)this == other || (base.Equals(other) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(backgroundColor, other.backgroundColor) && System.Collections.Generic.EqualityComparer<Thickness>.Default.Equals(padding, other.padding) && System.Collections.Generic.EqualityComparer<CornerRadius>.Default.Equals(cornerRadius, other.cornerRadius) && System.Collections.Generic.EqualityComparer<System.Collections.Generic.IEnumerable<Shadow>?>.Default.Equals(underShadows, other.underShadows) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(borderlineColor, other.borderlineColor) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(dragHandleColor, other.dragHandleColor) && System.Collections.Generic.EqualityComparer<CornerRadius>.Default.Equals(dragHandleCornerRadius, other.dragHandleCornerRadius));
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace Tizen.UI.Components.Material
         /// be listed here.
         /// </summary>
         protected BottomSheetVariables(BottomSheetVariables original)
-            : base((Variables?)original)
+            : base(original)
         {
             backgroundColor = original.backgroundColor;
             padding = original.padding;

@@ -345,7 +345,7 @@ namespace Tizen.UI.Components.Material
             // Strings compare ordinally and case-sensitively, so "Roboto" and "roboto" make
             // unequal records. When other is null, base.Equals ends the chain before any of
             // other's fields are read.
-            return (object)this == other || (base.Equals((Variables?)other) && System.Collections.Generic.EqualityComparer<UIAttachable?>.Default.Equals(touchEffect, other.touchEffect) && System.Collections.Generic.EqualityComparer<CornerRadius>.Default.Equals(cornerRadius, other.cornerRadius) && System.Collections.Generic.EqualityComparer<Thickness>.Default.Equals(padding, other.padding) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(backgroundColor, other.backgroundColor) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(textColor, other.textColor) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(fontSize, other.fontSize) && System.Collections.Generic.EqualityComparer<string?>.Default.Equals(fontFamily, other.fontFamily) && System.Collections.Generic.EqualityComparer<Underline?>.Default.Equals(textUnderline, other.textUnderline) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(progressIconWidth, other.progressIconWidth) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(progressIconHeight, other.progressIconHeight) && System.Collections.Generic.EqualityComparer<string>.Default.Equals(progressIconResourceUrl, other.progressIconResourceUrl));
+            return (object)this == other || (base.Equals(other) && System.Collections.Generic.EqualityComparer<UIAttachable?>.Default.Equals(touchEffect, other.touchEffect) && System.Collections.Generic.EqualityComparer<CornerRadius>.Default.Equals(cornerRadius, other.cornerRadius) && System.Collections.Generic.EqualityComparer<Thickness>.Default.Equals(padding, other.padding) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(backgroundColor, other.backgroundColor) && System.Collections.Generic.EqualityComparer<Color>.Default.Equals(textColor, other.textColor) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(fontSize, other.fontSize) && System.Collections.Generic.EqualityComparer<string?>.Default.Equals(fontFamily, other.fontFamily) && System.Collections.Generic.EqualityComparer<Underline?>.Default.Equals(textUnderline, other.textUnderline) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(progressIconWidth, other.progressIconWidth) && System.Collections.Generic.EqualityComparer<float>.Default.Equals(progressIconHeight, other.progressIconHeight) && System.Collections.Generic.EqualityComparer<string>.Default.Equals(progressIconResourceUrl, other.progressIconResourceUrl));
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace Tizen.UI.Components.Material
         /// shared with the original, not duplicated.
         /// </summary>
         protected ButtonVariables(ButtonVariables original)
-            : base((Variables?)original)
+            : base(original)
         {
             touchEffect = original.touchEffect;
             cornerRadius = original.cornerRadius;

@@ -152,7 +152,7 @@ namespace Tizen.UI.Components.Material {
             BackgroundColor = variables.BackgroundColor;
             Body.Padding = variables.Padding;
             CornerRadius = variables.CornerRadius;
-            ((StackBase)Body).Spacing = variables.Spacing;
+            Body.Spacing = variables.Spacing;
 
             _headerPadding = variables.HeaderPadding;
             _bodyPadding = variables.BodyPadding;

@@ -135,7 +135,7 @@ public record DialogVariables : Variables
         // base.Equals must reject null and a differing EqualityContract before other's members are
         // read. UnderShadows uses the collection's own Equals, so two separate lists holding the
         // same shadows compare unequal.
-        return (object)this == other || (base.Equals((Variables?)other) && EqualityComparer<Color>.Default.Equals(BackgroundColor, other.BackgroundColor) && EqualityComparer<Thickness>.Default.Equals(Padding, other.Padding) && EqualityComparer<float>.Default.Equals(Spacing, other.Spacing) && EqualityComparer<Thickness>.Default.Equals(HeaderPadding, other.HeaderPadding) && EqualityComparer<Thickness>.Default.Equals(BodyPadding, other.BodyPadding) && EqualityComparer<Thickness>.Default.Equals(FooterPadding, other.FooterPadding) && EqualityComparer<CornerRadius>.Default.Equals(CornerRadius, other.CornerRadius) && EqualityComparer<IEnumerable<Shadow>>.Default.Equals(UnderShadows, other.UnderShadows));
+        return (object)this == other || (base.Equals(other) && EqualityComparer<Color>.Default.Equals(BackgroundColor, other.BackgroundColor) && EqualityComparer<Thickness>.Default.Equals(Padding, other.Padding) && EqualityComparer<float>.Default.Equals(Spacing, other.Spacing) && EqualityComparer<Thickness>.Default.Equals(HeaderPadding, other.HeaderPadding) && EqualityComparer<Thickness>.Default.Equals(BodyPadding, other.BodyPadding) && EqualityComparer<Thickness>.Default.Equals(FooterPadding, other.FooterPadding) && EqualityComparer<CornerRadius>.Default.Equals(CornerRadius, other.CornerRadius) && EqualityComparer<IEnumerable<Shadow>>.Default.Equals(UnderShadows, other.UnderShadows));
     }
 
     /// <inheritdoc/>

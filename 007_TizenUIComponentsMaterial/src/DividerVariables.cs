@@ -76,7 +76,7 @@ public record DividerVariables : Variables
     /// <inheritdoc/>
     public virtual bool Equals(DividerVariables? other)
     {
-        return (object)this == other || (base.Equals((Variables?)other) && EqualityComparer<Color>.Default.Equals(Color, other.Color) && EqualityComparer<float>.Default.Equals(Thickness, other.Thickness));
+        return (object)this == other || (base.Equals(other) && EqualityComparer<Color>.Default.Equals(Color, other.Color) && EqualityComparer<float>.Default.Equals(Thickness, other.Thickness));
     }
 
     /// <inheritdoc/>

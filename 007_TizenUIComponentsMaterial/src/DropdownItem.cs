@@ -4,11 +4,11 @@ namespace Tizen.UI.Components.Material
 
     public class DropdownActionItem : DropdownItem
     {
-        public DropdownActionItem() : this((string)null, s_actionVariables)
+        public DropdownActionItem() : this(null, s_actionVariables)
         {
         }
 
-        public DropdownActionItem(DropdownItemVariables variables) : this((string)null, variables)
+        public DropdownActionItem(DropdownItemVariables variables) : this(null, variables)
         {
         }
 
@@ -35,11 +35,11 @@ namespace Tizen.UI.Components.Material
 
     public class DropdownCheckItem : DropdownItem
     {
-        public DropdownCheckItem() : this((string)null, DropdownItemVariables.Check)
+        public DropdownCheckItem() : this(null, DropdownItemVariables.Check)
         {
         }
 
-        public DropdownCheckItem(DropdownItemVariables variables) : this((string)null, variables)
+        public DropdownCheckItem(DropdownItemVariables variables) : this(null, variables)
         {
         }
 
@@ -70,11 +70,11 @@ namespace Tizen.UI.Components.Material
         private IconPlacement _iconPlacement;
         private const float c_dropdownListMaxWidth = 640f;
 
-        public DropdownItem() : this((string)null, DropdownItemVariables.Default)
+        public DropdownItem() : this(null, DropdownItemVariables.Default)
         {
         }
 
-        public DropdownItem(DropdownItemVariables variables) : this((string)null, variables)
+        public DropdownItem(DropdownItemVariables variables) : this(null, variables)
         {
         }
 

@@ -16,7 +16,7 @@ public class MaterialConfig : UIConfig
     {
         // The running application must be a Tizen.Applications.Application, or the cast throws.
         // The font folder is resolved beside the resource directory, not inside it.
-        FontClient.Instance.AddCustomFontDirectory(Path.GetDirectoryName(((Application)UIApplication.Current).DirectoryInfo.Resource) + "/Tizen.UI.Components.Material/fonts");
+        FontClient.Instance.AddCustomFontDirectory(Path.GetDirectoryName(UIApplication.Current.DirectoryInfo.Resource) + "/Tizen.UI.Components.Material/fonts");
         // Passing int.MaxValue gives the tap recognizer the largest time limit an int can hold.
         UISettings.SetTapRecognizerTime(int.MaxValue);
         FocusManager.Instance.EnableFocusIndicator(false);

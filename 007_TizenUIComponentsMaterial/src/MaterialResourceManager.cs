@@ -11,7 +11,7 @@ public static class MaterialResourceManager
     public static string GetCommonPath(string res)
     {
         // This cast throws if the running UIApplication is not a Tizen.Applications.Application.
-        var dir = ((Tizen.Applications.Application)UIApplication.Current).DirectoryInfo.Resource;
+        var dir = UIApplication.Current.DirectoryInfo.Resource;
         var path = Path.Combine(dir + "/Tizen.UI.Components.Material", res);
         if (File.Exists(path))
         {

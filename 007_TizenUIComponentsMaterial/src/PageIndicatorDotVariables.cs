@@ -11,12 +11,12 @@ public record PageIndicatorDotVariables : Variables, IClickableVariables
     /// cast yields null and the call throws NullReferenceException. The result is cached after the
     /// first read.
     /// </summary>
-    public static PageIndicatorDotVariables Home => s_home ??= (MaterialComponentVariables.Current as MaterialComponentVariables)!.CreatePageIndicatorHome();
+    public static PageIndicatorDotVariables Home => s_home ??= MaterialComponentVariables.Current!.CreatePageIndicatorHome();
     static PageIndicatorDotVariables? s_plus = null;
     /// <summary>
     /// Same requirement on Current and same caching as Home.
     /// </summary>
-    public static PageIndicatorDotVariables Plus => s_plus ??= (MaterialComponentVariables.Current as MaterialComponentVariables)!.CreatePageIndicatorPlus();
+    public static PageIndicatorDotVariables Plus => s_plus ??= MaterialComponentVariables.Current!.CreatePageIndicatorPlus();
 
     public UIAttachable? TouchEffect
     {

@@ -177,8 +177,8 @@ internal class PickerListBase : RecyclerView
         {
             return;
         }
-        _lastWidth = (float)Width;
-        _lastHeight = (float)Height;
+        _lastWidth = Width;
+        _lastHeight = Height;
         X = 0;
         Y = 0;
 

@@ -208,7 +208,7 @@ public class Switch : Selectable
             Padding = variables.Padding,
             Children =
             {
-                ((View)new ViewGroup
+                new ViewGroup
                 {
                     DesiredWidth = variables.TrackWidth,
                     DesiredHeight = variables.TrackHeight,
@@ -254,7 +254,7 @@ public class Switch : Selectable
                             DaliProperty.Set(_thumb, DaliPropertyKey.View.WidthForHeight, true);
                         }),
                     },
-                }.LayoutBounds(0.5f, 0.5f, -1, -1).LayoutFlags(AbsoluteLayoutFlags.PositionProportional)).Self(out _track),
+                }.LayoutBounds(0.5f, 0.5f, -1, -1).LayoutFlags(AbsoluteLayoutFlags.PositionProportional).Self(out _track),
             },
         };
 

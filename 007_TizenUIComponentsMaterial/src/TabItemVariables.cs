@@ -146,7 +146,7 @@ public record TabItemVariables : Variables, IClickableVariables
         builder.Append(" = ");
         // The cast selects the object overload, so a null TouchEffect prints nothing after "= ".
         // FontFamily and SelectedFontFamily below behave the same way.
-        builder.Append((object?)TouchEffect);
+        builder.Append(TouchEffect);
         builder.Append(", ");
         builder.Append($"{nameof(ItemSpacing)}");
         builder.Append(" = ");

@@ -118,7 +118,7 @@ public class Toast : Grid, IText
         RowDefinitions.Add(GridLength.Star);
         RowDefinitions.Add(GridLength.Auto);
 
-        Add(((StackBase)new HStack().CenterHorizontal().EndVertical()).Self(out Body).Row(1));
+        Add(new HStack().CenterHorizontal().EndVertical().Self(out Body).Row(1));
 
         _toastVariables = variables;
         Construct(variables);

@@ -176,7 +176,7 @@ public record ToastVariables : Variables
         builder.Append(" = ");
         // The object overload prints the collection's own ToString, which for arrays and List<T>
         // is the type name rather than the shadows. A null collection prints nothing.
-        builder.Append((object?)UnderShadows);
+        builder.Append(UnderShadows);
         builder.Append(", ");
 
         builder.Append($"{nameof(ItemSpacing)}");

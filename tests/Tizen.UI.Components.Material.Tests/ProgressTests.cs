@@ -67,7 +67,7 @@ namespace Tizen.UI.Components.Material.Tests
                     return timer.RemainingTime > 0;
                 });
                 Driver.Wait(2500);
-                var ring = (View)timer.Body;
+                var ring = timer.Body;
                 Assert.Equal((8000, 296f), (timer.RemainingTime, ring.Width));
                 Assert.Equal(72, Arc(ring).Sweep, 3);
 

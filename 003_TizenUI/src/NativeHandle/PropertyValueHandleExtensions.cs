@@ -233,7 +233,7 @@ namespace Tizen.UI.NativeHandle
             if (setting.HiddenCharacter.HasValue)
             {
                 // The hidden character is sent as an integer.
-                propertyMap.Add(DaliPropertyKey.HiddenInputProperty.SubstituteCharacter, (int)setting.HiddenCharacter.Value);
+                propertyMap.Add(DaliPropertyKey.HiddenInputProperty.SubstituteCharacter, setting.HiddenCharacter.Value);
             }
 
             return propertyMap.ToValue();

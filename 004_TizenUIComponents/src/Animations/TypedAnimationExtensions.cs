@@ -130,7 +130,7 @@ public static class TypedAnimationExtensions
         int delay = 0) where T: View
     {
         // Only the X scale is animated, so the Y scale keeps whatever value it has.
-        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleX , (float)destinationValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleX , destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -146,7 +146,7 @@ public static class TypedAnimationExtensions
     {
         // This is relative to the current X scale. Calling it again on the same animation stacks
         // another offset.
-        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleX , (float)relativeValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleX , relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
     
@@ -161,7 +161,7 @@ public static class TypedAnimationExtensions
         int delay = 0) where T: View
     {
         // Only the Y scale is animated, so the X scale is left as it is.
-        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleY , (float)destinationValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleY , destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -175,7 +175,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T: View
     {
-        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleY, (float)relativeValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.ScaleY, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -252,7 +252,7 @@ public static class TypedAnimationExtensions
     {
         // Only X moves. Y stays where it is unless a PositionY helper is added to the same
         // animation.
-        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionX , (float)destinationValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionX , destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -267,7 +267,7 @@ public static class TypedAnimationExtensions
         int delay = 0) where T : View
     {
         // A view at x 100 with relativeValue -20 ends at x 80. Y is unchanged.
-        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionX , (float)relativeValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionX , relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -282,7 +282,7 @@ public static class TypedAnimationExtensions
         int delay = 0) where T : View
     {
         // Only Y moves, so X stays where it is.
-        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionY , (float)destinationValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionY , destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -296,7 +296,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
-        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionY, (float)relativeValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.PositionY, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -370,7 +370,7 @@ public static class TypedAnimationExtensions
         int delay = 0) where T : View
     {
         // Only the width changes, through "sizeWidth". Height stays as it is.
-        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Width, (float)destinationValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Width, destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -385,7 +385,7 @@ public static class TypedAnimationExtensions
         int delay = 0) where T : View
     {
         // A view 100 wide with relativeValue 20 ends 120 wide. A negative value shrinks it.
-        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Width, (float)relativeValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Width, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -400,7 +400,7 @@ public static class TypedAnimationExtensions
         int delay = 0) where T : View
     {
         // Only the height changes, through "sizeHeight". Width stays as it is.
-        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Height, (float)destinationValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateTo(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Height, destinationValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 
@@ -414,7 +414,7 @@ public static class TypedAnimationExtensions
         AlphaFunction? alpha = null,
         int delay = 0) where T : View
     {
-        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Height, (float)relativeValue), delay, duration, alpha);
+        target.TypedAnimation.AnimateBy(target.TargetView, AnimatablePropertyValue.CreateCustomValue(DaliPropertyName.Height, relativeValue), delay, duration, alpha);
         return target.TypedAnimation;
     }
 

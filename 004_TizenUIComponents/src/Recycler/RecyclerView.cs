@@ -1530,7 +1530,7 @@ public partial class RecyclerView : ViewGroup, IDescendantFocusObserver, IScroll
         if (dx != 0 || dy != 0)
         {
             var durationAndAlpha = GetDurationAndAlpha(new Point(dx, dy));
-            return InnerScroller.ScrollBy(dx, dy, (int)durationAndAlpha.duration, durationAndAlpha.alpha);
+            return InnerScroller.ScrollBy(dx, dy, durationAndAlpha.duration, durationAndAlpha.alpha);
         }
         else
         {

@@ -16,7 +16,7 @@ namespace Tizen.UI.Visuals.Internal
             new System.Collections.ObjectModel.ObservableCollection<VisualObject>();
 
         public VisualObjectContainer(View owner, ContainerRange range)
-            : base(Interop.VisualObjectsContainer.VisualObjectsContainerNew(((NObject)owner).Handle, (int)range))
+            : base(Interop.VisualObjectsContainer.VisualObjectsContainerNew(owner.Handle, (int)range))
         {
             _children.CollectionChanged += OnCollectionChanged;
         }
