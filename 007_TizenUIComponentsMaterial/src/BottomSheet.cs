@@ -123,71 +123,71 @@ namespace Tizen.UI.Components.Material
 			});
 			// Optional settings apply only when the variables hold them, and otherwise keep the
 			// base defaults.
-			if (variables.TryGetNullable<float>("BackgroundBlur", out var value))
+			if (variables.TryGetNullable<float>("BackgroundBlur", out var backgroundBlur))
 			{
-				SetRenderEffect(RenderEffect.CreateBackdropBlurEffect(value));
+				SetRenderEffect(RenderEffect.CreateBackdropBlurEffect(backgroundBlur));
 			}
 			if (variables.UnderShadows != null)
 			{
 				this.UnderShadow(_shadows = UIShadowExtensions.ToVisual(variables.UnderShadows, variables.CornerRadius));
 			}
-			if (variables.TryGetNullable<float>("DefaultWidth", out var value2))
+			if (variables.TryGetNullable<float>("DefaultWidth", out var defaultWidth))
 			{
-				base.DesiredWidth = value2;
+				base.DesiredWidth = defaultWidth;
 			}
-			if (variables.TryGetNullable<float>("DefaultHeight", out var value3))
+			if (variables.TryGetNullable<float>("DefaultHeight", out var defaultHeight))
 			{
-				base.DesiredHeight = value3;
+				base.DesiredHeight = defaultHeight;
 			}
-			if (variables.TryGetNullable<float>("MinimumHeight", out var value4))
+			if (variables.TryGetNullable<float>("MinimumHeight", out var minimumHeight))
 			{
-				this.MinimumHeight(value4);
+				this.MinimumHeight(minimumHeight);
 			}
-			if (variables.TryGetNullable<float>("MaximumHeight", out var value5))
+			if (variables.TryGetNullable<float>("MaximumHeight", out var maximumHeight))
 			{
-				this.MaximumHeight(value5);
+				this.MaximumHeight(maximumHeight);
 			}
 			// Anchors are sorted ascending, so for example 0.9, 0.3 and 0.6 are stored as 0.3, 0.6
 			// and 0.9, and indexes refer to that sorted order.
-			if (_anchors == null && variables.TryGetNullable<float[]>("Anchors", out var value6))
+			if (_anchors == null && variables.TryGetNullable<float[]>("Anchors", out var anchors))
 			{
-				_anchors = value6.OrderBy((float a) => a).ToList().AsReadOnly();
+				_anchors = anchors.OrderBy((float a) => a).ToList().AsReadOnly();
 			}
 			// The index must fall inside the anchors, so it is read after them; any default index
 			// with no anchors throws.
-			if (_defaultAnchorIndex == -1 && variables.TryGetNullable<int>("DefaultAnchorIndex", out var value7))
+			if (_defaultAnchorIndex == -1 && variables.TryGetNullable<int>("DefaultAnchorIndex", out var defaultAnchorIndex))
 			{
-				if (_anchors == null || _anchors.Count <= value7)
+				if (_anchors == null || _anchors.Count <= defaultAnchorIndex)
 				{
 					throw new ArgumentException("If you want to set defaultAnchorIndex, it should not exceed the number of anchors.");
 				}
-				_defaultAnchorIndex = value7;
+				_defaultAnchorIndex = defaultAnchorIndex;
 			}
-			if (variables.TryGetNullable<float>("BorderlineWidth", out var value8))
+			if (variables.TryGetNullable<float>("BorderlineWidth", out var borderlineWidth))
 			{
-				base.BorderlineWidth = value8;
+				base.BorderlineWidth = borderlineWidth;
 			}
-			if (variables.TryGetNullable<float>("BorderlineOffset", out var value9))
+			if (variables.TryGetNullable<float>("BorderlineOffset", out var borderlineOffset))
 			{
-				base.BorderlineOffset = value9;
+				base.BorderlineOffset = borderlineOffset;
 			}
 			base.BorderlineColor = variables.BorderlineColor;
 			// The header is built only when its height and both handle sizes are all given; if any
 			// is missing there is no header or handle.
-			if (variables.TryGetNullable<float>("HeaderHeight", out var value10) && variables.TryGetNullable<float>("DragHandleWidth", out var value11) && variables.TryGetNullable<float>("DragHandleHeight", out var value12))
+			if (variables.TryGetNullable<float>("HeaderHeight", out var headerHeight) && variables.TryGetNullable<float>("DragHandleWidth", out var dragHandleWidth) && variables.TryGetNullable<float>("DragHandleHeight", out var dragHandleHeight))
 			{
 				_header = new AbsoluteLayout
 				{
-					DesiredHeight = value10
+					DesiredHeight = headerHeight
 				};
 				_dragHandle = new View
 				{
-					DesiredWidth = value11,
-					DesiredHeight = value12,
+					DesiredWidth = dragHandleWidth,
+					DesiredHeight = dragHandleHeight,
 					BackgroundColor = variables.DragHandleColor,
 					CornerRadius = variables.DragHandleCornerRadius,
 					AccessibilityHidden = true
-				}.LayoutBounds(0.5f, 0.5f, value11, value12).LayoutFlags(AbsoluteLayoutFlags.PositionProportional);
+				}.LayoutBounds(0.5f, 0.5f, dragHandleWidth, dragHandleHeight).LayoutFlags(AbsoluteLayoutFlags.PositionProportional);
 				_header.Add(_dragHandle);
 				Body.Add(_header.Row(0));
 			}

@@ -872,8 +872,8 @@ public class LottieImage : Image, IAnimatedImage
 
     private void SetCurrentFrame(int frameNumber)
     {
-        using var arg1 = frameNumber.ToValue();
-        DoAction(DaliPropertyKey.ImageView.IMAGE, ActionJumpTo, arg1);
+        using var value = frameNumber.ToValue();
+        DoAction(DaliPropertyKey.ImageView.IMAGE, ActionJumpTo, value);
     }
 
     /// <summary>

@@ -314,13 +314,13 @@ namespace Tizen.UI.Internal
             value = c.ToColor();
         }
 
-        public static void Get(this NObject view, int key, out float v1, out float v2, out float v3)
+        public static void Get(this NObject view, int key, out float x, out float y, out float z)
         {
             using var vec3 = Factory.CreateVector3(0, 0, 0);
             Interop.Actor.InternalRetrievingPropertyVector3(view.Handle, key, (Vector3Handle)vec3).CheckException();
-            v1 = Interop.Vector3.XGet((Vector3Handle)vec3);
-            v2 = Interop.Vector3.YGet((Vector3Handle)vec3);
-            v3 = Interop.Vector3.ZGet((Vector3Handle)vec3);
+            x = Interop.Vector3.XGet((Vector3Handle)vec3);
+            y = Interop.Vector3.YGet((Vector3Handle)vec3);
+            z = Interop.Vector3.ZGet((Vector3Handle)vec3);
         }
 
         public static void Get(this NObject view, int key, out Point value)

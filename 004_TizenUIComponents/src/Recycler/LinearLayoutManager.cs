@@ -401,7 +401,7 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
         // Fills items in one direction until the requested length is covered, and returns the
         // signed length laid out. Positive fills after the last realized item, negative fills
         // before the first. It stops early at either end of the adapter.
-        int num = 0;
+        int filled = 0;
         if (requested > 0)
         {
             var lastPosition = RecyclerView.LastRealizedPosition();
@@ -443,7 +443,7 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
             requested = -requested;
         }
 
-        while (num < requested && _position >= 0 && _position < RecyclerView.Adapter.ItemCount)
+        while (filled < requested && _position >= 0 && _position < RecyclerView.Adapter.ItemCount)
         {
             float measured = 0;
             // A seized holder keeps its view and is not realized again. Only its frame is moved to
@@ -470,11 +470,11 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
             UpdateViewportSize(measured);
             // Each item length is truncated to int on its own, so fractional sizes make the
             // returned total slightly smaller than the summed floats.
-            num += (int)measured;
+            filled += (int)measured;
         }
 
         UpdateGroupBody();
-        return num * _direction;
+        return filled * _direction;
     }
 
     /// <summary>
@@ -850,21 +850,21 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
         // of 4, index 0 is first and index 3 is last, and a group of 1 is both.
         if (view is IGroupedItem item && needGroupBodyUpdate)
         {
-            var (start, num) = _groupAdapter.GetGroupAndIndex(index);
-            int itemCount = _groupAdapter.GetChildrenCount(start);
+            var (group, indexInGroup) = _groupAdapter.GetGroupAndIndex(index);
+            int itemCount = _groupAdapter.GetChildrenCount(group);
             item.IsFirstOfGroup = false;
             item.IsLastOfGroup = false;
-            if (num == 0)
+            if (indexInGroup == 0)
             {
                 item.IsFirstOfGroup = true;
             }
 
-            if (num == itemCount - 1)
+            if (indexInGroup == itemCount - 1)
             {
                 item.IsLastOfGroup = true;
             }
 
-            item.UpdateByPosition(num);
+            item.UpdateByPosition(indexInGroup);
         }
 
         Size measured = MeasureUpdate(view);
@@ -1293,12 +1293,12 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
 
     private void UpdateGroupBodyInfo(int position, Rect frame)
     {
-        var (num2, num) = _groupAdapter.GetGroupAndIndex(position);
-        int childrenCount = _groupAdapter.GetChildrenCount(num2);
+        var (group, indexInGroup) = _groupAdapter.GetGroupAndIndex(position);
+        int childrenCount = _groupAdapter.GetChildrenCount(group);
         // Group headers yield a negative index and do not widen the body.
-        if (num >= 0)
+        if (indexInGroup >= 0)
         {
-            GroupInfo groupInfo = RecyclerView.GetBodyForGroup(num2).ItemView.GroupInfo();
+            GroupInfo groupInfo = RecyclerView.GetBodyForGroup(group).ItemView.GroupInfo();
             if (groupInfo.NeedLayout)
             {
                 if (IsHorizontal)
@@ -1316,10 +1316,10 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
 
             // The first and last child set the body's start and end on the scroll axis, and middle
             // children only widen its cross extent.
-            if (num == 0 || num == childrenCount - 1)
+            if (indexInGroup == 0 || indexInGroup == childrenCount - 1)
             {
                 groupInfo.NeedLayout = true;
-                if (num == 0)
+                if (indexInGroup == 0)
                 {
                     groupInfo.Start = position;
                     if (IsHorizontal)
@@ -1336,7 +1336,7 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
                     }
                 }
 
-                if (num == childrenCount - 1)
+                if (indexInGroup == childrenCount - 1)
                 {
                     groupInfo.End = position;
                     if (IsHorizontal)
@@ -1537,20 +1537,20 @@ public class LinearLayoutManager : LayoutManager, IChildSeizable
                 Rect bound = child.Bounds;
                 if (IsDividerPosition(vh.Position))
                 {
-                    if (_snapDividerBounds.TryGetValue(vh.BindingContext, out var value) && (value.X != bound.X ||
-                        value.Y != bound.Y ||
-                        value.Width != bound.Width ||
-                        value.Height != bound.Height))
+                    if (_snapDividerBounds.TryGetValue(vh.BindingContext, out var snapDividerBound) && (snapDividerBound.X != bound.X ||
+                        snapDividerBound.Y != bound.Y ||
+                        snapDividerBound.Width != bound.Width ||
+                        snapDividerBound.Height != bound.Height))
                     {
-                        ItemAnimator.AnimateChange(vh, vh, value.X, value.Y, bound.X, bound.Y);
+                        ItemAnimator.AnimateChange(vh, vh, snapDividerBound.X, snapDividerBound.Y, bound.X, bound.Y);
                     }
                 }
-                else if (_snapBounds.TryGetValue(vh.BindingContext, out var value2) && (value2.X != bound.X ||
-                    value2.Y != bound.Y ||
-                    value2.Width != bound.Width ||
-                    value2.Height != bound.Height))
+                else if (_snapBounds.TryGetValue(vh.BindingContext, out var snapBound) && (snapBound.X != bound.X ||
+                    snapBound.Y != bound.Y ||
+                    snapBound.Width != bound.Width ||
+                    snapBound.Height != bound.Height))
                 {
-                    ItemAnimator.AnimateChange(vh, vh, value2.X, value2.Y, bound.X, bound.Y);
+                    ItemAnimator.AnimateChange(vh, vh, snapBound.X, snapBound.Y, bound.X, bound.Y);
                 }
             }
 
