@@ -9,7 +9,7 @@ namespace Tizen.UI.Tests
         {
             UITest.Run(app =>
             {
-                // A text component takes the context of its field the same way (004's InputFieldImpl).
+                // A text component takes the context of its field the same way (Tizen.UI.Components's InputFieldImpl).
                 var field = new TextField { Width = 300, Height = 40 };
                 Window.Default.DefaultLayer.Add(field);
                 using var context = new InputMethodContext(Interop.TextField.GetInputMethodContext(field.Handle), true);

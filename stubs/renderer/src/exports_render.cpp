@@ -66,7 +66,7 @@ Obj* singleton(const char* type) {  // kept alive for the life of the library
 }
 }  // namespace
 
-// Renderer property indices, in the order of 003's Internal/Renderer.cs PropertyKey; BLEND_MODE mirrors keys.h.
+// Renderer property indices, in the order of Tizen.UI's Internal/Renderer.cs PropertyKey; BLEND_MODE mirrors keys.h.
 enum { R_DEPTH_INDEX, R_FACE_CULLING_MODE, R_BLEND_MODE, R_BLEND_EQUATION_RGB, R_BLEND_EQUATION_ALPHA,
        R_BLEND_FACTOR_SRC_RGB, R_BLEND_FACTOR_DEST_RGB, R_BLEND_FACTOR_SRC_ALPHA, R_BLEND_FACTOR_DEST_ALPHA,
        R_BLEND_COLOR, R_BLEND_PRE_MULTIPLIED_ALPHA, R_INDEX_RANGE_FIRST, R_INDEX_RANGE_COUNT, R_DEPTH_WRITE_MODE,

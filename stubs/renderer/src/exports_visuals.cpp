@@ -288,7 +288,7 @@ EXPORT void P(VisualObjectsContainer_RemoveVisualObject)(void* h, void* vo) {
 }
 
 // ---- Dump: a view's visual objects by layer and order, placed in the view's coordinates ------------------------
-// Transform map keys (009 VisualTransformPropertyKey): offset, size, origin, anchor point, offset policy, size
+// Transform map keys (Tizen.UI.Visuals VisualTransformPropertyKey): offset, size, origin, anchor point, offset policy, size
 // policy, extra size. A policy component 0 is relative to the view's size, 1 absolute; no transform covers the view.
 static const int kBlurRadius = PVisual::BlurRadius, kCutoutPolicy = 11002, kText = PTextVisual::Text;  // DaliPropertyKey
 static std::string hex(const float* c) {

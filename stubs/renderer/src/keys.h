@@ -1,5 +1,5 @@
 // Stand-in for the native renderer: property indices and enum numbers shared with the managed side.
-// The indices mirror 003_TizenUI/src/Internal/DaliPropertyKey.cs; the enum numbers mirror 003's enums
+// The indices mirror Tizen.UI/src/Internal/DaliPropertyKey.cs; the enum numbers mirror Tizen.UI's enums
 // (TouchState, KeyState, GestureState, AnimationState, AnimationEndAction, BuiltinAlphaFunctions, ResizePolicy,
 // FocusDirection, VisualType, WindowMode).
 #pragma once

@@ -14,7 +14,7 @@ namespace Tizen.UI.Primitives2D
             public static extern nint New();
 
             /// <summary>
-            /// The same native getter that 007's SmartTipBackground declares for itself.
+            /// The same native getter that Tizen.UI.Components.Material's SmartTipBackground declares for itself.
             /// </summary>
             [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_CanvasView_Property_VIEWBOX_get")]
             public static extern int PropertyViewBoxGet();
