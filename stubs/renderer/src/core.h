@@ -90,7 +90,7 @@ struct Value : Head {
   static Value M(const Map& m);
   static Value A(const Array& a);
   float num() const;   // bool/int/float as float
-  int i() const { return (int)num(); }
+  int i() const { float n = num(); return n >= 2147483647.f ? INT32_MAX : (int)n; }  // int.MaxValue rounds up as a float
   bool b() const { return num() != 0; }
   bool none() const { return t == T_NONE; }
   std::string text() const;  // string, or a short text form of the value
