@@ -61,9 +61,9 @@ public class Slider : InteractiveProgress
     public float TrackThickness
     {
         get => _trackHeight;
-        // Sets the container height and the cached height together; OnRelayout later copies the
-        // laid-out container height onto the track, clipper and trail.
-        set => _trackContainer.DesiredHeight = _trackHeight = value;
+        // Sets the container height, the cached height and the track, clipper and trail heights
+        // together, as OnRelayout does for a laid-out container height.
+        set => _track.Height = _trailClipper.Height = _trail.Height = _trackContainer.DesiredHeight = _trackHeight = value;
     }
 
     /// <summary>

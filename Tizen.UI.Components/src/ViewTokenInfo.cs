@@ -12,6 +12,12 @@ internal class ViewTokenInfo
     private readonly HashSet<string> _tokenAppliedProperties = new HashSet<string>();
     private bool _isTokenSetting = false;
 
+    static ViewTokenInfo()
+    {
+        // Every token property a view writes is reported here, token updates included.
+        View.TokenPropertyChanged += (s, e) => e.View.GetAttached<ViewTokenInfo>()?.OnViewPropertySet(e.Name);
+    }
+
     public void SetTokenApplied(string propertyName)
     {
         _tokenAppliedProperties.Add(propertyName);
@@ -48,7 +54,6 @@ internal class ViewTokenInfo
         {
             result = new ViewTokenInfo();
             view.SetAttached(result);
-            result.OnViewPropertySet(nameof(ViewTokenInfo));
         }
         return result;
     }

@@ -94,6 +94,7 @@ namespace Tizen.UI.Layouts
             {
                 _scrollbar = CreateScrollBar();
                 Add(_scrollbar.Target);
+                _scrollbar.OnAttachedToScrollable(this);
             }
         }
 

@@ -176,6 +176,8 @@ namespace Tizen.UI
         {
             if (!_disposed)
             {
+                // Deleting the native interface also takes it off the window it was added to.
+                Interop.FrameUpdateCallbackInterface.DeleteFrameUpdateCallbackInterface(Handle);
                 _disposed = true;
             }
         }

@@ -27,6 +27,11 @@ namespace Tizen.UI.Components.Material.Tests
             public object Top => Recycler.GetRealized(Recycler.FirstCompletelyVisibleItemPosition()) is Item item ? item.BindingContext : null;
         }
 
+        private class GoToTopScrollView : ScrollView
+        {
+            protected override IScrollBar CreateScrollBar() => new GoToTopScrollBar();
+        }
+
         private class Grid : GridView
         {
             public RecyclerView Recycler => RecyclerView;
@@ -236,6 +241,17 @@ namespace Tizen.UI.Components.Material.Tests
                 Driver.FeedTouch(1, 200, 300);
                 Driver.Wait(500);
                 Assert.Equal(0, items.Y);
+
+                // A go-to-top bar made by CreateScrollBar scrolls its view back to the top.
+                var other = new GoToTopScrollView { X = 500, Width = 400, Height = 400, Content = new VStack { Children = { new View { Width = 400, DesiredHeight = 1000 } } } };
+                Window.Default.DefaultLayer.Add(other);
+                Driver.Wait(50);
+                other.ScrollTo(300, false);
+                Driver.Wait(50);
+                var button = ((GoToTopScrollBar)other.ScrollBar).FloatingActionButton;
+                Driver.Tap(button.ScreenPosition.X + button.Width / 2, button.ScreenPosition.Y + button.Height / 2);
+                Driver.Wait(1000);
+                Assert.Equal(0, other.ScrollPosition.Y);
             });
         }
     }

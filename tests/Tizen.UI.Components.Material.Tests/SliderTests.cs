@@ -47,6 +47,11 @@ namespace Tizen.UI.Components.Material.Tests
                 FocusManager.Instance.SetFocus(level);
                 Driver.Key("Left");
                 Assert.Equal(new[] { "slider 50", "slider 75", "slider 100", "slider 95", "slider 65", "slider 95", "level 8", "level 6" }, log);
+
+                // A new track thickness reaches the track and its trail.
+                slider.TrackThickness = 8;
+                Driver.Wait(32);
+                Assert.Equal((8f, 8f), (track.Height, clipper.Height));
             });
         }
     }

@@ -42,6 +42,9 @@ namespace Tizen.UI.Tests
                 var unbound = new View { BackgroundColor = Color.Token("primary") };
                 unbound.Bind(background, Color.Token("primary"));
                 unbound.Unbind(background);
+                var overridden = new View { BackgroundColor = Color.Token("primary") };
+                overridden.Bind(background, Color.Token("primary"));
+                overridden.BackgroundColor = Green;
                 Assert.Equal(Red, themed.BackgroundColor);
                 Assert.Equal(Green, branded.BackgroundColor);
 
@@ -50,6 +53,8 @@ namespace Tizen.UI.Tests
                 Assert.Equal(Blue, themed.BackgroundColor);
                 Assert.Equal(Green, branded.BackgroundColor);
                 Assert.Equal(Red, unbound.BackgroundColor);
+                // A colour the application set itself stays.
+                Assert.Equal(Green, overridden.BackgroundColor);
             });
         }
 

@@ -32,6 +32,14 @@ namespace Tizen.UI.Tests
                 Assert.Equal(10, calls);
                 Assert.Equal(calls, mover.Calls);
                 Assert.Equal(calls, view.CurrentPosition.X, 1);
+
+                // A callback disposed while added is no longer called.
+                Window.Default.AddFrameUpdateCallback(mover);
+                Driver.Wait(50);
+                mover.Dispose();
+                calls = mover.Calls;
+                Driver.Wait(50);
+                Assert.Equal(calls, mover.Calls);
             });
         }
     }

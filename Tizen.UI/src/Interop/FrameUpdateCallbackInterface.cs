@@ -10,6 +10,9 @@ namespace Tizen.UI.Interop
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_FrameUpdateCallbackInterface_newFrameUpdateCallbackInterface")]
         internal static extern nint newFrameUpdateCallbackInterface();
 
+        [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_FrameUpdateCallbackInterface_DeleteFrameUpdateCallbackInterface")]
+        internal static extern void DeleteFrameUpdateCallbackInterface(nint callback);
+
         [DllImport("libdali2-csharp-binder.so", EntryPoint = "CSharp_Dali_FrameUpdateCallbackInterface_FrameUpdateCallbackInterfaceDirectorConnect")]
         internal static extern void FrameUpdateCallbackInterfaceDirectorConnect(nint callback, DelegateFrameUpdateCallbackInterface update);
 

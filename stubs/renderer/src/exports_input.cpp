@@ -172,6 +172,7 @@ EXPORT_DELETE(P(FocusChangedSignal_DeleteFocusChangedSignal))
 
 // ---- Frame update callbacks: the proxy is the callback object; actors are found by id --------------------
 EXPORT void* P(FrameUpdateCallbackInterface_newFrameUpdateCallbackInterface)() { return handle(new FrameCallback()); }
+EXPORT_DELETE(P(FrameUpdateCallbackInterface_DeleteFrameUpdateCallbackInterface))
 EXPORT void P(FrameUpdateCallbackInterface_FrameUpdateCallbackInterfaceDirectorConnect)(void* h, void (*cb)(void*, float)) {
   if (auto f = GET(FrameCallback, h)) f->cb = cb;
 }
